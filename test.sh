@@ -1,0 +1,24 @@
+#!/usr/bin/env bash
+# Builds everything and runs all tests under Mono; the last line is "N passed, N failed".
+set -u
+cd "$(dirname "$0")"
+if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
+  apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y mono-devel xvfb || exit 1
+fi
+# Updater and NordaRia join this list once they compile (see README).
+for p in 001_ValneRio/ValneRio.csproj 003_SolleRen/SolleRen.csproj examples/SolleRenExample/SolleRenExample.csproj tests/Tests.csproj; do
+  dotnet build "$p" -c Release -nologo -v q || exit 1
+done
+# Every HTTP request of the run goes to this machine (shared/PLAN.md); set after the build so restores still work.
+export http_proxy=http://127.0.0.1:18080 HTTP_PROXY=http://127.0.0.1:18080 MONO_IOMAP=all
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+out=$(mktemp)
+xvfb-run -a mono "$runner" tests/bin/Release/net48/Tests.dll -parallel none 2>&1 | tee "$out"
+rc=${PIPESTATUS[0]}
+summary=$(grep -Eo 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' "$out" | tail -1)
+rm -f "$out"
+total=$(sed -E 's/Total: ([0-9]+).*/\1/' <<<"$summary"); errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$summary")
+failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$summary"); skipped=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$summary")
+if [ -z "$summary" ]; then echo "0 passed, 1 failed"; exit 1; fi
+echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
+[ "$rc" -eq 0 ] && [ "$failed" -eq 0 ] && [ "$errors" -eq 0 ]
