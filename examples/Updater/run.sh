@@ -1,12 +1,14 @@
 #!/usr/bin/env bash
 # Serves update.xml and a package zipped from package/ through the Server stand-in, then runs the Updater from its
 # output folder with http_proxy pointing at that server. The first run applies the update (AppUpdate.dll becomes
-# 1.0.1.0); a second run finds no newer version. Build first (./test.sh). Usage: examples/Updater/run.sh [port]
+# 1.0.1.0); a second run finds no newer version. Builds what is missing. Usage: examples/Updater/run.sh [port]
 set -u
 cd "$(dirname "$0")/../.."
 port=${1:-18086}
 server=${SERVER_EXE:-stubs/Server/bin/Release/net48/Server.exe}
 out=002_Updater/bin/Release/net48
+[ -f "$out/Updater.exe" ] || dotnet build 002_Updater/Updater.csproj -c Release -nologo -v q || exit 1
+[ -n "${SERVER_EXE:-}" ] || [ -f "$server" ] || dotnet build stubs/Server -c Release -nologo -v q || exit 1
 command -v zip >/dev/null || { apt-get update && apt-get install -y zip; } || exit 1
 folder=$(mktemp -d)
 cp examples/Updater/update.xml "$folder/"
