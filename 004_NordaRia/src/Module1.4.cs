@@ -360,8 +360,8 @@ internal partial class Module1
 		}
 		for (GcPlDSDEntry* dead = to; dead < end; dead++)
 		{
-			eeq((OdString*)dead);
-			eeq((OdString*)((nint)dead + 4));
+			eeq(&dead->dwgName);
+			eeq(&dead->layout);
 		}
 		*(int*)(*(int*)array - 4) = (int)(to - cwk(array));
 	}

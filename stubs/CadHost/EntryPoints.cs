@@ -65,7 +65,7 @@ internal partial class Module1
 	/// <summary>OdRxObject::release: drops one reference and frees the object with the last one.</summary>
 	internal static unsafe void egk(OdRxObject* obj)
 	{
-		if (--obj->refs == 0) odrxFree(obj);
+		if (--obj->refs.count == 0) odrxFree(obj);
 	}
 
 	internal static unsafe void eeb(OdRefCounter* counter) => counter->count++;

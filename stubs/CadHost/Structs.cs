@@ -46,7 +46,7 @@ internal struct GcPlDSDEntry { public OdString dwgName; public OdString layout; 
 /// <summary>Plot device entry: device name and its full path (8 bytes).</summary>
 internal struct GcPlPlotConfigInfo { public OdString deviceName; public OdString fullPath; }
 internal struct GcPlPlotFactory { public int devices; }
-internal struct GcPlPlotInfo { }
+internal struct GcPlPlotInfo { public int vtbl; public int reserved; public OdRefCounter refs; }
 /// <summary>Page info: vtable slot, one reserved int, reference count at +8 (see jn).</summary>
 internal struct GcPlPlotPageInfo { public int vtbl; public int reserved; public OdRefCounter refs; }
 internal struct GcPlPlotProgress
@@ -87,8 +87,8 @@ internal struct OdGiDrawable
 /// <summary>A reference count (see eeb/edz).</summary>
 internal struct OdRefCounter { public int count; }
 internal struct OdRxEventReactor { }
-/// <summary>Ref-counted host object: vtable slot, reference count at +4 (released by egk).</summary>
-internal struct OdRxObject { public int vtbl; public int refs; }
+/// <summary>Ref-counted host object: vtable slot, one reserved int, reference count at +8 as in jn (released by egk).</summary>
+internal struct OdRxObject { public int vtbl; public int reserved; public OdRefCounter refs; }
 internal enum OdRxObjMod { kOdRxObjAttach = 0 }
 /// <summary>A host string: one 32-bit slot holding a GCHandle to the managed text (ekq/eef/eeq).</summary>
 internal struct OdString { public int handle; }
