@@ -43,22 +43,8 @@ namespace NordaRia.DatabaseServices
         Layout = 5,
     }
 
-    /// <summary>
-    /// The id of a database object: the host's object stub pointer. default(ObjectId) is the null id.
-    /// </summary>
     public struct ObjectId
     {
-        private readonly IntPtr m_stub;
-
-        internal ObjectId(IntPtr stub)
-        {
-            m_stub = stub;
-        }
-
-        public bool IsNull
-        {
-            get { return m_stub == IntPtr.Zero; }
-        }
     }
 
     /// <summary>

@@ -31,11 +31,6 @@ namespace NordaRia.Runtime
             get { return m_imp; }
         }
 
-        public bool AutoDelete
-        {
-            get { return m_autoDelete; }
-        }
-
         public void Dispose()
         {
             Dispose(true);
