@@ -271,9 +271,8 @@ namespace ValneRio
 
         private static void OnDumpCreatedEventHander(System.IO.FileSystemEventArgs e)
         {
-            if (CollectedDumpList.Contains(e.FullPath)) return;//避免重复上传同一个dump
+            lock (CollectedDumpList) { if (CollectedDumpList.Contains(e.FullPath)) return; CollectedDumpList.Add(e.FullPath); } //避免重复上传同一个dump (events may come on several threads at once)
             DumpBucket(); //避免丢失数据
-            CollectedDumpList.Add(e.FullPath);
             RunDumpCollectProcess(CreateCollectInfo(), e.FullPath);
         }
 
