@@ -6,7 +6,9 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
   apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y mono-devel xvfb || exit 1
 fi
 # Updater and NordaRia join this list once they compile (see README).
-for p in 001_ValneRio/ValneRio.csproj 003_SolleRen/SolleRen.csproj examples/SolleRenExample/SolleRenExample.csproj tests/Tests.csproj; do
+for p in 001_ValneRio/ValneRio.csproj 003_SolleRen/SolleRen.csproj examples/SolleRenExample/SolleRenExample.csproj \
+  stubs/Server/Server.csproj stubs/Zalbevio/zalbevio_windows_anycpu.csproj examples/ValneRioExample/ValneRioExample.csproj \
+  tests/Tests.csproj; do
   dotnet build "$p" -c Release -nologo -v q || exit 1
 done
 # Every HTTP request of the run goes to this machine (shared/PLAN.md); set after the build so restores still work.
