@@ -134,10 +134,10 @@ namespace Tests
             {
                 File.WriteAllBytes(other, new byte[10]);
                 Assert.Empty(server.RecordsWithin(1500));
-                File.WriteAllBytes(dump, new byte[100]);
+                File.WriteAllBytes(dump, new byte[4096]);
                 List<JObject> records = server.RecordsWithin(5000, r => r.Count == 2);
                 Assert.Equal(new[] { "Click", "Dump" }, records.Select(Type));
-                Assert.Equal(dump + " 100", records[1]["operator_info"]["data"] + " " + records[1]["operator_info"]["ext2"]);
+                Assert.Equal(dump + " 4096", records[1]["operator_info"]["data"] + " " + records[1]["operator_info"]["ext2"]);
                 Assert.Equal((string)records[0]["guid"], (string)records[1]["guid"]);
                 File.AppendAllText(dump, "changed");
                 Assert.Empty(server.RecordsWithin(1500));
