@@ -4,9 +4,14 @@ namespace NordaRia.Windows
 {
     public class ContextMenuExtension
     {
+        /// <summary>
+        /// Raised when the host is about to show the menu (Module1.cds).
+        /// </summary>
+        public event EventHandler Popup;
+
         internal void FirePopup(EventArgs e)
         {
-            throw new NotImplementedException();
+            Popup?.Invoke(this, e);
         }
     }
 }
