@@ -115,9 +115,57 @@ namespace NordaRia.Runtime
     /// </summary>
     public abstract class Marshaler : NordaRia.ApplicationServices.Marshaler
     {
-        internal static IntPtr TypedValuesToGdsResbuf(NordaRia.DatabaseServices.TypedValue[] values)
+        /// <summary>
+        /// One host result buffer per value, linked in order (x86 layout: next pointer as a 32-bit
+        /// int at +0, value at +8): whole numbers as an int, reals as a double, points and vectors as
+        /// three doubles, text as a pointer to a zero-terminated host copy, null as no value. An
+        /// empty or null array gives IntPtr.Zero.
+        /// </summary>
+        internal static unsafe IntPtr TypedValuesToGdsResbuf(NordaRia.DatabaseServices.TypedValue[] values)
         {
-            throw new NotImplementedException();
+            resbuf* head = null;
+            resbuf* tail = null;
+            foreach (NordaRia.DatabaseServices.TypedValue value in values ?? new NordaRia.DatabaseServices.TypedValue[0])
+            {
+                resbuf* current = NordaRia.EditorInput.NativeMethods.odutNewRb(value.TypeCode);
+                double* data = (double*)((byte*)current + 8);
+                switch (value.Value)
+                {
+                    case null:
+                        break;
+                    case NordaRia.Geometry.Point3d point:
+                        NordaRia.EditorInput.EditorUtilities.Point3dToGdsPoint(point, data);
+                        break;
+                    case NordaRia.Geometry.Vector3d vector:
+                        NordaRia.EditorInput.EditorUtilities.Vector3dToGdsPoint(vector, data);
+                        break;
+                    case double _:
+                    case float _:
+                        *data = Convert.ToDouble(value.Value);
+                        break;
+                    case string text:
+                        char* copy = (char*)global::Module1.odrxAlloc((uint)(text.Length + 1) * 2);
+                        for (int i = 0; i < text.Length; i++)
+                        {
+                            copy[i] = text[i];
+                        }
+                        *(int*)data = (int)copy;
+                        break;
+                    default:
+                        *(int*)data = Convert.ToInt32(value.Value);
+                        break;
+                }
+                if (head == null)
+                {
+                    head = current;
+                }
+                else
+                {
+                    tail->rbnext = (int)current;
+                }
+                tail = current;
+            }
+            return new IntPtr(head);
         }
     }
 }
