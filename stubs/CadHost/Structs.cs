@@ -31,7 +31,8 @@ internal unsafe struct CView
 internal struct GcApDocument { }
 internal struct GcApDocumentIterator { }
 internal struct GcApProfileManagerReactor { }
-internal struct GcEdInputPoint { }
+/// <summary>An input point: the point the host computed, three doubles at +0.</summary>
+internal struct GcEdInputPoint { public double x, y, z; }
 internal struct GcEdInputPointFilter { }
 internal struct GcEdInputPointFilterResult { }
 internal struct GcEdInputPointMonitor { }
