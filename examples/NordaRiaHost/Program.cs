@@ -16,6 +16,7 @@ namespace NordaRiaHost
             Assembly nordaRia = typeof(NordaRia.ApplicationServices.Application).Assembly;
             Console.WriteLine("Loaded " + nordaRia.GetName().Name + " " + nordaRia.GetName().Version);
             Config.Run();
+            Editor.Run();
         }
     }
 }
