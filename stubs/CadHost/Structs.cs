@@ -190,10 +190,5 @@ namespace Oda
 	internal enum PromptStatus { Error = -5001, Cancel = -5002, Keyword = -5005, None = 5000, OK = 5100 }
 }
 namespace GcAp { internal enum DocLockMode { kNone = 0, kAutoWrite = 1, kNotLocked = 2, kWrite = 4, kProtectedAutoWrite = 20, kRead = 32, kXWrite = 64 } }
-namespace Unmanaged
-{
-	internal struct GcDMMEntityReactorInfo { }
-	internal struct GcDMMSheetReactorInfo { }
-}
 namespace NordaRia.GdUiInterop { internal struct CGdUiTabExtensionManager { } }
 namespace NordaRia.Windows { internal struct ContextMenuExtImpl { public int vtbl; public bb extension; } }

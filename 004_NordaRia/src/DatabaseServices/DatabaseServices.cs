@@ -52,6 +52,11 @@ namespace NordaRia.DatabaseServices
     /// </summary>
     public sealed class ObjectIdCollection : DisposableWrapper
     {
+        internal ObjectIdCollection(IntPtr unmanagedObject, bool autoDelete)
+            : base(unmanagedObject, autoDelete)
+        {
+        }
+
         protected override unsafe void DeleteUnmanagedObject()
         {
             au* array = (au*)UnmanagedObject.ToPointer();

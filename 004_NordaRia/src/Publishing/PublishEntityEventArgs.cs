@@ -39,17 +39,19 @@ namespace NordaRia.Publishing
       unsafe public void Flush()
       {
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
+         thisImp->flush();
       }
 
       unsafe public void Cancel()
       {
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
+         thisImp->cancel();
       }
 
       unsafe public DwfNode GetNode(int nodeId)
       {
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
-         DwfNode node = null;
+         DwfNode node = thisImp->hasNode(nodeId) ? new DwfNode() : null;
          return node;
       }
 
@@ -59,21 +61,21 @@ namespace NordaRia.Publishing
          // throws NullReferenceException on this line.
          IntPtr unmanagedObjIds = ((Runtime.DisposableWrapper)objIds).UnmanagedObject;
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
-         bool result = false;
+         bool result = thisImp->setCurrentNode(nodeId, (au*)unmanagedObjIds.ToPointer());
          return result;
       }
 
       unsafe public int GetGraphicIDs()
       {
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
-         int result = 0;
+         int result = thisImp->getGraphicIDs();
          return result;
       }
 
       unsafe public DatabaseServices.ObjectIdCollection getEntityBlockRefPath()
       {
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
-         DatabaseServices.ObjectIdCollection result = null;
+         DatabaseServices.ObjectIdCollection result = thisImp->blockRefPath == null ? null : new DatabaseServices.ObjectIdCollection(new IntPtr(thisImp->blockRefPath), false);
          return result;
       }
 

@@ -48,12 +48,13 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            Dwf3dNavigationTreeNode dwf3dnav = null;
+            Dwf3dNavigationTreeNode dwf3dnav = thisImp->NavigationTree();
             return dwf3dnav;
          }
          set
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
+            thisImp->SetNavigationTree(value);
          }
       }
 
@@ -62,7 +63,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = false;
+            bool result = thisImp->publishingTo3DDwf;
             return result;
          }
       }
@@ -75,7 +76,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            int result = 0;
+            int result = thisImp->effectivePlotOffsetYDevice;
             return result;
          }
       }
@@ -85,7 +86,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            int result = 0;
+            int result = thisImp->effectivePlotOffsetXDevice;
             return result;
          }
       }
@@ -95,7 +96,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->effectivePlotOffsetY;
             return result;
          }
       }
@@ -105,7 +106,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->effectivePlotOffsetX;
             return result;
          }
       }
@@ -120,7 +121,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->layoutBoundsMaxY;
             return result;
          }
       }
@@ -130,7 +131,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->layoutBoundsMaxX;
             return result;
          }
       }
@@ -140,7 +141,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->layoutBoundsMinY;
             return result;
          }
       }
@@ -150,7 +151,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->layoutBoundsMinX;
             return result;
          }
       }
@@ -160,7 +161,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->plotBoundsMaxY;
             return result;
          }
       }
@@ -170,7 +171,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->plotBoundsMaxX;
             return result;
          }
       }
@@ -180,7 +181,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->plotBoundsMinY;
             return result;
          }
       }
@@ -190,7 +191,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->plotBoundsMinX;
             return result;
          }
       }
@@ -203,7 +204,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = null;
+            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->canonicalMediaName);
             return result;
          }
       }
@@ -213,7 +214,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = null;
+            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->plotToFileName);
             return result;
          }
       }
@@ -223,7 +224,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = null;
+            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->plotToFilePath);
             return result;
          }
       }
@@ -233,7 +234,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = null;
+            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->configuration);
             return result;
          }
       }
@@ -247,7 +248,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->stepsPerInch;
             return result;
          }
       }
@@ -257,7 +258,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->maxBoundsY;
             return result;
          }
       }
@@ -267,7 +268,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->maxBoundsX;
             return result;
          }
       }
@@ -277,7 +278,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->printableBoundsY;
             return result;
          }
       }
@@ -287,7 +288,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->printableBoundsX;
             return result;
          }
       }
@@ -297,7 +298,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->layoutMarginMaxY;
             return result;
          }
       }
@@ -307,7 +308,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->layoutMarginMaxX;
             return result;
          }
       }
@@ -317,7 +318,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->layoutMarginMinY;
             return result;
          }
       }
@@ -327,7 +328,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->layoutMarginMinX;
             return result;
          }
       }
@@ -337,7 +338,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->displayMaxY;
             return result;
          }
       }
@@ -347,7 +348,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->displayMaxX;
             return result;
          }
       }
@@ -357,7 +358,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->displayMinY;
             return result;
          }
       }
@@ -367,7 +368,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->displayMinX;
             return result;
          }
       }
@@ -380,7 +381,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = false;
+            bool result = thisImp->areScalingLineWeights;
             return result;
          }
       }
@@ -390,7 +391,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = false;
+            bool result = thisImp->arePlottingLineWeights;
             return result;
          }
       }
@@ -400,7 +401,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = false;
+            bool result = thisImp->areLinesHidden;
             return result;
          }
       }
@@ -410,7 +411,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = false;
+            bool result = thisImp->isScaleSpecified;
             return result;
          }
       }
@@ -420,7 +421,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = null;
+            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->viewPlotted);
             return result;
          }
       }
@@ -430,7 +431,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->plotWindowMaxY;
             return result;
          }
       }
@@ -440,7 +441,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->plotWindowMaxX;
             return result;
          }
       }
@@ -450,7 +451,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->plotWindowMinY;
             return result;
          }
       }
@@ -460,7 +461,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->plotWindowMinX;
             return result;
          }
       }
@@ -470,7 +471,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->originY;
             return result;
          }
       }
@@ -480,7 +481,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->originX;
             return result;
          }
       }
@@ -494,7 +495,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->drawingScale;
             return result;
          }
       }
@@ -504,7 +505,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = 0;
+            double result = thisImp->paperScale;
             return result;
          }
       }
@@ -542,7 +543,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = false;
+            bool result = thisImp->isModelLayout;
             return result;
          }
       }
@@ -560,7 +561,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = null;
+            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->uniqueLayoutId);
             return result;
          }
       }
@@ -573,7 +574,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = false;
+            bool result = thisImp->isPlotJobCancelled;
             return result;
          }
       }
