@@ -17,6 +17,7 @@ namespace NordaRiaHost
             Console.WriteLine("Loaded " + nordaRia.GetName().Name + " " + nordaRia.GetName().Version);
             Config.Run();
             Editor.Run();
+            Plotting.Run();
         }
     }
 }
