@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>Host functions reached by simple name (global using static): heap and the drawing view.</summary>
-internal static unsafe class CadHost
+internal static unsafe partial class CadHost
 {
 	internal static CView* FocusedView;
 	static CView* s_view;

@@ -28,8 +28,6 @@ internal unsafe struct CView
 		}
 	}
 }
-internal struct GcApDocument { }
-internal struct GcApDocumentIterator { }
 internal struct GcApProfileManagerReactor { }
 internal struct GcEdInputPoint { }
 internal struct GcEdInputPointFilter { }

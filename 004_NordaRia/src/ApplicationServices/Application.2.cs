@@ -4,14 +4,21 @@ namespace NordaRia.ApplicationServices
 {
     public sealed partial class Application
     {
-        private static void reactorAddRef(int eventBit)
+        /// <summary>
+        /// Asks the host to report the event of this bit, registering the application reactor on
+        /// first use.
+        /// </summary>
+        private static unsafe void reactorAddRef(int eventBit)
         {
-            throw new NotImplementedException();
+            if (m_appReactor == null)
+                m_appReactor = newApplicationReactor();
+            reactorAddEvent(m_appReactor, eventBit);
         }
 
-        private static void reactorRelease(int eventBit)
+        private static unsafe void reactorRelease(int eventBit)
         {
-            throw new NotImplementedException();
+            if (m_appReactor != null)
+                reactorRemoveEvent(m_appReactor, eventBit);
         }
     }
 }

@@ -1,18 +1,35 @@
 using System;
+using System.Collections;
 using NordaRia.Runtime;
 
 namespace NordaRia.ApplicationServices
 {
-    public sealed class DocumentCollection
+    public delegate void DocumentLockModeChangedEventHandler(object sender, DocumentLockModeChangedEventArgs e);
+
+    /// <summary>
+    /// The host's open documents; enumerating walks them through the host's document iterator.
+    /// </summary>
+    public sealed class DocumentCollection : IEnumerable
     {
         public event DocumentCollectionEventHandler DocumentActivated;
         public event DocumentCollectionEventHandler DocumentToBeDestroyed;
+        public event DocumentLockModeChangedEventHandler DocumentLockModeChanged;
 
-        public Document MdiActiveDocument
+        /// <summary>
+        /// The host's active document, or null when none is open.
+        /// </summary>
+        public unsafe Document MdiActiveDocument
         {
-            get { throw new NotImplementedException(); }
+            get { return Document.Create(curDoc()); }
         }
 
-        internal void FireDocumentLockModeChanged(DocumentLockModeChangedEventArgs e) { throw new NotImplementedException(); }
+        public IEnumerator GetEnumerator()
+        {
+            return new DocumentIterator();
+        }
+
+        internal void FireDocumentActivated(DocumentCollectionEventArgs e) { DocumentActivated?.Invoke(this, e); }
+        internal void FireDocumentToBeDestroyed(DocumentCollectionEventArgs e) { DocumentToBeDestroyed?.Invoke(this, e); }
+        internal void FireDocumentLockModeChanged(DocumentLockModeChangedEventArgs e) { DocumentLockModeChanged?.Invoke(this, e); }
     }
 }
