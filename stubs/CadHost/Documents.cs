@@ -21,6 +21,8 @@ internal static unsafe partial class CadHost
 {
 	internal static readonly List<IntPtr> s_documents = new List<IntPtr>();
 	static GcApDocument* s_current;
+	/// <summary>The document-manager reactor the managed layer registered.</summary>
+	internal static DocumentCollectionReactor* DocManagerReactor;
 	/// <summary>The application reactor the managed layer registered (null until its first event handler).</summary>
 	internal static CApplicationReactorImpl* AppReactor;
 
@@ -45,6 +47,13 @@ internal static unsafe partial class CadHost
 
 	/// <summary>A new iterator, positioned on the first open document.</summary>
 	internal static GcApDocumentIterator* newDocumentIterator() => (GcApDocumentIterator*)@new((uint)sizeof(GcApDocumentIterator));
+
+	/// <summary>Creates the document-manager reactor and registers it with the host.</summary>
+	internal static DocumentCollectionReactor* newDocManagerReactor()
+	{
+		DocManagerReactor = (DocumentCollectionReactor*)@new((uint)sizeof(DocumentCollectionReactor));
+		return DocManagerReactor;
+	}
 
 	/// <summary>Creates the application reactor and registers it with the host, with no event bit set.</summary>
 	internal static CApplicationReactorImpl* newApplicationReactor()

@@ -48,7 +48,7 @@ namespace NordaRia.ApplicationServices
 
     public sealed class DocumentLockModeChangedEventArgs : EventArgs
     {
-        internal DocumentLockModeChangedEventArgs(DocumentLockMode currentMode, DocumentLockMode myPreviousMode, DocumentLockMode myCurrentMode, Document document, string globalCommandName)
+        internal DocumentLockModeChangedEventArgs(DocumentLockMode myCurrentMode, DocumentLockMode myPreviousMode, DocumentLockMode currentMode, Document document, string globalCommandName)
         {
             CurrentMode = currentMode;
             MyPreviousMode = myPreviousMode;

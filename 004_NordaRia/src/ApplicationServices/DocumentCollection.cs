@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Runtime.InteropServices;
 using NordaRia.Runtime;
 
 namespace NordaRia.ApplicationServices
@@ -14,6 +15,16 @@ namespace NordaRia.ApplicationServices
         public event DocumentCollectionEventHandler DocumentActivated;
         public event DocumentCollectionEventHandler DocumentToBeDestroyed;
         public event DocumentLockModeChangedEventHandler DocumentLockModeChanged;
+
+        /// <summary>
+        /// Registers the host's document-manager reactor, which finds this collection through the
+        /// handle 16 bytes in (see Module1.ccq).
+        /// </summary>
+        internal unsafe DocumentCollection()
+        {
+            DocumentCollectionReactor* reactor = newDocManagerReactor();
+            *(int*)((nint)reactor + 16) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(this));
+        }
 
         /// <summary>
         /// The host's active document, or null when none is open.

@@ -35,13 +35,20 @@ namespace NordaRia.Windows
 
         /// <summary>
         /// Device pixels per device-independent unit (dpi / 96) for the window, or the screen for a
-        /// zero handle.
+        /// zero handle; 1 when there is no display to ask.
         /// </summary>
         public static System.Windows.Vector GetDeviceIndependentScale(IntPtr hwnd)
         {
-            using (Graphics graphics = Graphics.FromHwnd(hwnd))
+            try
             {
-                return new System.Windows.Vector(graphics.DpiX / 96.0, graphics.DpiY / 96.0);
+                using (Graphics graphics = Graphics.FromHwnd(hwnd))
+                {
+                    return new System.Windows.Vector(graphics.DpiX / 96.0, graphics.DpiY / 96.0);
+                }
+            }
+            catch (NotSupportedException)
+            {
+                return new System.Windows.Vector(1.0, 1.0);
             }
         }
     }
