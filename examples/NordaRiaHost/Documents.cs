@@ -72,6 +72,10 @@ namespace NordaRiaHost
                 Console.WriteLine("  host heard the lock-mode veto: " + (CadHost.DocManagerReactor->vetoed == 1));
             }
 
+            Application.DocumentManager.DocumentActivated += (s, e) => Console.WriteLine("  DocumentActivated: Drawing2 " + (e.Document == Document.Create(second)));
+            CadHost.ActivateDocument(second);
+            Application.DocumentManager.FireDocumentActivated(new DocumentCollectionEventArgs(Application.DocumentManager.MdiActiveDocument));
+
             Console.WriteLine("Application reactor:");
             Application.Idle += watcher.OnIdle;
             Application.PreTranslateMessage += watcher.OnMessage;
