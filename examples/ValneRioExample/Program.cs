@@ -42,6 +42,7 @@ namespace ValneRioExample
             Collect.Exit("bye");
             Collect.Wait();
             Console.WriteLine("done");
+            Environment.Exit(0); // Mono may otherwise wait on the dump monitor's watcher thread at shutdown
         }
     }
 }

@@ -28,8 +28,6 @@ internal unsafe struct CView
 		}
 	}
 }
-internal struct GcApDocument { }
-internal struct GcApDocumentIterator { }
 internal struct GcApProfileManagerReactor { }
 /// <summary>An input point: the point the host computed, three doubles at +0.</summary>
 internal struct GcEdInputPoint { public double x, y, z; }
