@@ -15,6 +15,7 @@ namespace NordaRiaHost
         {
             Assembly nordaRia = typeof(NordaRia.ApplicationServices.Application).Assembly;
             Console.WriteLine("Loaded " + nordaRia.GetName().Name + " " + nordaRia.GetName().Version);
+            Lisp.Run();
         }
     }
 }

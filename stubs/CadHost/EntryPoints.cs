@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>Host functions reached by simple name (global using static): heap and the drawing view.</summary>
-internal static unsafe class CadHost
+internal static unsafe partial class CadHost
 {
 	internal static CView* FocusedView;
 	static CView* s_view;
@@ -146,7 +146,7 @@ namespace NordaRia.EditorInput
 		/// <summary>A zeroed result buffer of the given type.</summary>
 		internal static resbuf* odutNewRb(int type)
 		{
-			resbuf* rb = (resbuf*)CadHost.@new((uint)sizeof(resbuf));
+			resbuf* rb = CadHost.NewRb();
 			rb->restype = (short)type;
 			return rb;
 		}
@@ -157,7 +157,7 @@ namespace NordaRia.EditorInput
 			while (rb != null)
 			{
 				resbuf* next = (resbuf*)rb->rbnext;
-				CadHost.delete(rb);
+				CadHost.DeleteRb(rb);
 				rb = next;
 			}
 		}

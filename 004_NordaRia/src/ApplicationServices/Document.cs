@@ -15,9 +15,17 @@ namespace NordaRia.ApplicationServices
             m_imp = imp;
         }
 
+        private static readonly System.Collections.Hashtable s_documents = new System.Collections.Hashtable();
+
+        /// <summary>One managed Document per native one.</summary>
         internal static unsafe Document Create(GcApDocument* doc)
         {
-            return new Document(new IntPtr(doc));
+            Document document = (Document)s_documents[new IntPtr(doc)];
+            if (document == null)
+            {
+                s_documents[new IntPtr(doc)] = document = new Document(new IntPtr(doc));
+            }
+            return document;
         }
 
         internal unsafe GcApDocument* GetImpObj()

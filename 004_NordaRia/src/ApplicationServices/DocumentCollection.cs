@@ -10,8 +10,11 @@ namespace NordaRia.ApplicationServices
 
         public Document MdiActiveDocument
         {
-            get { throw new NotImplementedException(); }
+            get { unsafe { return CadHost.ActiveDocument == IntPtr.Zero ? null : Document.Create((GcApDocument*)CadHost.ActiveDocument); } }
         }
+
+        internal void FireDocumentActivated(Document document) => DocumentActivated?.Invoke(this, new DocumentCollectionEventArgs(document));
+        internal void FireDocumentToBeDestroyed(Document document) => DocumentToBeDestroyed?.Invoke(this, new DocumentCollectionEventArgs(document));
 
         internal void FireDocumentLockModeChanged(DocumentLockModeChangedEventArgs e) { throw new NotImplementedException(); }
     }

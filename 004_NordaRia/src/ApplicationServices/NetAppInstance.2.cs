@@ -2,12 +2,26 @@ namespace NordaRia.ApplicationServices
 {
     public partial class NetAppInstance
     {
+        internal void AddCommandClass(GcMgdCmdClass commandClass)
+        {
+            m_commandClasses.Add(commandClass);
+        }
+
         /// <summary>
-        /// Lets the extension application clean up as its assembly's host releases it.
+        /// Unregisters the assembly's commands and Lisp functions and lets the extension application
+        /// clean up as its assembly's host releases it.
         /// </summary>
         private void ReleaseApplication()
         {
-            m_app.Terminate();
+            foreach (GcMgdCmdClass commandClass in m_commandClasses)
+            {
+                commandClass.Dispose();
+            }
+            m_commandClasses.Clear();
+            if (m_app != null)
+            {
+                m_app.Terminate();
+            }
         }
     }
 }

@@ -76,7 +76,7 @@ namespace NordaRia.DatabaseServices
         public object Value { get; }
     }
 
-    public sealed class ResultBuffer
+    public sealed partial class ResultBuffer
     {
     }
 
