@@ -159,11 +159,7 @@ internal static unsafe partial class CadHost
 		string text = string.Join(" ", items).Replace("( ", "(").Replace(" )", ")");
 		return items.Count > 1 && items[0] != "(" ? "(" + text + ")" : text;
 	}
-}
 
-/// <summary>The host's document manager as far as the per-document command classes need it.</summary>
-internal static unsafe partial class CadHost
-{
 	/// <summary>Makes a native document the active one and tells the managed side.</summary>
 	internal static void ActivateDocument(IntPtr doc)
 	{
