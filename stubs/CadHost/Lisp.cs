@@ -95,14 +95,6 @@ internal static unsafe partial class CadHost
 
 	internal static void removeCmd(OdEdCommandStack* stack, string groupName, string globalName) => Stack(stack).Remove(groupName + "." + globalName);
 
-	/// <summary>Runs a command from the stack; returns the error it reported, or null.</summary>
-	internal static string RunCommand(string groupName, string globalName)
-	{
-		s_error = null;
-		Marshal.GetDelegateForFunctionPointer<GcCmdWapper>(Commands[groupName + "." + globalName])();
-		return s_error;
-	}
-
 	/// <summary>
 	/// Evaluates (name args...) as the host's Lisp would and returns what it prints: the value, or
 	/// "; error: ..." when the function is unknown or failed. Arguments: int, double, string, true, null (nil).
