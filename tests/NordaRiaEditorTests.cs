@@ -183,7 +183,7 @@ namespace Tests
             foreach (TypedValue[] values in single)
             {
                 resbuf* rb = EditorUtilities.TypedValuesToGdsResbuf(values);
-                int whole = *(int*)&rb->x;
+                int whole = rb->restype == 5003 ? *(short*)&rb->x : *(int*)&rb->x;
                 seen.Add(rb->restype + ":" + (values[0].Value is double || values[0].Value is Point3d ? rb->x + "," + rb->z : whole.ToString()));
                 NativeMethods.odutRelRb(rb);
             }

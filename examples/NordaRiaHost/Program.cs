@@ -19,6 +19,7 @@ namespace NordaRiaHost
             Config.Run();
             Editor.Run();
             Plotting.Run();
+            Lisp.Run();
         }
     }
 }
