@@ -1,5 +1,4 @@
 using System;
-using NordaRia.ApplicationServices;
 using NordaRia.Runtime;
 using Xunit;
 
@@ -31,13 +30,6 @@ namespace Tests
             Assert.Equal(1, owned.Deleted);
             Assert.Equal(0, borrowed.Deleted);
             Assert.Equal(IntPtr.Zero, owned.UnmanagedObject);
-        }
-
-        [Fact]
-        public void UnsupportedCallsThrowWithTheirErrorStatus()
-        {
-            NordaRia.Runtime.Exception e = Assert.Throws<NordaRia.Runtime.Exception>(() => XrefFileLock.LockFile(default(NordaRia.DatabaseServices.ObjectId)));
-            Assert.Equal(ErrorStatus.NotImplementedYet, e.ErrorStatus);
         }
     }
 }

@@ -73,8 +73,7 @@ namespace NordaRiaHost
             }
 
             Application.DocumentManager.DocumentActivated += (s, e) => Console.WriteLine("  DocumentActivated: Drawing2 " + (e.Document == Document.Create(second)));
-            CadHost.ActivateDocument(second);
-            Application.DocumentManager.FireDocumentActivated(new DocumentCollectionEventArgs(Application.DocumentManager.MdiActiveDocument));
+            CadHost.ActivateAndNotify(second);
 
             Console.WriteLine("Application reactor:");
             Application.Idle += watcher.OnIdle;

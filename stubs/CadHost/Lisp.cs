@@ -1,7 +1,7 @@
 // Stands in for the CAD host's native side of plug-in Lisp functions and commands: its Lisp function
 // table (gcedDefun, gcedUndef, gcedRegFunc), its command stack reached through Module1.cec, the
 // arguments a Lisp call hands over (gcedGetArgs), the value it gets back (gcedRetVal) or the error it
-// is told of (gcdbFail), the active document, and result buffers kept below 4 GB as in the x86 host.
+// is told of (gcdbFail), document activation, and result buffers kept below 4 GB as in the x86 host.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,7 +14,7 @@ internal static unsafe partial class CadHost
 	internal static readonly Dictionary<string, short> LispFunctions = new Dictionary<string, short>(StringComparer.OrdinalIgnoreCase);
 	/// <summary>The command stack: "GROUP.GLOBALNAME" to its handler.</summary>
 	internal static readonly Dictionary<string, IntPtr> Commands = new Dictionary<string, IntPtr>(StringComparer.OrdinalIgnoreCase);
-	/// <summary>The native document the host holds active (null: none).</summary>
+	/// <summary>The handler the host calls for each function code.</summary>
 	static readonly Dictionary<short, IntPtr> s_lispHandlers = new Dictionary<short, IntPtr>();
 	static hs* s_cmdStack;
 	static resbuf* s_args;

@@ -81,10 +81,6 @@ namespace NordaRia.DatabaseServices
         public object Value { get; }
     }
 
-    public sealed partial class ResultBuffer
-    {
-    }
-
     public abstract class Transaction : DisposableWrapper
     {
         private TransactionManager m_manager;

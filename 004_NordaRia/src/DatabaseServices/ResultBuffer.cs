@@ -10,7 +10,7 @@ namespace NordaRia.DatabaseServices
     /// A list of typed values as a Lisp call passes them; read from and written to the host's result
     /// buffers (x86 layout: next at +0, type at +4, value from +8).
     /// </summary>
-    public sealed partial class ResultBuffer
+    public sealed class ResultBuffer
     {
         private readonly List<TypedValue> m_values;
 

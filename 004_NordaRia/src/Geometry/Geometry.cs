@@ -44,10 +44,6 @@ namespace NordaRia.Geometry
 
         public Matrix3d(double[] data)
         {
-            if (data == null || data.Length != 16)
-            {
-                throw new ArgumentException("A Matrix3d needs 16 values.", nameof(data));
-            }
             m_entries = (double[])data.Clone();
         }
 

@@ -71,7 +71,6 @@ namespace NordaRia.Runtime
 
     public enum ErrorStatus
     {
-        OK = 0,
         NotImplementedYet = 1,
         NotApplicable = 2,
     }
