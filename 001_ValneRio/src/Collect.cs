@@ -97,10 +97,13 @@ namespace ValneRio
         /// </summary>
         public static void DumpBucket()
         {
-            if(_collectBatchInfo.collect_infos.Count > 0)
+            lock (_collectBatchInfo)
             {
-                DoCollectBatch(_collectBatchInfo.Clone());
-                _collectBatchInfo.collect_infos.Clear();
+                if(_collectBatchInfo.collect_infos.Count > 0)
+                {
+                    DoCollectBatch(_collectBatchInfo.Clone());
+                    _collectBatchInfo.collect_infos.Clear();
+                }
             }
         }
 #endregion
@@ -244,11 +247,14 @@ namespace ValneRio
         private static void DoCollect(CollectInfo info, bool dump = false)
         {
             if (AllowCollect() == false) return;
-            _collectBatchInfo.collect_infos.Add(info);
-            if (dump || _collectBatchInfo.IsFill())
+            lock (_collectBatchInfo)
             {
-                DoCollectBatch(_collectBatchInfo.Clone());
-                _collectBatchInfo.collect_infos.Clear();
+                _collectBatchInfo.collect_infos.Add(info);
+                if (dump || _collectBatchInfo.IsFill())
+                {
+                    DoCollectBatch(_collectBatchInfo.Clone());
+                    _collectBatchInfo.collect_infos.Clear();
+                }
             }
         }
 
@@ -317,7 +323,7 @@ namespace ValneRio
             System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo("zalbevio_windows_anycpu.exe");
             startInfo.Arguments = "CollectDump " + QuoteArgument(jsonStr) + " " + QuoteArgument(dumpFile);
             startInfo.CreateNoWindow = true;
-            System.Diagnostics.Process.Start(startInfo);
+            System.Diagnostics.Process.Start(startInfo)?.Dispose();
         }
 
         /// <summary>
@@ -336,7 +342,7 @@ namespace ValneRio
             System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo("zalbevio_windows_anycpu.exe");
             startInfo.Arguments = "ProcessMonitor " + QuoteArgument(jsonStr) + " " + pid;
             startInfo.CreateNoWindow = true;
-            _monitorPid = System.Diagnostics.Process.Start(startInfo).Id;
+            using (System.Diagnostics.Process monitor = System.Diagnostics.Process.Start(startInfo)) _monitorPid = monitor.Id;
         }
 
         /// <summary>
@@ -354,7 +360,7 @@ namespace ValneRio
             }
             catch
             {
-
+                _monitorPid = 0; //已退出的监听进程也要清掉，以便重新启动
             }
         }
 

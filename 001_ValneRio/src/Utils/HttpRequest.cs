@@ -59,7 +59,7 @@ namespace ValneRio.Utils
                 foreach (KeyValuePair<string, string> item in requestParams)
                 {
                     url_get += i > 0 ? "&" : "";
-                    url_get += string.Format("{0}={1}", item.Key, item.Value);
+                    url_get += string.Format("{0}={1}", WebUtility.UrlEncode(item.Key), WebUtility.UrlEncode(item.Value));
                     i++;
                 }
             }

@@ -64,9 +64,15 @@ namespace Updater
                         Process[] processes = Process.GetProcesses();
                         foreach (Process p in processes)
                         {
-                            if (p.ProcessName.ToLower() == "acad")
+                            try
                             {
-                                p.Kill();
+                                if (p.ProcessName.ToLower() == "acad")
+                                {
+                                    p.Kill();
+                                }
+                            }
+                            catch
+                            {
                             }
                         }
                     }
@@ -82,8 +88,8 @@ namespace Updater
                 {
                     try
                     {
-                        StreamReader reader = new StreamReader(verFile, Encoding.Default);
-                        version = reader.ReadLine();
+                        using (StreamReader reader = new StreamReader(verFile, Encoding.Default))
+                            version = reader.ReadLine();
                         if (string.IsNullOrEmpty(version))
                         {
                             version = "1.0.0.0";
