@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Xunit.Abstractions;
@@ -16,11 +17,14 @@ namespace Tests
     // the proxy setting; it keeps what was sent and answers with Status.
     public sealed class CollectListener : IDisposable
     {
+        // Url is the request target as sent: a request through a TLS tunnel names only its path, a plain one through the
+        // proxy names the whole http address.
         public class Received { public string Method, Url, Body; }
 
         public readonly BlockingCollection<Received> Requests = new BlockingCollection<Received>();
         public int Status = 200;
         readonly HttpListener listener = new HttpListener();
+        readonly TcpListener front;
 
         public CollectListener()
         {
@@ -28,8 +32,10 @@ namespace Tests
             int port = new Uri(proxy).Port;
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port + "/");
-            listener.Prefixes.Add("http://+:" + port + "/");
+            int inner = Server.TlsFront.FreePort();
+            listener.Prefixes.Add("http://+:" + inner + "/");
             listener.Start();
+            front = Server.TlsFront.Start(port, inner);
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
@@ -42,7 +48,7 @@ namespace Tests
                 Requests.Add(new Received
                 {
                     Method = context.Request.HttpMethod,
-                    Url = context.Request.Url.ToString(),
+                    Url = context.Request.RawUrl,
                     Body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd()
                 });
                 byte[] answer = Encoding.UTF8.GetBytes("{\"ok\":true}");
@@ -63,7 +69,7 @@ namespace Tests
         {
             Received received = Next(timeoutMs);
             if (received == null) return null;
-            Xunit.Assert.EndsWith("/lead/collect/batch", received.Url);
+            Xunit.Assert.Equal("/lead/collect/batch", received.Url); // posted over https
             string data = (string)JObject.Parse(received.Body)["data"];
             return JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(data)))["collect_infos"].Cast<JObject>().ToList();
         }
@@ -79,6 +85,7 @@ namespace Tests
 
         public void Dispose()
         {
+            front.Stop();
             listener.Close();
         }
     }

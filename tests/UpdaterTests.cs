@@ -13,12 +13,14 @@ using Xunit;
 namespace Tests
 {
     /// <summary>Runs Updater.exe under Mono from a temp copy of its output folder; its update addresses reach this
-    /// test's own listener through http_proxy. The listener serves files by the last segment of the path.</summary>
+    /// test's own listener through http_proxy (https ones through TlsFront's tunnels). The listener serves files by the last
+    /// segment of the path, and keeps each request's target as sent: a plain request through the proxy names the whole http address.</summary>
     public class UpdaterTests : IDisposable
     {
         static readonly string Output = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_Updater/bin/Release/net48"));
         readonly string folder = Path.Combine(Path.GetTempPath(), "updater-" + Guid.NewGuid().ToString("N"));
         readonly HttpListener listener = new HttpListener();
+        readonly TcpListener front;
         readonly int port;
         readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>(); // null body: answer 500
         readonly List<string> requests = new List<string>();
@@ -31,12 +33,11 @@ namespace Tests
             foreach (string file in Directory.GetFiles(Output))
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
             File.Delete(InFolder("AppUpdate.dll")); // left there by the README's run
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            listener.Prefixes.Add("http://+:" + port + "/");
+            port = Server.TlsFront.FreePort();
+            int inner = Server.TlsFront.FreePort();
+            listener.Prefixes.Add("http://+:" + inner + "/");
             listener.Start();
+            front = Server.TlsFront.Start(port, inner);
             new Thread(Listen) { IsBackground = true }.Start();
         }
 
@@ -54,7 +55,7 @@ namespace Tests
                     return;
                 }
                 lock (requests)
-                    requests.Add(context.Request.Url.AbsolutePath);
+                    requests.Add(context.Request.RawUrl);
                 answer.Wait();
                 byte[] body;
                 if (!files.TryGetValue(context.Request.Url.Segments.Last(), out body))
@@ -203,6 +204,7 @@ namespace Tests
         public void Dispose()
         {
             answer.Set();
+            front.Stop();
             listener.Close();
             foreach (Process process in started)
             {

@@ -12,7 +12,7 @@ namespace ValneRio
 {
     public class Collect
     {
-        private static readonly string CollectBatchUrl = "http://203.0.113.10:8080/lead/collect/batch";
+        private static readonly string CollectBatchUrl = "https://203.0.113.10:8080/lead/collect/batch";
 
         static DumpMonitor _dumpMonitor = null;
 

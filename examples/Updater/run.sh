@@ -9,6 +9,9 @@ server=${SERVER_EXE:-stubs/Server/bin/Release/net48/Server.exe}
 out=002_Updater/bin/Release/net48
 [ -f "$out/Updater.exe" ] || dotnet build 002_Updater/Updater.csproj -c Release -nologo -v q || exit 1
 [ -n "${SERVER_EXE:-}" ] || [ -f "$server" ] || dotnet build stubs/Server -c Release -nologo -v q || exit 1
+# The https addresses reach the Server through http_proxy; processes with this XDG_CONFIG_HOME trust its certificate.
+export XDG_CONFIG_HOME=$PWD/stubs/Server/bin/loopback-tls
+bash stubs/Server/loopback-tls.sh "$XDG_CONFIG_HOME" || exit 1
 command -v zip >/dev/null || { apt-get update && apt-get install -y zip; } || exit 1
 folder=$(mktemp -d)
 cp examples/Updater/update.xml "$folder/"

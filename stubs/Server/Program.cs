@@ -1,6 +1,7 @@
 // Stand-in for the product's back end on this machine (see README, "Stand-ins"): collects the statistics that
 // ValneRio posts to .../lead/collect/batch and serves files from a folder (update.xml and packages for the Updater).
-// Requests arrive proxy-style (http_proxy=http://127.0.0.1:<port>). Usage: Server.exe <port> [folder]
+// Requests arrive proxy-style (http_proxy=http://127.0.0.1:<port>), https ones as CONNECT tunnels that TlsFront decrypts
+// (run with XDG_CONFIG_HOME set as for stubs/Server/loopback-tls.sh). Usage: Server.exe <port> [folder]
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -18,8 +19,10 @@ namespace Server
             int port = int.Parse(args[0]);
             string folder = Path.GetFullPath(args.Length > 1 ? args[1] : ".");
             HttpListener listener = new HttpListener();
-            listener.Prefixes.Add(string.Format("http://+:{0}/", port));
+            int inner = TlsFront.FreePort();
+            listener.Prefixes.Add(string.Format("http://+:{0}/", inner));
             listener.Start();
+            TlsFront.Start(port, inner);
             Console.WriteLine("Server listening on port {0}, serving files from {1}", port, folder);
             while (true)
             {

@@ -10,8 +10,8 @@ namespace Updater
 {
     class Program
     {
-        static string updateUrl1 = @"http://files.example/fileupload/SuperWorks/CAD2018/update/update.xml";
-        static string updateUrl2 = @"http://files.example/fileupload/SuperWorks/GCAD2019/update/update.xml";
+        static string updateUrl1 = @"https://files.example/fileupload/SuperWorks/CAD2018/update/update.xml";
+        static string updateUrl2 = @"https://files.example/fileupload/SuperWorks/GCAD2019/update/update.xml";
         static bool startedUpdate = false;
         static DateTime startedDt;
         /// <summary>
