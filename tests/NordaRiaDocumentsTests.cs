@@ -92,7 +92,7 @@ namespace Tests
             Application.DisplayingOptionDialog -= tabs;
             tagMSG msg = new tagMSG { message = 0x0100 };
             Assert.Equal(0, Application.OnPreTranslateMessage(&msg));
-            Assert.Equal(new[] { "end", "begin", "options" }, heard);
+            Assert.Equal(new[] { "begin", "end", "options" }, heard);
         }
 
         static Form SelfClosing()

@@ -33,7 +33,7 @@ namespace NordaRiaHost
 
             public void OnIdle(object sender, EventArgs e) => Console.WriteLine("  Idle");
             public void OnMessage(object sender, PreTranslateMessageEventArgs e) => Console.WriteLine("  PreTranslateMessage message " + e.Message.message);
-            public void OnEndCustomization(object sender, EventArgs e) => Console.WriteLine("  EndCustomizationMode");
+            public void OnBeginCustomization(object sender, EventArgs e) => Console.WriteLine("  BeginCustomizationMode");
             public void OnOptionDialog(object sender, TabbedDialogEventArgs e) => Console.WriteLine("  DisplayingOptionDialog");
         }
 
@@ -78,7 +78,7 @@ namespace NordaRiaHost
             Console.WriteLine("Application reactor:");
             Application.Idle += watcher.OnIdle;
             Application.PreTranslateMessage += watcher.OnMessage;
-            Application.EndCustomizationMode += watcher.OnEndCustomization;
+            Application.BeginCustomizationMode += watcher.OnBeginCustomization;
             Application.DisplayingOptionDialog += watcher.OnOptionDialog;
             Console.WriteLine("  event bits referred: " + CadHost.AppReactor->events);
             if (CadHost.Reports(4096))
@@ -90,7 +90,7 @@ namespace NordaRiaHost
             Application.addOptionsDlgTab(null);
             Application.Idle -= watcher.OnIdle;
             Application.PreTranslateMessage -= watcher.OnMessage;
-            Application.EndCustomizationMode -= watcher.OnEndCustomization;
+            Application.BeginCustomizationMode -= watcher.OnBeginCustomization;
             Application.DisplayingOptionDialog -= watcher.OnOptionDialog;
             tagMSG msg = new tagMSG { message = 0x0201, pt = 40, pt_y = 30 };
             Console.WriteLine("  after removing the handlers: bits " + CadHost.AppReactor->events + ", OnPreTranslateMessage returns " + Application.OnPreTranslateMessage(&msg));

@@ -87,24 +87,24 @@ namespace NordaRia.ApplicationServices
         /// </summary>
         private static void FireCustomizationModeChangeEvent([MarshalAs(UnmanagedType.U1)] bool enterCustomizationMode)
         {
-            // A true flag raises EndCustomizationMode and a false flag raises
-            // BeginCustomizationMode. Callers must pass the value in the sense this mapping
+            // A true flag raises BeginCustomizationMode and a false flag raises
+            // EndCustomizationMode. Callers must pass the value in the sense this mapping
             // expects.
             if (enterCustomizationMode)
             {
                 EventArgs evt = new EventArgs();
                 Application app = new Application();
 
-                if (null != m_pEndCustomizationModeEvent)
-                    m_pEndCustomizationModeEvent(app, evt);
+                if (null != m_pBeginCustomizationModeEvent)
+                    m_pBeginCustomizationModeEvent(app, evt);
             }
             else
             {
                 EventArgs evt = new EventArgs();
                 Application app = new Application();
 
-                if (null != m_pBeginCustomizationModeEvent)
-                    m_pBeginCustomizationModeEvent(app, evt);
+                if (null != m_pEndCustomizationModeEvent)
+                    m_pEndCustomizationModeEvent(app, evt);
             }
         }
 
@@ -662,7 +662,7 @@ namespace NordaRia.ApplicationServices
         }
 
         /// <summary>
-        /// Bit 256. OnCustomizationModeChange raises this event when it is passed true.
+        /// Bit 256. OnCustomizationModeChange raises this event when it is passed false.
         /// </summary>
         public static event EventHandler EndCustomizationMode
         {
@@ -688,7 +688,7 @@ namespace NordaRia.ApplicationServices
         }
 
         /// <summary>
-        /// Bit 128. OnCustomizationModeChange raises this event when it is passed false.
+        /// Bit 128. OnCustomizationModeChange raises this event when it is passed true.
         /// </summary>
         public static event EventHandler BeginCustomizationMode
         {
