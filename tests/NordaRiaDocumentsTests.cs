@@ -117,7 +117,7 @@ namespace Tests
                 modeless.Close();
             }
             System.Windows.Vector scale = NordaRia.Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
-            Assert.Equal(new System.Drawing.Size((int)(100 * scale.X), (int)(50 * scale.Y)), Application.ToSystemDrawingSize(new System.Windows.Size(100.7, 50.9)));
+            Assert.Equal(new System.Drawing.Size((int)(100.7 * scale.X), (int)(50.9 * scale.Y)), Application.ToSystemDrawingSize(new System.Windows.Size(100.7, 50.9)));
         }
 
         [Fact]

@@ -425,9 +425,8 @@ namespace NordaRia.ApplicationServices
         }
 
         /// <summary>
-        /// The reverse of ToSystemWindowsSize. Each value is truncated to an int before scaling,
-        /// and truncated again after. Example: a width of 100.7 at a scale of 1.5 becomes 100, then
-        /// 150.
+        /// The reverse of ToSystemWindowsSize. Each value is scaled, then truncated to an int.
+        /// Example: a width of 100.7 at a scale of 1.5 becomes 151.
         /// </summary>
         public static System.Drawing.Size ToSystemDrawingSize(System.Windows.Size point)
         {
@@ -435,11 +434,10 @@ namespace NordaRia.ApplicationServices
             System.Windows.Vector devScale = Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
             System.Windows.Point p = new System.Windows.Point(point.Width, point.Height);
 
-            // Truncating first drops the fraction before multiplying, so 0.9 at any scale becomes
-            // 0.
-            double x = (int)p.X;
+            // Scaling before truncating keeps the fraction, so 0.9 at a scale of 2 becomes 1.
+            double x = p.X;
             int width = (int)(devScale.X * x);
-            double y = (int)p.Y;
+            double y = p.Y;
             int height = (int)(devScale.Y * y);
 
             size = new System.Drawing.Size(width, height);
@@ -464,7 +462,7 @@ namespace NordaRia.ApplicationServices
 
         }
         /// <summary>
-        /// Same truncate, scale and truncate steps as ToSystemDrawingSize. Negative values truncate
+        /// Same scale and truncate steps as ToSystemDrawingSize. Negative values truncate
         /// toward zero.
         /// </summary>
         public static System.Drawing.Point ToSystemDrawingPoint(System.Windows.Point point)
@@ -473,9 +471,9 @@ namespace NordaRia.ApplicationServices
             System.Windows.Vector devScale = Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
 
 
-            double x = (int)point.X;
+            double x = point.X;
             int width = (int)(devScale.X * x);
-            double y = (int)(point.Y);
+            double y = (point.Y);
             int height = (int)(devScale.Y * y);
 
             pt = new System.Drawing.Point(width, height);
