@@ -103,6 +103,7 @@ namespace Tests
                 mine.BeginPlot -= beginPlot; mine.EndPage -= endPage; mine.EndDocument -= endDocument; mine.EndPlot -= endPlot;
             }
             Assert.Equal(expected, names);
+            Assert.Equal(0, (int)(CustomSizeResults.PmpFileReadOnly & CustomSizeResults.PmpDirReadOnly));
         }
 
         [Fact]

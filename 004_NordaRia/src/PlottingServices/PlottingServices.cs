@@ -41,12 +41,11 @@ namespace NordaRia.PlottingServices
         /**
          * Pmp file is read-only.
          */
-        PmpFileReadOnly = 8,
+        PmpFileReadOnly = 2048,
         DeviceLoadFailed = 8192,
         PmpDirMissing = 16,
         /// <summary>
-        /// PmpDirReadOnly and PmpFileReadOnly both equal 8, so the two cannot be told apart by
-        /// value and Enum.GetName may return either.
+        /// Pmp file directory is read-only.
         /// </summary>
         PmpDirReadOnly = 8,
         PC3FileReadOnly = 64,
