@@ -132,7 +132,7 @@ namespace NordaRia.EditorInput
         str = str + string.Format(" <{0}>", this.GetDefaultValueString());
       }
       str = str + ": ";
-      str.TrimStart(new char[] { ' ' });
+      str = str.TrimStart(new char[] { ' ' });
       return str;
     }
 
