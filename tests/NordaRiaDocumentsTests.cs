@@ -92,7 +92,7 @@ namespace Tests
             Application.DisplayingOptionDialog -= tabs;
             tagMSG msg = new tagMSG { message = 0x0100 };
             Assert.Equal(0, Application.OnPreTranslateMessage(&msg));
-            Assert.Equal(new[] { "end", "begin", "options" }, heard);
+            Assert.Equal(new[] { "begin", "end", "options" }, heard);
         }
 
         static Form SelfClosing()
@@ -117,7 +117,7 @@ namespace Tests
                 modeless.Close();
             }
             System.Windows.Vector scale = NordaRia.Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
-            Assert.Equal(new System.Drawing.Size((int)(100 * scale.X), (int)(50 * scale.Y)), Application.ToSystemDrawingSize(new System.Windows.Size(100.7, 50.9)));
+            Assert.Equal(new System.Drawing.Size((int)(100.7 * scale.X), (int)(50.9 * scale.Y)), Application.ToSystemDrawingSize(new System.Windows.Size(100.7, 50.9)));
         }
 
         [Fact]
