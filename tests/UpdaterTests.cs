@@ -33,10 +33,10 @@ namespace Tests
             foreach (string file in Directory.GetFiles(Output))
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
             File.Delete(InFolder("AppUpdate.dll")); // left there by the README's run
-            port = Server.TlsFront.FreePort();
             int inner = Server.TlsFront.FreePort();
             listener.Prefixes.Add("http://+:" + inner + "/");
             listener.Start();
+            port = Server.TlsFront.FreePort(); // taken while the listener holds inner, so the two differ
             front = Server.TlsFront.Start(port, inner);
             new Thread(Listen) { IsBackground = true }.Start();
         }
