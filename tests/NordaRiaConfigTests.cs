@@ -66,18 +66,18 @@ namespace Tests
             int raised = 0;
             menu.Popup += (s, e) => { sender = s; raised++; };
             ContextMenuExtImpl* impl = (ContextMenuExtImpl*)Module1.odrxAlloc((uint)sizeof(ContextMenuExtImpl));
-            Module1.bve(&impl->extension, menu);
-            Module1.cds(impl);
+            Module1.CreateContextMenuExtensionHandle(&impl->extension, menu);
+            Module1.OnContextMenuPopup(impl);
             Assert.Equal(1, raised);
             Assert.Same(menu, sender);
-            Module1.ced(&impl->extension);
+            Module1.DestroyContextMenuExtensionHandle(&impl->extension);
             // A freed handle leaves a zeroed slot, which no longer resolves (GCHandle refuses zero).
-            Assert.Throws<InvalidOperationException>(() => Module1.cds(impl));
+            Assert.Throws<InvalidOperationException>(() => Module1.OnContextMenuPopup(impl));
             Assert.Equal(1, raised);
-            Module1.bve(&impl->extension, null);
-            Module1.cds(impl);
+            Module1.CreateContextMenuExtensionHandle(&impl->extension, null);
+            Module1.OnContextMenuPopup(impl);
             Assert.Equal(1, raised);
-            Module1.ced(&impl->extension);
+            Module1.DestroyContextMenuExtensionHandle(&impl->extension);
             Module1.odrxFree(impl);
         }
     }

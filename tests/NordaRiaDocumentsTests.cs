@@ -23,12 +23,12 @@ namespace Tests
             Document.Create(active).BeginDocumentClose += (s, e) => e.Veto();
             fixed (char* line = "LINE")
             {
-                Module1.ccu(active->reactor, line);
-                Module1.ccu(other->reactor, line);
+                Module1.OnCommandWillStart(active->reactor, line);
+                Module1.OnCommandWillStart(other->reactor, line);
             }
-            Module1.cdf(active->reactor);
+            Module1.OnViewChanged(active->reactor);
             ((OdEditorImpl*)Module1.odedEditor())->closeVetoed = 0;
-            Module1.cdb(active->reactor, null);
+            Module1.OnBeginDocumentClose(active->reactor, null);
             Assert.Equal(new[] { "active LINE", "active view" }, heard);
             Assert.Same(Document.Create(active), Application.DocumentManager.MdiActiveDocument);
             Assert.Equal(1, ((OdEditorImpl*)Module1.odedEditor())->closeVetoed);
@@ -44,10 +44,10 @@ namespace Tests
             CadHost.DocManagerReactor->vetoed = 0;
             fixed (char* cmd = "ERASE")
             {
-                Module1.ccq(CadHost.DocManagerReactor, doc, GcAp.DocLockMode.kNotLocked, GcAp.DocLockMode.kWrite, GcAp.DocLockMode.kAutoWrite, cmd);
+                Module1.OnDocumentLockModeChanged(CadHost.DocManagerReactor, doc, GcAp.DocLockMode.kNotLocked, GcAp.DocLockMode.kWrite, GcAp.DocLockMode.kAutoWrite, cmd);
                 Assert.Equal(0, CadHost.DocManagerReactor->vetoed);
                 Application.DocumentManager.DocumentLockModeChanged += veto;
-                Module1.ccq(CadHost.DocManagerReactor, doc, GcAp.DocLockMode.kNotLocked, GcAp.DocLockMode.kWrite, GcAp.DocLockMode.kAutoWrite, cmd);
+                Module1.OnDocumentLockModeChanged(CadHost.DocManagerReactor, doc, GcAp.DocLockMode.kNotLocked, GcAp.DocLockMode.kWrite, GcAp.DocLockMode.kAutoWrite, cmd);
             }
             Application.DocumentManager.DocumentLockModeChanged -= look;
             Application.DocumentManager.DocumentLockModeChanged -= veto;

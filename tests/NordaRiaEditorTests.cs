@@ -105,16 +105,16 @@ namespace Tests
 
             GcMgPointFilter* filter = CadHostEditor.NewPointFilter(editor);
             GcMgPointMonitor* monitor = CadHostEditor.NewPointMonitor(editor);
-            Assert.True(Module1.cpp(filter));
-            Module1.cpq(filter, filtered);
-            Module1.cpu(monitor, monitored);
-            Assert.False(Module1.cpp(filter) || Module1.cpt(monitor));
-            Assert.Equal(Oda.OdResult.eOk, Module1.cpo(filter, &input, null));
-            Assert.Equal(Oda.OdResult.eOk, Module1.cps(monitor, &input, null));
-            Module1.cpr(filter, filtered);
-            Module1.cpv(monitor, monitored);
-            Assert.True(Module1.cpp(filter) && Module1.cpt(monitor));
-            Assert.Equal(Oda.OdResult.eOk, Module1.cps(monitor, &input, null));
+            Assert.True(Module1.IsPointFilterEmpty(filter));
+            Module1.AddPointFilterHandler(filter, filtered);
+            Module1.AddPointMonitorHandler(monitor, monitored);
+            Assert.False(Module1.IsPointFilterEmpty(filter) || Module1.IsPointMonitorEmpty(monitor));
+            Assert.Equal(Oda.OdResult.eOk, Module1.OnPointFilterInputPoint(filter, &input, null));
+            Assert.Equal(Oda.OdResult.eOk, Module1.OnPointMonitorInputPoint(monitor, &input, null));
+            Module1.RemovePointFilterHandler(filter, filtered);
+            Module1.RemovePointMonitorHandler(monitor, monitored);
+            Assert.True(Module1.IsPointFilterEmpty(filter) && Module1.IsPointMonitorEmpty(monitor));
+            Assert.Equal(Oda.OdResult.eOk, Module1.OnPointMonitorInputPoint(monitor, &input, null));
             CadHostEditor.DeletePointFilter(filter);
             CadHostEditor.DeletePointMonitor(monitor);
             Assert.Equal(new[] { "filter True 2", "monitor True 3" }, seen);
@@ -152,7 +152,7 @@ namespace Tests
 
             double[] values = new double[16];
             for (int i = 0; i < 16; i++) values[i] = i + 0.5;
-            gc matrix;
+            GdsMatrix matrix;
             EditorUtilities.Matrix3dToGdsMatrix(new Matrix3d(values), &matrix);
             Assert.Equal(7.5, matrix.v[7]);
             Assert.Equal(values, EditorUtilities.GdsMatrixToMgd(&matrix).ToArray());
@@ -194,10 +194,10 @@ namespace Tests
         public void DrawJigSlotHoldsAndFreesItsJig()
         {
             Jig jig = new Jig();
-            ig slot;
-            Module1.cpe(&slot, jig);
-            Assert.Same(jig, Module1.cpg(&slot));
-            Module1.cpf(&slot);
+            GcRootDrawJig slot;
+            Module1.AllocGcRootDrawJig(&slot, jig);
+            Assert.Same(jig, Module1.GetGcRootDrawJig(&slot));
+            Module1.FreeGcRootDrawJig(&slot);
             Assert.Equal(0, slot.handle);
         }
     }

@@ -29,7 +29,7 @@ namespace Tests
             GcPlPlotPageInfo* page = (GcPlPlotPageInfo*)CadHost.@new((uint)sizeof(GcPlPlotPageInfo));
             try
             {
-                Module1.cyu(null, progress, GcPlPlotReactor.PlotType.Preview);
+                Module1.OnBeginPlot(null, progress, GcPlPlotReactor.PlotType.Preview);
                 fixed (char* doc = "a.dwg", file = "a.pdf")
                     Module1.OnBeginDocument(null, info, doc, 3, true, file);
                 Module1.OnBeginPage(null, page, info, true);
@@ -81,7 +81,7 @@ namespace Tests
                 GcPlPlotProgress* progress = (GcPlPlotProgress*)CadHost.@new(4);
                 foreach (GcPlPlotReactor.PlotType type in Enum.GetValues(typeof(GcPlPlotReactor.PlotType)))
                 {
-                    Module1.cyu(null, progress, type);
+                    Module1.OnBeginPlot(null, progress, type);
                     expected.Add(type.ToString());
                 }
                 CadHost.delete(progress);
@@ -150,7 +150,7 @@ namespace Tests
             CadHost.delete(sheetInfo);
 
             Unmanaged.GcDMMEntityReactorInfo* entityInfo = (Unmanaged.GcDMMEntityReactorInfo*)CadHost.@new((uint)sizeof(Unmanaged.GcDMMEntityReactorInfo));
-            au* path = (au*)CadHost.@new((uint)sizeof(au));
+            OdObjectIdArray* path = (OdObjectIdArray*)CadHost.@new((uint)sizeof(OdObjectIdArray));
             entityInfo->nodeCount = 2;
             PublishEntityEventArgs entity = new PublishEntityEventArgs(new IntPtr(entityInfo), null, null, false, "E1", default(ObjectId));
             Assert.Null(entity.getEntityBlockRefPath());

@@ -9,18 +9,18 @@ using NordaRia.ApplicationServices;
 /// </summary>
 internal partial class Module1
 {
-	internal static unsafe Document cao(gf* handle)
+	internal static unsafe Document GetDocument(GcRootDocument* handle)
 	{
-		return cdg(handle);
+		return ResolveDocumentHandle(handle);
 	}
 
 	/// <summary>
 	/// Map destructor: erases every node from the root down, then deletes the head.
 	/// </summary>
-	internal static unsafe void ceh(bc* tree)
+	internal static unsafe void DestroyMenuItemTree(MenuItemTree* tree)
 	{
-		cfp(tree, *cff(tree));
-		ceq((bp*)tree);
+		EraseMenuItemSubtree(tree, *MenuItemTreeRoot(tree));
+		FreeMenuItemTreeHead((MenuItemTreeStorage*)tree);
 		*(int*)((nint)tree + 4) = 0;
 		*(int*)((nint)tree + 8) = 0;
 	}
@@ -28,21 +28,21 @@ internal partial class Module1
 	/// <summary>
 	/// lower_bound: the first node whose key is not less than the key, or the head when none is.
 	/// </summary>
-	internal static unsafe int cey(bc* tree, uint* pKey)
+	internal static unsafe int MenuItemTreeLowerBoundNode(MenuItemTree* tree, uint* pKey)
 	{
-		aq comparer;
-		bq._Node* where = (bq._Node*)(*(int*)((nint)tree + 4));
-		bq._Node* node = *cff(tree);
-		while (*cfh(node) == 0)
+		MenuItemKeyLess comparer;
+		MenuItemTreeNodeBase._Node* where = (MenuItemTreeNodeBase._Node*)(*(int*)((nint)tree + 4));
+		MenuItemTreeNodeBase._Node* node = *MenuItemTreeRoot(tree);
+		while (*MenuItemTreeNodeIsNil(node) == 0)
 		{
-			if (ces(&comparer, cer(node), pKey))
+			if (MenuItemKeyIsLess(&comparer, MenuItemTreeNodeKey(node), pKey))
 			{
-				node = *cfk(node);
+				node = *MenuItemTreeNodeRight(node);
 			}
 			else
 			{
 				where = node;
-				node = *cfi(node);
+				node = *MenuItemTreeNodeLeft(node);
 			}
 		}
 		return (int)where;
@@ -52,25 +52,25 @@ internal partial class Module1
 	/// Iterator ++: the leftmost node of the right subtree, else the first ancestor reached from its
 	/// left. The end (head) stays where it is.
 	/// </summary>
-	internal static unsafe void cfw(br* it)
+	internal static unsafe void IncrementMenuItemTreeConstIterator(MenuItemTreeConstIterator* it)
 	{
-		bq._Node* node = cev(it);
-		if (*cfh(node) != 0)
+		MenuItemTreeNodeBase._Node* node = MenuItemTreeConstIteratorNode(it);
+		if (*MenuItemTreeNodeIsNil(node) != 0)
 		{
 			return;
 		}
-		if (*cfh(*cfk(node)) == 0)
+		if (*MenuItemTreeNodeIsNil(*MenuItemTreeNodeRight(node)) == 0)
 		{
-			node = *cfk(node);
-			while (*cfh(*cfi(node)) == 0)
+			node = *MenuItemTreeNodeRight(node);
+			while (*MenuItemTreeNodeIsNil(*MenuItemTreeNodeLeft(node)) == 0)
 			{
-				node = *cfi(node);
+				node = *MenuItemTreeNodeLeft(node);
 			}
 		}
 		else
 		{
-			bq._Node* parent;
-			while (*cfh(parent = *cfj(node)) == 0 && node == *cfk(parent))
+			MenuItemTreeNodeBase._Node* parent;
+			while (*MenuItemTreeNodeIsNil(parent = *MenuItemTreeNodeParent(node)) == 0 && node == *MenuItemTreeNodeRight(parent))
 			{
 				node = parent;
 			}
@@ -83,29 +83,29 @@ internal partial class Module1
 	/// Iterator --: from the end to the rightmost node, else the rightmost node of the left subtree,
 	/// else the first ancestor reached from its right.
 	/// </summary>
-	internal static unsafe void cgo(br* it)
+	internal static unsafe void DecrementMenuItemTreeConstIterator(MenuItemTreeConstIterator* it)
 	{
-		bq._Node* node = cev(it);
-		if (*cfh(node) != 0)
+		MenuItemTreeNodeBase._Node* node = MenuItemTreeConstIteratorNode(it);
+		if (*MenuItemTreeNodeIsNil(node) != 0)
 		{
-			node = *cfk(node);
+			node = *MenuItemTreeNodeRight(node);
 		}
-		else if (*cfh(*cfi(node)) == 0)
+		else if (*MenuItemTreeNodeIsNil(*MenuItemTreeNodeLeft(node)) == 0)
 		{
-			node = *cfi(node);
-			while (*cfh(*cfk(node)) == 0)
+			node = *MenuItemTreeNodeLeft(node);
+			while (*MenuItemTreeNodeIsNil(*MenuItemTreeNodeRight(node)) == 0)
 			{
-				node = *cfk(node);
+				node = *MenuItemTreeNodeRight(node);
 			}
 		}
 		else
 		{
-			bq._Node* parent;
-			while (*cfh(parent = *cfj(node)) == 0 && node == *cfi(parent))
+			MenuItemTreeNodeBase._Node* parent;
+			while (*MenuItemTreeNodeIsNil(parent = *MenuItemTreeNodeParent(node)) == 0 && node == *MenuItemTreeNodeLeft(parent))
 			{
 				node = parent;
 			}
-			if (*cfh(parent) == 0)
+			if (*MenuItemTreeNodeIsNil(parent) == 0)
 			{
 				node = parent;
 			}
@@ -116,28 +116,28 @@ internal partial class Module1
 	/// <summary>
 	/// Allocates count nodes with operator new; the second argument is the unused hint.
 	/// </summary>
-	internal static unsafe bq._Node* cge(uint count, int hint)
+	internal static unsafe MenuItemTreeNodeBase._Node* NewMenuItemTreeNodes(uint count, int hint)
 	{
 		if (count > uint.MaxValue / 24)
 		{
 			throw new OutOfMemoryException();
 		}
-		return (bq._Node*)CadHost.@new(count * 24);
+		return (MenuItemTreeNodeBase._Node*)CadHost.@new(count * 24);
 	}
 
 	/// <summary>
 	/// Builds a red node whose links all point at the head, holding a copy of the pair.
 	/// </summary>
-	internal static unsafe bq._Node* cgt(bp* list, aw* pValue)
+	internal static unsafe MenuItemTreeNodeBase._Node* BuildMenuItemTreeNode(MenuItemTreeStorage* list, MenuItemInsertPair* pValue)
 	{
-		bq._Node* node = cge(1, 0);
+		MenuItemTreeNodeBase._Node* node = NewMenuItemTreeNodes(1, 0);
 		int head = *(int*)((nint)list + 4);
-		*(int*)cfi(node) = head;
-		*(int*)cfj(node) = head;
-		*(int*)cfk(node) = head;
-		chj(cfa(node), pValue);
-		*cfg(node) = 0;
-		*cfh(node) = 0;
+		*(int*)MenuItemTreeNodeLeft(node) = head;
+		*(int*)MenuItemTreeNodeParent(node) = head;
+		*(int*)MenuItemTreeNodeRight(node) = head;
+		BuildMenuItemTreeValue(MenuItemTreeNodeValue(node), pValue);
+		*MenuItemTreeNodeColor(node) = 0;
+		*MenuItemTreeNodeIsNil(node) = 0;
 		return node;
 	}
 
@@ -145,39 +145,39 @@ internal partial class Module1
 	/// Inserts a built node unless its key is already present, in which case the node is destroyed
 	/// and the result names the existing one with false.
 	/// </summary>
-	internal static unsafe bu* cgf(bc* tree, bu* result, bq._Node* node, bool leftish)
+	internal static unsafe MenuItemInsertResult* MenuItemTreeInsertNode(MenuItemTree* tree, MenuItemInsertResult* result, MenuItemTreeNodeBase._Node* node, bool leftish)
 	{
-		aq comparer;
-		bq._Node* head = (bq._Node*)(*(int*)((nint)tree + 4));
-		bq._Node* where = head;
-		bq._Node* tryNode = *cff(tree);
+		MenuItemKeyLess comparer;
+		MenuItemTreeNodeBase._Node* head = (MenuItemTreeNodeBase._Node*)(*(int*)((nint)tree + 4));
+		MenuItemTreeNodeBase._Node* where = head;
+		MenuItemTreeNodeBase._Node* tryNode = *MenuItemTreeRoot(tree);
 		bool addLeft = true;
-		while (*cfh(tryNode) == 0)
+		while (*MenuItemTreeNodeIsNil(tryNode) == 0)
 		{
 			where = tryNode;
-			addLeft = leftish ? !ces(&comparer, cer(tryNode), cer(node)) : ces(&comparer, cer(node), cer(tryNode));
-			tryNode = addLeft ? *cfi(tryNode) : *cfk(tryNode);
+			addLeft = leftish ? !MenuItemKeyIsLess(&comparer, MenuItemTreeNodeKey(tryNode), MenuItemTreeNodeKey(node)) : MenuItemKeyIsLess(&comparer, MenuItemTreeNodeKey(node), MenuItemTreeNodeKey(tryNode));
+			tryNode = addLeft ? *MenuItemTreeNodeLeft(tryNode) : *MenuItemTreeNodeRight(tryNode);
 		}
-		br it;
+		MenuItemTreeConstIterator it;
 		*(int*)&it = (int)where;
 		if (addLeft)
 		{
-			if (where == *cfe(tree))
+			if (where == *MenuItemTreeLeftmost(tree))
 			{
 				return cgfResult(result, cgfInsertAt(tree, true, where, node), true);
 			}
-			cgo(&it);
+			DecrementMenuItemTreeConstIterator(&it);
 		}
-		if (ces(&comparer, cer(cev(&it)), cer(node)))
+		if (MenuItemKeyIsLess(&comparer, MenuItemTreeNodeKey(MenuItemTreeConstIteratorNode(&it)), MenuItemTreeNodeKey(node)))
 		{
 			return cgfResult(result, cgfInsertAt(tree, addLeft, where, node), true);
 		}
-		cgw(cfa(node));
+		DestructMenuItemTreeValue(MenuItemTreeNodeValue(node));
 		delete(node);
-		return cgfResult(result, cev(&it), false);
+		return cgfResult(result, MenuItemTreeConstIteratorNode(&it), false);
 	}
 
-	private static unsafe bu* cgfResult(bu* result, bq._Node* node, bool inserted)
+	private static unsafe MenuItemInsertResult* cgfResult(MenuItemInsertResult* result, MenuItemTreeNodeBase._Node* node, bool inserted)
 	{
 		*(int*)result = (int)node;
 		*(sbyte*)((nint)result + 4) = (sbyte)(inserted ? 1 : 0);
@@ -187,106 +187,106 @@ internal partial class Module1
 	/// <summary>
 	/// Links the node under where, keeps the head's leftmost/rightmost links, and rebalances.
 	/// </summary>
-	private static unsafe bq._Node* cgfInsertAt(bc* tree, bool addLeft, bq._Node* where, bq._Node* node)
+	private static unsafe MenuItemTreeNodeBase._Node* cgfInsertAt(MenuItemTree* tree, bool addLeft, MenuItemTreeNodeBase._Node* where, MenuItemTreeNodeBase._Node* node)
 	{
-		bq._Node* head = (bq._Node*)(*(int*)((nint)tree + 4));
+		MenuItemTreeNodeBase._Node* head = (MenuItemTreeNodeBase._Node*)(*(int*)((nint)tree + 4));
 		*(int*)((nint)tree + 8) += 1;
-		*cfj(node) = where;
+		*MenuItemTreeNodeParent(node) = where;
 		if (where == head)
 		{
-			*cff(tree) = node;
-			*cfe(tree) = node;
-			*cfr(tree) = node;
+			*MenuItemTreeRoot(tree) = node;
+			*MenuItemTreeLeftmost(tree) = node;
+			*MenuItemTreeRightmost(tree) = node;
 		}
 		else if (addLeft)
 		{
-			*cfi(where) = node;
-			if (where == *cfe(tree))
+			*MenuItemTreeNodeLeft(where) = node;
+			if (where == *MenuItemTreeLeftmost(tree))
 			{
-				*cfe(tree) = node;
+				*MenuItemTreeLeftmost(tree) = node;
 			}
 		}
 		else
 		{
-			*cfk(where) = node;
-			if (where == *cfr(tree))
+			*MenuItemTreeNodeRight(where) = node;
+			if (where == *MenuItemTreeRightmost(tree))
 			{
-				*cfr(tree) = node;
+				*MenuItemTreeRightmost(tree) = node;
 			}
 		}
-		bq._Node* p = node;
-		while (*cfg(*cfj(p)) == 0)
+		MenuItemTreeNodeBase._Node* p = node;
+		while (*MenuItemTreeNodeColor(*MenuItemTreeNodeParent(p)) == 0)
 		{
-			bq._Node* parent = *cfj(p);
-			bq._Node* grand = *cfj(parent);
-			bool parentIsLeft = parent == *cfi(grand);
-			bq._Node* uncle = parentIsLeft ? *cfk(grand) : *cfi(grand);
-			if (*cfg(uncle) == 0)
+			MenuItemTreeNodeBase._Node* parent = *MenuItemTreeNodeParent(p);
+			MenuItemTreeNodeBase._Node* grand = *MenuItemTreeNodeParent(parent);
+			bool parentIsLeft = parent == *MenuItemTreeNodeLeft(grand);
+			MenuItemTreeNodeBase._Node* uncle = parentIsLeft ? *MenuItemTreeNodeRight(grand) : *MenuItemTreeNodeLeft(grand);
+			if (*MenuItemTreeNodeColor(uncle) == 0)
 			{
-				*cfg(parent) = 1;
-				*cfg(uncle) = 1;
-				*cfg(grand) = 0;
+				*MenuItemTreeNodeColor(parent) = 1;
+				*MenuItemTreeNodeColor(uncle) = 1;
+				*MenuItemTreeNodeColor(grand) = 0;
 				p = grand;
 				continue;
 			}
-			if (p == (parentIsLeft ? *cfk(parent) : *cfi(parent)))
+			if (p == (parentIsLeft ? *MenuItemTreeNodeRight(parent) : *MenuItemTreeNodeLeft(parent)))
 			{
 				p = parent;
 				cgfRotate(tree, p, parentIsLeft);
 			}
-			*cfg(*cfj(p)) = 1;
-			*cfg(*cfj(*cfj(p))) = 0;
-			cgfRotate(tree, *cfj(*cfj(p)), !parentIsLeft);
+			*MenuItemTreeNodeColor(*MenuItemTreeNodeParent(p)) = 1;
+			*MenuItemTreeNodeColor(*MenuItemTreeNodeParent(*MenuItemTreeNodeParent(p))) = 0;
+			cgfRotate(tree, *MenuItemTreeNodeParent(*MenuItemTreeNodeParent(p)), !parentIsLeft);
 		}
-		*cfg(*cff(tree)) = 1;
+		*MenuItemTreeNodeColor(*MenuItemTreeRoot(tree)) = 1;
 		return node;
 	}
 
 	/// <summary>
 	/// Rotates left (the right child rises) or right (the left child rises) around where.
 	/// </summary>
-	private static unsafe void cgfRotate(bc* tree, bq._Node* where, bool left)
+	private static unsafe void cgfRotate(MenuItemTree* tree, MenuItemTreeNodeBase._Node* where, bool left)
 	{
-		bq._Node** down = left ? cfk(where) : cfi(where);
-		bq._Node* p = *down;
-		bq._Node** across = left ? cfi(p) : cfk(p);
+		MenuItemTreeNodeBase._Node** down = left ? MenuItemTreeNodeRight(where) : MenuItemTreeNodeLeft(where);
+		MenuItemTreeNodeBase._Node* p = *down;
+		MenuItemTreeNodeBase._Node** across = left ? MenuItemTreeNodeLeft(p) : MenuItemTreeNodeRight(p);
 		*down = *across;
-		if (*cfh(*across) == 0)
+		if (*MenuItemTreeNodeIsNil(*across) == 0)
 		{
-			*cfj(*across) = where;
+			*MenuItemTreeNodeParent(*across) = where;
 		}
-		*cfj(p) = *cfj(where);
-		if (where == *cff(tree))
+		*MenuItemTreeNodeParent(p) = *MenuItemTreeNodeParent(where);
+		if (where == *MenuItemTreeRoot(tree))
 		{
-			*cff(tree) = p;
+			*MenuItemTreeRoot(tree) = p;
 		}
-		else if (where == *cfi(*cfj(where)))
+		else if (where == *MenuItemTreeNodeLeft(*MenuItemTreeNodeParent(where)))
 		{
-			*cfi(*cfj(where)) = p;
+			*MenuItemTreeNodeLeft(*MenuItemTreeNodeParent(where)) = p;
 		}
 		else
 		{
-			*cfk(*cfj(where)) = p;
+			*MenuItemTreeNodeRight(*MenuItemTreeNodeParent(where)) = p;
 		}
 		*across = where;
-		*cfj(where) = p;
+		*MenuItemTreeNodeParent(where) = p;
 	}
 
 	/// <summary>
 	/// OdArray copy: the copy shares the source's buffer, which gains a reference.
 	/// </summary>
-	internal static unsafe void crw(au* dst, au* src)
+	internal static unsafe void CopyOdObjectIdArray(OdObjectIdArray* dst, OdObjectIdArray* src)
 	{
 		*(int*)dst = *(int*)src;
 		*(int*)(*(int*)src - 16) += 1;
 	}
 
-	internal static unsafe OdDbObjectId* ctr(au* array)
+	internal static unsafe OdDbObjectId* OdObjectIdArrayBegin(OdObjectIdArray* array)
 	{
 		return (OdDbObjectId*)(*(int*)array);
 	}
 
-	internal static unsafe OdDbObjectId* cts(au* array)
+	internal static unsafe OdDbObjectId* OdObjectIdArrayEnd(OdObjectIdArray* array)
 	{
 		return (OdDbObjectId*)(*(int*)array + *(int*)(*(int*)array - 4) * 4);
 	}
@@ -294,25 +294,25 @@ internal partial class Module1
 	/// <summary>
 	/// Erases [first, last): the tail moves down and the length shrinks by the erased count.
 	/// </summary>
-	internal static unsafe void ctp(au* array, OdDbObjectId* first, OdDbObjectId* last)
+	internal static unsafe void EraseOdObjectIdArrayRange(OdObjectIdArray* array, OdDbObjectId* first, OdDbObjectId* last)
 	{
-		OdDbObjectId* end = cts(array);
+		OdDbObjectId* end = OdObjectIdArrayEnd(array);
 		while (last < end)
 		{
 			*first++ = *last++;
 		}
-		*(int*)(*(int*)array - 4) = (int)(first - ctr(array));
+		*(int*)(*(int*)array - 4) = (int)(first - OdObjectIdArrayBegin(array));
 	}
 
 	/// <summary>
 	/// Drops one reference to a string buffer; the last one destroys the strings and frees it.
 	/// </summary>
-	internal static unsafe void cul(jg.Buffer* buffer)
+	internal static unsafe void ReleaseOdStringArrayBuffer(OdStringArray.Buffer* buffer)
 	{
 		*(int*)buffer -= 1;
 		if (*(int*)buffer == 0)
 		{
-			cuy(cuj(buffer), *(int*)((nint)buffer + 12));
+			DestroyStringElements(StringArrayBufferData(buffer), *(int*)((nint)buffer + 12));
 			odrxFree(buffer);
 		}
 	}
@@ -320,9 +320,9 @@ internal partial class Module1
 	/// <summary>
 	/// A new string buffer with one reference, room for physLen strings, and no elements.
 	/// </summary>
-	internal static unsafe jg.Buffer* cvs(int physLen, int growBy)
+	internal static unsafe OdStringArray.Buffer* AllocateOdStringArrayBuffer(int physLen, int growBy)
 	{
-		jg.Buffer* buffer = (jg.Buffer*)odrxAlloc((uint)(16 + physLen * 4));
+		OdStringArray.Buffer* buffer = (OdStringArray.Buffer*)odrxAlloc((uint)(16 + physLen * 4));
 		*(int*)buffer = 1;
 		*(int*)((nint)buffer + 4) = growBy;
 		*(int*)((nint)buffer + 8) = physLen;
@@ -330,18 +330,18 @@ internal partial class Module1
 		return buffer;
 	}
 
-	internal static unsafe OdString* cvy(OdString* str, OdString* value)
+	internal static unsafe OdString* InitOdString(OdString* str, OdString* value)
 	{
-		eef(str, value);
+		OdStringCopyConstruct(str, value);
 		return str;
 	}
 
-	internal static unsafe GcPlDSDEntry* cwk(fv* array)
+	internal static unsafe GcPlDSDEntry* DSDEntryArrayBegin(GcPlDSDEntryArray* array)
 	{
 		return (GcPlDSDEntry*)(*(int*)array);
 	}
 
-	internal static unsafe GcPlDSDEntry* cwl(fv* array)
+	internal static unsafe GcPlDSDEntry* DSDEntryArrayEnd(GcPlDSDEntryArray* array)
 	{
 		return (GcPlDSDEntry*)(*(int*)array + *(int*)(*(int*)array - 4) * 8);
 	}
@@ -350,19 +350,19 @@ internal partial class Module1
 	/// Erases [first, last) of sheet entries: the tail is assigned down, the freed slots at the end
 	/// are destroyed and the length shrinks.
 	/// </summary>
-	internal static unsafe void cwg(fv* array, GcPlDSDEntry* first, GcPlDSDEntry* last)
+	internal static unsafe void EraseDSDEntryArrayRange(GcPlDSDEntryArray* array, GcPlDSDEntry* first, GcPlDSDEntry* last)
 	{
-		GcPlDSDEntry* end = cwl(array);
+		GcPlDSDEntry* end = DSDEntryArrayEnd(array);
 		GcPlDSDEntry* to = first;
 		for (GcPlDSDEntry* from = last; from < end; from++, to++)
 		{
-			ekr(to, from);
+			GcPlDSDEntryAssign(to, from);
 		}
 		for (GcPlDSDEntry* dead = to; dead < end; dead++)
 		{
-			eeq(&dead->dwgName);
-			eeq(&dead->layout);
+			OdStringDestroy(&dead->dwgName);
+			OdStringDestroy(&dead->layout);
 		}
-		*(int*)(*(int*)array - 4) = (int)(to - cwk(array));
+		*(int*)(*(int*)array - 4) = (int)(to - DSDEntryArrayBegin(array));
 	}
 }

@@ -14,25 +14,25 @@ internal partial class Module1
 {
 	/// <summary>
 	/// Raises the managed lock-mode event with the document wrapped from the native pointer. If any
-	/// handler vetoes, the change goes back to native code through egq on the same reactor.
+	/// handler vetoes, the change goes back to native code through VetoDocumentLockModeChange on the same reactor.
 	/// </summary>
-	internal static unsafe void ccq(DocumentCollectionReactor* a, GcApDocument* pDoc, GcAp.DocLockMode myPreviousMode, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName)
+	internal static unsafe void OnDocumentLockModeChanged(DocumentCollectionReactor* a, GcApDocument* pDoc, GcAp.DocLockMode myPreviousMode, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName)
 	{
 		DocumentLockModeChangedEventArgs documentLockModeChangedEventArgs = new DocumentLockModeChangedEventArgs((NordaRia.ApplicationServices.DocumentLockMode)myCurrentMode, (NordaRia.ApplicationServices.DocumentLockMode)myPreviousMode, (NordaRia.ApplicationServices.DocumentLockMode)currentMode, NordaRia.ApplicationServices.Document.Create(pDoc), new string(pGlobalCmdName));
 		// The DocumentCollection GCHandle lives 16 bytes into the reactor.
-		ccr((ha*)((nint)a + 16)).FireDocumentLockModeChanged(documentLockModeChangedEventArgs);
+		ResolveDocumentCollectionHandle((GcRootDocumentCollection*)((nint)a + 16)).FireDocumentLockModeChanged(documentLockModeChangedEventArgs);
 		if (documentLockModeChangedEventArgs.IsVetoed)
 		{
-			egq((GcApDocManagerReactor*)a);
+			VetoDocumentLockModeChange((GcApDocManagerReactor*)a);
 		}
 	}
 
 	/// <summary>
 	/// Turns a stored 32-bit GCHandle value back into its target. The handle must still be
-	/// allocated; after ced, cel or similar it has been zeroed and cannot be resolved.
+	/// allocated; after DestroyContextMenuExtensionHandle, DestroyMenuItemHandle or similar it has been zeroed and cannot be resolved.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal static unsafe DocumentCollection ccr(ha* handle)
+	internal static unsafe DocumentCollection ResolveDocumentCollectionHandle(GcRootDocumentCollection* handle)
 	{
 		// Handles are kept as 32-bit ints, so this layout holds only while pointers are 4 bytes
 		// wide.
@@ -42,9 +42,9 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ccs(CDocumentReactor* a)
+	internal static unsafe bool IsReactorDocumentActive(CDocumentReactor* a)
 	{
-		return cao((gf*)((nint)a + 8)) == Application.DocumentManager.MdiActiveDocument;
+		return GetDocument((GcRootDocument*)((nint)a + 8)) == Application.DocumentManager.MdiActiveDocument;
 	}
 
 	/// <summary>
@@ -52,156 +52,156 @@ internal partial class Module1
 	/// into the reactor and fires only when that document is the MDI active one, so events from
 	/// background drawings are dropped.
 	/// </summary>
-	internal static unsafe void cct(CDocumentReactor* a, char* cmdStr, fx* al)
+	internal static unsafe void OnUnknownCommand(CDocumentReactor* a, char* cmdStr, fx* al)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireUnknownCommand(new UnknownCommandEventArgs(new string(cmdStr)));
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireUnknownCommand(new UnknownCommandEventArgs(new string(cmdStr)));
 		}
 	}
 
-	internal static unsafe void ccu(CDocumentReactor* a, char* cmdStr)
+	internal static unsafe void OnCommandWillStart(CDocumentReactor* a, char* cmdStr)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireCommandWillStart(new CommandEventArgs(new string(cmdStr)));
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireCommandWillStart(new CommandEventArgs(new string(cmdStr)));
 		}
 	}
 
-	internal static unsafe void ccv(CDocumentReactor* a, char* cmdStr)
+	internal static unsafe void OnCommandEnded(CDocumentReactor* a, char* cmdStr)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireCommandEnded(new CommandEventArgs(new string(cmdStr)));
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireCommandEnded(new CommandEventArgs(new string(cmdStr)));
 		}
 	}
 
-	internal static unsafe void ccw(CDocumentReactor* a, char* cmdStr)
+	internal static unsafe void OnCommandCancelled(CDocumentReactor* a, char* cmdStr)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireCommandCancelled(new CommandEventArgs(new string(cmdStr)));
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireCommandCancelled(new CommandEventArgs(new string(cmdStr)));
 		}
 	}
 
-	internal static unsafe void ccx(CDocumentReactor* a, char* cmdStr)
+	internal static unsafe void OnCommandFailed(CDocumentReactor* a, char* cmdStr)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireCommandFailed(new CommandEventArgs(new string(cmdStr)));
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireCommandFailed(new CommandEventArgs(new string(cmdStr)));
 		}
 	}
 
-	internal static unsafe void ccy(CDocumentReactor* a, char* firstLine)
+	internal static unsafe void OnLispWillStart(CDocumentReactor* a, char* firstLine)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireLispWillStart(new LispWillStartEventArgs(new string(firstLine)));
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireLispWillStart(new LispWillStartEventArgs(new string(firstLine)));
 		}
 	}
 
-	internal static unsafe void ccz(CDocumentReactor* a)
+	internal static unsafe void OnLispEnded(CDocumentReactor* a)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireLispEnded(new EventArgs());
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireLispEnded(new EventArgs());
 		}
 	}
 
-	internal static unsafe void cda(CDocumentReactor* a)
+	internal static unsafe void OnLispCancelled(CDocumentReactor* a)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireLispCancelled(new EventArgs());
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireLispCancelled(new EventArgs());
 		}
 	}
 
 	/// <summary>
-	/// A veto from a BeginDocumentClose handler is passed to the native editor through egs with
+	/// A veto from a BeginDocumentClose handler is passed to the native editor through SetEditorCloseVeto with
 	/// true. Handlers that do not veto let the close go on.
 	/// </summary>
-	internal static unsafe void cdb(CDocumentReactor* a, OdDbDatabase* pDwg)
+	internal static unsafe void OnBeginDocumentClose(CDocumentReactor* a, OdDbDatabase* pDwg)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			DocumentBeginCloseEventArgs documentBeginCloseEventArgs = new DocumentBeginCloseEventArgs();
-			cdg((gf*)ptr).FireBeginDocumentClose(documentBeginCloseEventArgs);
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireBeginDocumentClose(documentBeginCloseEventArgs);
 			if (documentBeginCloseEventArgs.IsVetoed)
 			{
-				egs((OdEditorImpl*)odedEditor(), true);
+				SetEditorCloseVeto((OdEditorImpl*)odedEditor(), true);
 			}
 		}
 	}
 
-	internal static unsafe void cdc(CDocumentReactor* a, OdDbDatabase* pDwg)
+	internal static unsafe void OnCloseAborted(CDocumentReactor* a, OdDbDatabase* pDwg)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireCloseAborted(new EventArgs());
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireCloseAborted(new EventArgs());
 		}
 	}
 
-	internal static unsafe void cdd(CDocumentReactor* a, OdDbDatabase* pDwg)
+	internal static unsafe void OnCloseWillStart(CDocumentReactor* a, OdDbDatabase* pDwg)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireCloseWillStart(new EventArgs());
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireCloseWillStart(new EventArgs());
 		}
 	}
 
-	internal static unsafe void cde(CDocumentReactor* a)
+	internal static unsafe void OnImpliedSelectionChanged(CDocumentReactor* a)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireImpliedSelectionChanged(new EventArgs());
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireImpliedSelectionChanged(new EventArgs());
 		}
 	}
 
-	internal static unsafe void cdf(CDocumentReactor* a)
+	internal static unsafe void OnViewChanged(CDocumentReactor* a)
 	{
 		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
-		if (cao((gf*)ptr) == Application.DocumentManager.MdiActiveDocument)
+		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
-			cdg((gf*)ptr).FireViewChanged(new EventArgs());
+			ResolveDocumentHandle((GcRootDocument*)ptr).FireViewChanged(new EventArgs());
 		}
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe Document cdg(gf* handle)
+	internal static unsafe Document ResolveDocumentHandle(GcRootDocument* handle)
 	{
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
 		return (Document)gCHandle.Target;
 	}
 
-	internal static unsafe hh* cdi(hj* str)
+	internal static unsafe OdRxEventReactorPtr* EventReactorArrayData(OdRxEventReactorPtrArray* str)
 	{
-		return (hh*)(*(int*)str);
+		return (OdRxEventReactorPtr*)(*(int*)str);
 	}
 
-	internal static unsafe hj.Buffer* cdj(hj* str)
+	internal static unsafe OdRxEventReactorPtrArray.Buffer* EventReactorArrayBuffer(OdRxEventReactorPtrArray* str)
 	{
-		return (hj.Buffer*)(*(int*)str - 16);
+		return (OdRxEventReactorPtrArray.Buffer*)(*(int*)str - 16);
 	}
 
-	internal static unsafe void cdk(hj.Buffer* buffer)
+	internal static unsafe void EventReactorArrayBufferAddRef(OdRxEventReactorPtrArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
 
-	internal static unsafe OdRxEventReactor* cdl(hh* ptr)
+	internal static unsafe OdRxEventReactor* GetEventReactor(OdRxEventReactorPtr* ptr)
 	{
 		return (OdRxEventReactor*)(*(int*)ptr);
 	}
@@ -209,33 +209,33 @@ internal partial class Module1
 	/// <summary>
 	/// The popup event is raised only when the extension handle at +4 still resolves to an object.
 	/// </summary>
-	internal static unsafe void cds(ContextMenuExtImpl* a)
+	internal static unsafe void OnContextMenuPopup(ContextMenuExtImpl* a)
 	{
 		ContextMenuExtImpl* ptr = (ContextMenuExtImpl*)((nint)a + 4);
-		if (cee((bb*)ptr) != null)
+		if (GetContextMenuExtension((GcRootContextMenuExtension*)ptr) != null)
 		{
-			cef((bb*)ptr).FirePopup(new EventArgs());
+			ResolveContextMenuExtensionHandle((GcRootContextMenuExtension*)ptr).FirePopup(new EventArgs());
 		}
 	}
 
-	internal static unsafe void cdw(OdEdUIContext* f)
+	internal static unsafe void ReleaseEdUIContext(OdEdUIContext* f)
 	{
-		egk((OdRxObject*)f);
+		OdRxObjectRelease((OdRxObject*)f);
 	}
 
-	internal static unsafe void cdx(av* map)
+	internal static unsafe void DestroyMenuItemMap(MenuItemMap* map)
 	{
-		ceh((bc*)map);
+		DestroyMenuItemTree((MenuItemTree*)map);
 	}
 
-	internal static unsafe void cdy(aw* pair)
+	internal static unsafe void DestroyMenuItemMapPair(MenuItemInsertPair* pair)
 	{
-		cel((bf*)((nint)pair + 4));
+		DestroyMenuItemHandle((GcRootMenuItem*)((nint)pair + 4));
 	}
 
-	internal static unsafe void cea(ax* pair)
+	internal static unsafe void DestroyMenuItemConstKeyPair(MenuItemConstKeyPair* pair)
 	{
-		cel((bf*)((nint)pair + 4));
+		DestroyMenuItemHandle((GcRootMenuItem*)((nint)pair + 4));
 	}
 
 	/// <summary>
@@ -243,7 +243,7 @@ internal partial class Module1
 	/// otherwise falls back to the public parameterless constructor. A Create returning a base or
 	/// derived type is ignored.
 	/// </summary>
-	internal static object ceb(Type type)
+	internal static object CreateInstanceOfType(Type type)
 	{
 		MethodInfo method = type.GetMethod("Create", BindingFlags.Static | BindingFlags.Public);
 		if (method != null && method.ReturnType == type)
@@ -253,15 +253,15 @@ internal partial class Module1
 		return Activator.CreateInstance(type);
 	}
 
-	internal static unsafe OdEdCommandStack* cec(hs* ptr)
+	internal static unsafe OdEdCommandStack* GetCommandStack(OdEdCommandStackPtr* ptr)
 	{
 		return (OdEdCommandStack*)(*(int*)ptr);
 	}
 
 	/// <summary>
-	/// Allocates a normal (strong) GCHandle, which keeps the extension alive until ced frees it.
+	/// Allocates a normal (strong) GCHandle, which keeps the extension alive until DestroyContextMenuExtensionHandle frees it.
 	/// </summary>
-	internal static unsafe bb* bve(bb* a, ContextMenuExtension t)
+	internal static unsafe GcRootContextMenuExtension* CreateContextMenuExtensionHandle(GcRootContextMenuExtension* a, ContextMenuExtension t)
 	{
 		IntPtr value2 = (nint)GCHandle.Alloc(t);
 		*(int*)a = (int)value2.ToPointer();
@@ -274,7 +274,7 @@ internal partial class Module1
 	/// </summary>
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void ced(bb* a)
+	internal static unsafe void DestroyContextMenuExtensionHandle(GcRootContextMenuExtension* a)
 	{
 		IntPtr target = new IntPtr(*(int*)a);
 		GCHandle gCHandle = (GCHandle)target;
@@ -283,7 +283,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ContextMenuExtension cee(bb* handle)
+	internal static unsafe ContextMenuExtension GetContextMenuExtension(GcRootContextMenuExtension* handle)
 	{
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
@@ -291,7 +291,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ContextMenuExtension cef(bb* handle)
+	internal static unsafe ContextMenuExtension ResolveContextMenuExtensionHandle(GcRootContextMenuExtension* handle)
 	{
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
@@ -302,19 +302,19 @@ internal partial class Module1
 	/// The tree's head pointer sits at +4, and begin/end style iterators are just that node
 	/// address.
 	/// </summary>
-	internal static unsafe bd* cei(bc* tree, bd* result)
+	internal static unsafe MenuItemTreeIterator* MenuItemTreeEnd(MenuItemTree* tree, MenuItemTreeIterator* result)
 	{
 		*(int*)result = *(int*)((nint)tree + 4);
 		return result;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool cek(ao* iterator, ao* pOther)
+	internal static unsafe bool MenuItemMapIteratorNotEqual(MenuItemMapIterator* iterator, MenuItemMapIterator* pOther)
 	{
 		return *(int*)iterator != *(int*)pOther;
 	}
 
-	internal static unsafe bf* bxp(bf* a, MenuItem t)
+	internal static unsafe GcRootMenuItem* CreateMenuItemHandle(GcRootMenuItem* a, MenuItem t)
 	{
 		IntPtr value2 = (nint)GCHandle.Alloc(t);
 		*(int*)a = (int)value2.ToPointer();
@@ -323,7 +323,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void cel(bf* a)
+	internal static unsafe void DestroyMenuItemHandle(GcRootMenuItem* a)
 	{
 		IntPtr target = new IntPtr(*(int*)a);
 		GCHandle gCHandle = (GCHandle)target;
@@ -332,30 +332,30 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe MenuItem cem(bf* handle)
+	internal static unsafe MenuItem GetMenuItemFromHandle(GcRootMenuItem* handle)
 	{
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
 		return (MenuItem)gCHandle.Target;
 	}
 
-	internal static unsafe bd* ceo(bc* tree, bd* result, uint* pKey)
+	internal static unsafe MenuItemTreeIterator* MenuItemTreeLowerBound(MenuItemTree* tree, MenuItemTreeIterator* result, uint* pKey)
 	{
-		*(int*)result = cey(tree, pKey);
+		*(int*)result = MenuItemTreeLowerBoundNode(tree, pKey);
 		return result;
 	}
 
-	internal static unsafe void ceq(bp* list)
+	internal static unsafe void FreeMenuItemTreeHead(MenuItemTreeStorage* list)
 	{
 		delete((void*)(*(int*)((nint)list + 4)));
 	}
 
-	internal static unsafe uint* cer(bq._Node* node)
+	internal static unsafe uint* MenuItemTreeNodeKey(MenuItemTreeNodeBase._Node* node)
 	{
 		return (uint*)((nint)node + 12);
 	}
 
-	internal static unsafe bm* bxb(bm* allocator)
+	internal static unsafe MenuItemValueAllocator* InitMenuItemValueAllocator(MenuItemValueAllocator* allocator)
 	{
 		return allocator;
 	}
@@ -364,39 +364,39 @@ internal partial class Module1
 	/// Map ordering is a plain unsigned less-than on the uint keys.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ces(aq* comparer, uint* pLeft, uint* pRight)
+	internal static unsafe bool MenuItemKeyIsLess(MenuItemKeyLess* comparer, uint* pLeft, uint* pRight)
 	{
 		return *pLeft < *pRight;
 	}
 
-	internal static unsafe bd* cet(bd* iterator, bq._Node* node, bp* list)
+	internal static unsafe MenuItemTreeIterator* InitMenuItemTreeIterator(MenuItemTreeIterator* iterator, MenuItemTreeNodeBase._Node* node, MenuItemTreeStorage* list)
 	{
 		*(int*)iterator = (int)node;
 		return iterator;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ceu(ao* iterator, ao* pOther)
+	internal static unsafe bool MenuItemMapIteratorEqual(MenuItemMapIterator* iterator, MenuItemMapIterator* pOther)
 	{
 		return *(int*)iterator == *(int*)pOther;
 	}
 
-	internal static unsafe bq._Node* cev(br* iterator)
+	internal static unsafe MenuItemTreeNodeBase._Node* MenuItemTreeConstIteratorNode(MenuItemTreeConstIterator* iterator)
 	{
-		return (bq._Node*)(*(int*)iterator);
+		return (MenuItemTreeNodeBase._Node*)(*(int*)iterator);
 	}
 
-	internal static unsafe be* cfa(bq._Node* node)
+	internal static unsafe MenuItemTreeValue* MenuItemTreeNodeValue(MenuItemTreeNodeBase._Node* node)
 	{
-		return (be*)((nint)node + 12);
+		return (MenuItemTreeValue*)((nint)node + 12);
 	}
 
-	internal static unsafe void cfb(bs* allocator, bq._Node* pNode, uint cNode)
+	internal static unsafe void DeallocateMenuItemTreeNode(MenuItemTreeNodeAllocator* allocator, MenuItemTreeNodeBase._Node* pNode, uint cNode)
 	{
 		delete(pNode);
 	}
 
-	internal static unsafe ao* cfc(ao* iterator, bq._Node* node, bp* list)
+	internal static unsafe MenuItemMapIterator* InitMenuItemMapIterator(MenuItemMapIterator* iterator, MenuItemTreeNodeBase._Node* node, MenuItemTreeStorage* list)
 	{
 		*(int*)iterator = (int)node;
 		return iterator;
@@ -405,57 +405,56 @@ internal partial class Module1
 	/// <summary>
 	/// The head node's first three pointers are left, parent and right, at +0, +4 and +8.
 	/// </summary>
-	internal static unsafe bq._Node** cfe(bc* tree)
+	internal static unsafe MenuItemTreeNodeBase._Node** MenuItemTreeLeftmost(MenuItemTree* tree)
 	{
-		return (bq._Node**)(*(int*)((nint)tree + 4));
+		return (MenuItemTreeNodeBase._Node**)(*(int*)((nint)tree + 4));
 	}
 
-	internal static unsafe bq._Node** cff(bc* tree)
+	internal static unsafe MenuItemTreeNodeBase._Node** MenuItemTreeRoot(MenuItemTree* tree)
 	{
-		return (bq._Node**)(*(int*)((nint)tree + 4) + 4);
+		return (MenuItemTreeNodeBase._Node**)(*(int*)((nint)tree + 4) + 4);
 	}
 
 	/// <summary>
 	/// Node layout: links at +0, +4 and +8, the key/value pair at +12 (key, then handle at +16),
 	/// the colour byte at +20 and the sentinel flag at +21.
 	/// </summary>
-	internal static unsafe sbyte* cfg(bq._Node* node)
+	internal static unsafe sbyte* MenuItemTreeNodeColor(MenuItemTreeNodeBase._Node* node)
 	{
 		return (sbyte*)((nint)node + 20);
 	}
 
-	internal static unsafe sbyte* cfh(bq._Node* node)
+	internal static unsafe sbyte* MenuItemTreeNodeIsNil(MenuItemTreeNodeBase._Node* node)
 	{
 		return (sbyte*)((nint)node + 21);
 	}
 
-	internal static unsafe bq._Node** cfi(bq._Node* node)
+	internal static unsafe MenuItemTreeNodeBase._Node** MenuItemTreeNodeLeft(MenuItemTreeNodeBase._Node* node)
 	{
-		return (bq._Node**)node;
+		return (MenuItemTreeNodeBase._Node**)node;
 	}
 
-	internal static unsafe bq._Node** cfj(bq._Node* node)
+	internal static unsafe MenuItemTreeNodeBase._Node** MenuItemTreeNodeParent(MenuItemTreeNodeBase._Node* node)
 	{
-		return (bq._Node**)((nint)node + 4);
+		return (MenuItemTreeNodeBase._Node**)((nint)node + 4);
 	}
 
-	internal static unsafe bq._Node** cfk(bq._Node* node)
+	internal static unsafe MenuItemTreeNodeBase._Node** MenuItemTreeNodeRight(MenuItemTreeNodeBase._Node* node)
 	{
-		return (bq._Node**)((nint)node + 8);
+		return (MenuItemTreeNodeBase._Node**)((nint)node + 8);
 	}
 
-	internal static unsafe bq* cfl(bq* a, aq* _Parg, bm* _Al)
+	internal static unsafe MenuItemTreeNodeBase* InitMenuItemTreeNodeBase(MenuItemTreeNodeBase* a, MenuItemKeyLess* _Parg, MenuItemValueAllocator* _Al)
 	{
-		aq aq = *_Parg;
 		return a;
 	}
 
-	internal static unsafe bq._Node* cfm(bs* allocator, uint _Count)
+	internal static unsafe MenuItemTreeNodeBase._Node* AllocateMenuItemTreeNodes(MenuItemTreeNodeAllocator* allocator, uint _Count)
 	{
-		return cge(_Count, 0);
+		return NewMenuItemTreeNodes(_Count, 0);
 	}
 
-	internal static unsafe br* cfo(br* iterator, bq._Node* node, bp* list)
+	internal static unsafe MenuItemTreeConstIterator* InitMenuItemTreeConstIterator(MenuItemTreeConstIterator* iterator, MenuItemTreeNodeBase._Node* node, MenuItemTreeStorage* list)
 	{
 		*(int*)iterator = (int)node;
 		return iterator;
@@ -466,122 +465,122 @@ internal partial class Module1
 	/// node's managed handle, delete the node, then walk left. Byte +21 marks the sentinel head, so
 	/// hitting it ends both the recursion and the loop; an empty tree returns at once.
 	/// </summary>
-	internal static unsafe void cfp(bc* tree, bq._Node* _Rootnode)
+	internal static unsafe void EraseMenuItemSubtree(MenuItemTree* tree, MenuItemTreeNodeBase._Node* _Rootnode)
 	{
-		bq._Node* ptr = _Rootnode;
+		MenuItemTreeNodeBase._Node* ptr = _Rootnode;
 		if (*(sbyte*)((nint)_Rootnode + 21) != 0)
 		{
 			return;
 		}
 		do
 		{
-			bq._Node* ptr2 = (bq._Node*)(*(int*)((nint)_Rootnode + 8));
-			cfp(tree, ptr2);
-			ptr = (bq._Node*)(*(int*)_Rootnode);
-			be* ptr3 = (be*)((nint)_Rootnode + 12);
+			MenuItemTreeNodeBase._Node* ptr2 = (MenuItemTreeNodeBase._Node*)(*(int*)((nint)_Rootnode + 8));
+			EraseMenuItemSubtree(tree, ptr2);
+			ptr = (MenuItemTreeNodeBase._Node*)(*(int*)_Rootnode);
+			MenuItemTreeValue* ptr3 = (MenuItemTreeValue*)((nint)_Rootnode + 12);
 			// The node's value starts at +12 and its handle sits 4 bytes in, so the GCHandle at
 			// +16 must be freed before the node memory goes, or the managed target stays rooted.
-			cel((bf*)((nint)ptr3 + 4));
+			DestroyMenuItemHandle((GcRootMenuItem*)((nint)ptr3 + 4));
 			delete(_Rootnode);
 			_Rootnode = ptr;
 		}
 		while (*(sbyte*)((nint)ptr + 21) == 0);
 	}
 
-	internal static unsafe bq._Node** cfr(bc* tree)
+	internal static unsafe MenuItemTreeNodeBase._Node** MenuItemTreeRightmost(MenuItemTree* tree)
 	{
-		return (bq._Node**)(*(int*)((nint)tree + 4) + 8);
+		return (MenuItemTreeNodeBase._Node**)(*(int*)((nint)tree + 4) + 8);
 	}
 
-	internal static unsafe bt* cfv(bt* a, aq pLeft)
+	internal static unsafe bt* cfv(bt* a, MenuItemKeyLess pLeft)
 	{
 		return a;
 	}
 
-	internal static unsafe ao* cfn(ao* iterator)
+	internal static unsafe MenuItemMapIterator* IncrementMenuItemMapIterator(MenuItemMapIterator* iterator)
 	{
-		cfw((br*)iterator);
+		IncrementMenuItemTreeConstIterator((MenuItemTreeConstIterator*)iterator);
 		return iterator;
 	}
 
-	internal static unsafe bu* cfy(bc* tree, bu* result, aw* pValue)
+	internal static unsafe MenuItemInsertResult* MenuItemTreeInsert(MenuItemTree* tree, MenuItemInsertResult* result, MenuItemInsertPair* pValue)
 	{
-		cgf(tree, result, cgt((bp*)tree, pValue), false);
+		MenuItemTreeInsertNode(tree, result, BuildMenuItemTreeNode((MenuItemTreeStorage*)tree, pValue), false);
 		return result;
 	}
 
-	internal static unsafe uint* cfz(be* value)
+	internal static unsafe uint* MenuItemTreeValueKey(MenuItemTreeValue* value)
 	{
 		return (uint*)value;
 	}
 
-	internal static unsafe void cga(sbyte* left, sbyte* right)
+	internal static unsafe void SwapSByteValues(sbyte* left, sbyte* right)
 	{
 		sbyte b = *left;
 		*left = *right;
 		*right = b;
 	}
 
-	internal static unsafe be* cgb(be* value)
+	internal static unsafe MenuItemTreeValue* MenuItemTreeValueIdentity(MenuItemTreeValue* value)
 	{
 		return value;
 	}
 
-	internal static unsafe void cgc(bm* allocator, be* value)
+	internal static unsafe void DestroyMenuItemTreeValue(MenuItemValueAllocator* allocator, MenuItemTreeValue* value)
 	{
-		cel((bf*)((nint)value + 4));
+		DestroyMenuItemHandle((GcRootMenuItem*)((nint)value + 4));
 	}
 
-	internal static unsafe bs* cgd(bs* a, bm* other)
+	internal static unsafe MenuItemTreeNodeAllocator* InitMenuItemTreeNodeAllocator(MenuItemTreeNodeAllocator* a, MenuItemValueAllocator* other)
 	{
 		return a;
 	}
 
-	internal static unsafe void cgg(bm* allocator, be* value)
+	internal static unsafe void FreeMenuItemTreeValueHandle(MenuItemValueAllocator* allocator, MenuItemTreeValue* value)
 	{
-		cel((bf*)((nint)value + 4));
+		DestroyMenuItemHandle((GcRootMenuItem*)((nint)value + 4));
 	}
 
-	internal static unsafe bd* cgi(bd* iterator)
+	internal static unsafe MenuItemTreeIterator* DecrementMenuItemTreeIterator(MenuItemTreeIterator* iterator)
 	{
-		cgo((br*)iterator);
+		DecrementMenuItemTreeConstIterator((MenuItemTreeConstIterator*)iterator);
 		return iterator;
 	}
 
 	/// <summary>
 	/// Largest element count the tree reports, 0x1FFFFFFF, which is 2^29 - 1.
 	/// </summary>
-	internal static unsafe uint cgk(bc* tree)
+	internal static unsafe uint MenuItemTreeMaxSize(MenuItemTree* tree)
 	{
 		return 536870911u;
 	}
 
-	internal static unsafe ao* cgl(ao* iterator)
+	internal static unsafe MenuItemMapIterator* DecrementMenuItemMapIterator(MenuItemMapIterator* iterator)
 	{
-		cgo((br*)iterator);
+		DecrementMenuItemTreeConstIterator((MenuItemTreeConstIterator*)iterator);
 		return iterator;
 	}
 
-	internal static unsafe uint cgn(bm* allocator)
+	internal static unsafe uint MenuItemValueAllocatorMaxSize(MenuItemValueAllocator* allocator)
 	{
 		return 536870911u;
 	}
 
-	internal static unsafe uint* cgp(uint* arg)
+	internal static unsafe uint* MenuItemTreeUIntIdentity(uint* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe bf* cgq(bf* arg)
+	internal static unsafe GcRootMenuItem* GcRootMenuItemIdentity(GcRootMenuItem* arg)
 	{
 		return arg;
 	}
 
 	/// <summary>
 	/// Copying a key/handle pair allocates a second GCHandle to the same target rather than sharing
-	/// the first one, so each copy owns its handle and must free it on its own (cel at +4).
+	/// the first one, so each copy owns its handle and must free it on its own (DestroyMenuItemHandle at +4).
 	/// </summary>
-	internal static unsafe aw* cgr(aw* pair, uint* key, bf* handle)
+	internal static unsafe MenuItemInsertPair* InitMenuItemInsertPair(MenuItemInsertPair* pair, uint* key, GcRootMenuItem* handle)
 	{
 		*(int*)pair = *(int*)key;
 		nint num = (nint)pair + 4;
@@ -592,22 +591,22 @@ internal partial class Module1
 		return pair;
 	}
 
-	internal static unsafe aw* cgs(aw* arg)
+	internal static unsafe MenuItemInsertPair* MenuItemInsertPairIdentity(MenuItemInsertPair* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe sbyte* cgu(sbyte* arg)
+	internal static unsafe sbyte* MenuItemTreeSByteIdentity(sbyte* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe void cgw(be* value)
+	internal static unsafe void DestructMenuItemTreeValue(MenuItemTreeValue* value)
 	{
-		cel((bf*)((nint)value + 4));
+		DestroyMenuItemHandle((GcRootMenuItem*)((nint)value + 4));
 	}
 
-	internal static unsafe bd* cgx(bd* arg)
+	internal static unsafe MenuItemTreeIterator* MenuItemTreeIteratorIdentity(MenuItemTreeIterator* arg)
 	{
 		return arg;
 	}
@@ -622,9 +621,9 @@ internal partial class Module1
 	/// whether the value's own memory is released as well. A flags value of 0 only destructs in
 	/// place.
 	/// </summary>
-	internal static unsafe void* cgz(be* a, uint flags)
+	internal static unsafe void* DeleteMenuItemTreeValue(MenuItemTreeValue* a, uint flags)
 	{
-		cel((bf*)((nint)a + 4));
+		DestroyMenuItemHandle((GcRootMenuItem*)((nint)a + 4));
 		if ((flags & 1) != 0)
 		{
 			delete(a);
@@ -632,17 +631,17 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe void cha(be* value)
+	internal static unsafe void FreeMenuItemTreeValue(MenuItemTreeValue* value)
 	{
-		cel((bf*)((nint)value + 4));
+		DestroyMenuItemHandle((GcRootMenuItem*)((nint)value + 4));
 	}
 
-	internal static unsafe void chb(ck* pair)
+	internal static unsafe void FreeMenuItemKeyHandlePair(MenuItemKeyHandlePair* pair)
 	{
-		cel((bf*)((nint)pair + 4));
+		DestroyMenuItemHandle((GcRootMenuItem*)((nint)pair + 4));
 	}
 
-	internal static unsafe ax* chd(ax* pair, uint* key, bf* handle)
+	internal static unsafe MenuItemConstKeyPair* BuildMenuItemConstKeyPair(MenuItemConstKeyPair* pair, uint* key, GcRootMenuItem* handle)
 	{
 		*(int*)pair = *(int*)key;
 		nint num = (nint)pair + 4;
@@ -655,12 +654,12 @@ internal partial class Module1
 
 	/// <summary>
 	/// A null destination counts as constructed with no work done, so the finally block never
-	/// deletes; a non-null one is filled by chj, and any exception it throws leaves constructed
+	/// deletes; a non-null one is filled by BuildMenuItemTreeValue, and any exception it throws leaves constructed
 	/// false.
 	/// </summary>
-	internal static unsafe void che(bm* _Alval, be* _Pdest, aw* _Src)
+	internal static unsafe void ConstructMenuItemTreeValueCopy(MenuItemValueAllocator* _Alval, MenuItemTreeValue* _Pdest, MenuItemInsertPair* _Src)
 	{
-		be* ptr = _Pdest;
+		MenuItemTreeValue* ptr = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -670,7 +669,7 @@ internal partial class Module1
 			}
 			else
 			{
-				chj(_Pdest, _Src);
+				BuildMenuItemTreeValue(_Pdest, _Src);
 				constructed = true;
 			}
 		}
@@ -683,7 +682,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe bd* chf(bd* arg)
+	internal static unsafe MenuItemTreeIterator* chf(MenuItemTreeIterator* arg)
 	{
 		return arg;
 	}
@@ -693,9 +692,9 @@ internal partial class Module1
 		return arg;
 	}
 
-	internal static unsafe void chi(bm* _Alval, be* _Ptr, aw* _Val)
+	internal static unsafe void ConstructMenuItemTreeValue(MenuItemValueAllocator* _Alval, MenuItemTreeValue* _Ptr, MenuItemInsertPair* _Val)
 	{
-		be* ptr = _Ptr;
+		MenuItemTreeValue* ptr = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -705,7 +704,7 @@ internal partial class Module1
 			}
 			else
 			{
-				chj(_Ptr, _Val);
+				BuildMenuItemTreeValue(_Ptr, _Val);
 				constructed = true;
 			}
 		}
@@ -720,9 +719,9 @@ internal partial class Module1
 
 	/// <summary>
 	/// Builds a tree value from a pair: key copied as is, handle duplicated into a fresh GCHandle.
-	/// Every value built here needs its own cel call later, as cgz, cgc and cgw do.
+	/// Every value built here needs its own DestroyMenuItemHandle call later, as DeleteMenuItemTreeValue, DestroyMenuItemTreeValue and DestructMenuItemTreeValue do.
 	/// </summary>
-	internal static unsafe be* chj(be* a, aw* pOther)
+	internal static unsafe MenuItemTreeValue* BuildMenuItemTreeValue(MenuItemTreeValue* a, MenuItemInsertPair* pOther)
 	{
 		*(int*)a = *(int*)pOther;
 		nint num = (nint)a + 4;
@@ -738,12 +737,12 @@ internal partial class Module1
 		return arg;
 	}
 
-	internal static unsafe bf* chl(bf* arg)
+	internal static unsafe GcRootMenuItem* chl(GcRootMenuItem* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe ck* chm(ck* pair, uint* key, bf* handle)
+	internal static unsafe MenuItemKeyHandlePair* BuildMenuItemKeyHandlePair(MenuItemKeyHandlePair* pair, uint* key, GcRootMenuItem* handle)
 	{
 		*(int*)pair = *(int*)key;
 		nint num = (nint)pair + 4;
@@ -758,21 +757,21 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe void chn(_Iterator_base0* iterator, void* container)
+	internal static unsafe void AdoptIteratorContainer(_Iterator_base0* iterator, void* container)
 	{
 	}
 
-	internal static unsafe void* cho(uint s)
+	internal static unsafe void* AllocateOdrxMemory(uint s)
 	{
 		return odrxAlloc(s);
 	}
 
-	internal static unsafe void chr(void* p)
+	internal static unsafe void FreeOdrxMemory(void* p)
 	{
 		odrxFree(p);
 	}
 
-	internal static unsafe fy* chx(fy* a, UserConfigurationManager t)
+	internal static unsafe GcRootUserConfigurationManager* InitUserConfigurationManagerSlot(GcRootUserConfigurationManager* a, UserConfigurationManager t)
 	{
 		IntPtr value = (nint)GCHandle.Alloc(t);
 		*(int*)a = (int)value.ToPointer();
@@ -784,7 +783,7 @@ internal partial class Module1
 	/// and copy are freed independently.
 	/// </summary>
 	[SpecialName]
-	internal static unsafe fy* chx(fy* handle, fy* pOther)
+	internal static unsafe GcRootUserConfigurationManager* InitUserConfigurationManagerSlot(GcRootUserConfigurationManager* handle, GcRootUserConfigurationManager* pOther)
 	{
 		IntPtr target = new IntPtr(*(int*)pOther);
 		GCHandle gCHandle = (GCHandle)target;
@@ -795,7 +794,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void chy(fy* handle)
+	internal static unsafe void FreeUserConfigurationManagerSlot(GcRootUserConfigurationManager* handle)
 	{
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
@@ -807,9 +806,9 @@ internal partial class Module1
 	/// Assignment reuses this handle and only retargets it, so no new GCHandle is allocated; both
 	/// slots must already hold live handles.
 	/// </summary>
-	internal static unsafe fy* chz(fy* handle, fy* pOther)
+	internal static unsafe GcRootUserConfigurationManager* AssignUserConfigurationManagerSlot(GcRootUserConfigurationManager* handle, GcRootUserConfigurationManager* pOther)
 	{
-		UserConfigurationManager target = cia(pOther);
+		UserConfigurationManager target = GetUserConfigurationManager(pOther);
 		IntPtr target2 = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target2;
 		gCHandle.Target = target;
@@ -817,7 +816,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe UserConfigurationManager cia(fy* handle)
+	internal static unsafe UserConfigurationManager GetUserConfigurationManager(GcRootUserConfigurationManager* handle)
 	{
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
@@ -869,23 +868,23 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe void ciq(GcEdInputPointFilter* f)
+	internal static unsafe void ReleaseInputPointFilter(GcEdInputPointFilter* f)
 	{
-		egk((OdRxObject*)f);
+		OdRxObjectRelease((OdRxObject*)f);
 	}
 
-	internal static unsafe void ciw(GcEdInputPointMonitor* f)
+	internal static unsafe void ReleaseInputPointMonitor(GcEdInputPointMonitor* f)
 	{
-		egk((OdRxObject*)f);
+		OdRxObjectRelease((OdRxObject*)f);
 	}
 
 	/// <summary>
 	/// Same pattern for the input context reactor: the editor handle at +16 is always freed, and
 	/// the reactor memory is deleted only when bit 0 of flags is set.
 	/// </summary>
-	internal static unsafe void* cjb(GcMgInputContextReactor* a, uint flags)
+	internal static unsafe void* DeleteInputContextReactor(GcMgInputContextReactor* a, uint flags)
 	{
-		cje((gg*)((nint)a + 16));
+		FreeEditorSlot((GcRootEditor*)((nint)a + 16));
 		if ((flags & 1) != 0)
 		{
 			delete(a);
@@ -893,18 +892,18 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe void cjc(GcMgInputContextReactor* reactor)
+	internal static unsafe void DestroyInputContextReactor(GcMgInputContextReactor* reactor)
 	{
-		cje((gg*)((nint)reactor + 16));
+		FreeEditorSlot((GcRootEditor*)((nint)reactor + 16));
 	}
 
 	/// <summary>
-	/// Starts with a handle to null so that cjf can later retarget it with no allocation; cje must
+	/// Starts with a handle to null so that SetEditorSlot can later retarget it with no allocation; FreeEditorSlot must
 	/// still free it.
 	/// </summary>
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe gg* cjd(gg* a)
+	internal static unsafe GcRootEditor* InitEditorSlot(GcRootEditor* a)
 	{
 		IntPtr value2 = (nint)GCHandle.Alloc(null);
 		*(int*)a = (int)value2.ToPointer();
@@ -913,7 +912,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void cje(gg* handle)
+	internal static unsafe void FreeEditorSlot(GcRootEditor* handle)
 	{
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
@@ -923,7 +922,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe gg* cjf(gg* handle, Editor pOther)
+	internal static unsafe GcRootEditor* SetEditorSlot(GcRootEditor* handle, Editor pOther)
 	{
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
@@ -933,7 +932,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe gh* cjg(gh* a)
+	internal static unsafe GcRootPointFilterEventHandler* InitPointFilterHandlerSlot(GcRootPointFilterEventHandler* a)
 	{
 		IntPtr value2 = (nint)GCHandle.Alloc(null);
 		*(int*)a = (int)value2.ToPointer();
@@ -942,7 +941,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void cjh(gh* handle)
+	internal static unsafe void FreePointFilterHandlerSlot(GcRootPointFilterEventHandler* handle)
 	{
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
@@ -952,7 +951,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe gi* cji(gi* handle)
+	internal static unsafe GcRootPointMonitorEventHandler* InitPointMonitorHandlerSlot(GcRootPointMonitorEventHandler* handle)
 	{
 		IntPtr value2 = (nint)GCHandle.Alloc(null);
 		*(int*)handle = (int)value2.ToPointer();
@@ -961,7 +960,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void cjj(gi* handle)
+	internal static unsafe void FreePointMonitorHandlerSlot(GcRootPointMonitorEventHandler* handle)
 	{
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
@@ -974,7 +973,7 @@ internal partial class Module1
 	/// mark.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool cjk(GcEdInputPointMonitor* monitor, au* nestedEntity, int gsSelectionMark)
+	internal static unsafe bool cjk(GcEdInputPointMonitor* monitor, OdObjectIdArray* nestedEntity, int gsSelectionMark)
 	{
 		return false;
 	}

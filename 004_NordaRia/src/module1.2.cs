@@ -17,7 +17,7 @@ internal partial class Module1
 	/// managed object. A slot of 0 is not a valid handle.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal unsafe static Jig cpa(ic* handle)
+	internal unsafe static Jig GetGcRootJig(GcRootJig* handle)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)handle);
 		GCHandle gchandle = (GCHandle)(*(&intPtr));
@@ -26,9 +26,9 @@ internal partial class Module1
 
 	/// <summary>
 	/// Allocates a new GCHandle that keeps the entity reachable and stores it in the slot. The
-	/// handle must be released with cpc, or the entity is never collected.
+	/// handle must be released with FreeGcRootEntity, or the entity is never collected.
 	/// </summary>
-	internal unsafe static ie* cpb(ie* handle, Entity t)
+	internal unsafe static GcRootEntity* AllocGcRootEntity(GcRootEntity* handle, Entity t)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(t);
 		*(int*)handle = intPtr.ToInt32();
@@ -37,7 +37,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void cpc(ie* handle)
+	internal unsafe static void FreeGcRootEntity(GcRootEntity* handle)
 	{
 		// Frees the handle, then zeroes the slot so a later read does not reuse a freed handle.
 		IntPtr intPtr = new IntPtr(*(int*)handle);
@@ -47,14 +47,14 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Entity cpd(ie* handle)
+	internal unsafe static Entity GetGcRootEntity(GcRootEntity* handle)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)handle);
 		GCHandle gchandle = (GCHandle)(*(&intPtr));
 		return (Entity)gchandle.Target;
 	}
 
-	internal unsafe static ig* cpe(ig* handle, DrawJig t)
+	internal unsafe static GcRootDrawJig* AllocGcRootDrawJig(GcRootDrawJig* handle, DrawJig t)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(t);
 		*(int*)handle = intPtr.ToInt32();
@@ -63,7 +63,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void cpf(ig* handle)
+	internal unsafe static void FreeGcRootDrawJig(GcRootDrawJig* handle)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)handle);
 		GCHandle gchandle = (GCHandle)(*(&intPtr));
@@ -72,19 +72,19 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static DrawJig cpg(ig* handle)
+	internal unsafe static DrawJig GetGcRootDrawJig(GcRootDrawJig* handle)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)handle);
 		GCHandle gchandle = (GCHandle)(*(&intPtr));
 		return (DrawJig)gchandle.Target;
 	}
 
-	internal unsafe static int cpi(OdGiDrawable* drawable, uint nSubentId, uint nMouseFlags, int bReset)
+	internal unsafe static int DrawableMouseHit(OdGiDrawable* drawable, uint nSubentId, uint nMouseFlags, int bReset)
 	{
 		return 0;
 	}
 
-	internal unsafe static OdGiDrawable.DrawableType cpj(OdGiDrawable* drawable)
+	internal unsafe static OdGiDrawable.DrawableType GetDrawableType(OdGiDrawable* drawable)
 	{
 		return OdGiDrawable.DrawableType.kGeometry;
 	}
@@ -93,13 +93,13 @@ internal partial class Module1
 	/// The filter keeps the Editor handle at +4 and the handler handle at +8. Handlers run only
 	/// when at least one is attached. The result is always eOk, whatever the handlers do.
 	/// </summary>
-	internal unsafe static Oda.OdResult cpo(GcMgPointFilter* filter, GcEdInputPoint* input, GcEdInputPointFilterResult* output)
+	internal unsafe static Oda.OdResult OnPointFilterInputPoint(GcMgPointFilter* filter, GcEdInputPoint* input, GcEdInputPointFilterResult* output)
 	{
 		GcMgPointFilter* ptr = (GcMgPointFilter*)((byte*)filter + 8);
-		if (Module1.cpy((gh*)ptr) != null)
+		if (Module1.GetGcRootPointFilterHandler((GcRootPointFilterEventHandler*)ptr) != null)
 		{
 			PointFilterEventArgs pointFilterEventArgs = new PointFilterEventArgs(input, output, filter);
-			Module1.cpz((gh*)ptr).Invoke(Module1.cpw((gg*)((byte*)filter + 4)), pointFilterEventArgs);
+			Module1.DerefGcRootPointFilterHandler((GcRootPointFilterEventHandler*)ptr).Invoke(Module1.GetGcRootEditor((GcRootEditor*)((byte*)filter + 4)), pointFilterEventArgs);
 		}
 		return Oda.OdResult.eOk;
 	}
@@ -108,56 +108,56 @@ internal partial class Module1
 	/// True when no point-filter handler is attached.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool cpp(GcMgPointFilter* filter)
+	internal unsafe static bool IsPointFilterEmpty(GcMgPointFilter* filter)
 	{
-		return Module1.cpy((gh*)((byte*)filter + 8)) == null;
+		return Module1.GetGcRootPointFilterHandler((GcRootPointFilterEventHandler*)((byte*)filter + 8)) == null;
 	}
 
-	internal unsafe static void cpq(GcMgPointFilter* filter, PointFilterEventHandler evt)
+	internal unsafe static void AddPointFilterHandler(GcMgPointFilter* filter, PointFilterEventHandler evt)
 	{
 		// The combined delegate replaces the handle's target, so the handle itself stays allocated
 		// while handlers change.
-		Module1.cpx((gh*)((byte*)filter + 8), (PointFilterEventHandler)System.Delegate.Combine(Module1.cpy((gh*)((byte*)filter + 8)), evt));
+		Module1.SetGcRootPointFilterHandler((GcRootPointFilterEventHandler*)((byte*)filter + 8), (PointFilterEventHandler)System.Delegate.Combine(Module1.GetGcRootPointFilterHandler((GcRootPointFilterEventHandler*)((byte*)filter + 8)), evt));
 	}
 
-	internal unsafe static void cpr(GcMgPointFilter* filter, PointFilterEventHandler evt)
+	internal unsafe static void RemovePointFilterHandler(GcMgPointFilter* filter, PointFilterEventHandler evt)
 	{
-		// Removing the last handler leaves a null target, which cpp then reports as empty.
-		Module1.cpx((gh*)((byte*)filter + 8), (PointFilterEventHandler)System.Delegate.Remove(Module1.cpy((gh*)((byte*)filter + 8)), evt));
+		// Removing the last handler leaves a null target, which IsPointFilterEmpty then reports as empty.
+		Module1.SetGcRootPointFilterHandler((GcRootPointFilterEventHandler*)((byte*)filter + 8), (PointFilterEventHandler)System.Delegate.Remove(Module1.GetGcRootPointFilterHandler((GcRootPointFilterEventHandler*)((byte*)filter + 8)), evt));
 	}
 
 	/// <summary>
-	/// Same layout and rules as cpo, for the point monitor.
+	/// Same layout and rules as OnPointFilterInputPoint, for the point monitor.
 	/// </summary>
-	internal unsafe static Oda.OdResult cps(GcMgPointMonitor* monitor, GcEdInputPoint* input, GcEdInputPointMonitorResult* output)
+	internal unsafe static Oda.OdResult OnPointMonitorInputPoint(GcMgPointMonitor* monitor, GcEdInputPoint* input, GcEdInputPointMonitorResult* output)
 	{
 		GcMgPointMonitor* ptr = (GcMgPointMonitor*)((byte*)monitor + 8);
-		if (Module1.cqb((gi*)ptr) != null)
+		if (Module1.GetGcRootPointMonitorHandler((GcRootPointMonitorEventHandler*)ptr) != null)
 		{
 			PointMonitorEventArgs pointMonitorEventArgs = new PointMonitorEventArgs(input, output, monitor);
-			Module1.cqc((gi*)ptr).Invoke(Module1.cpw((gg*)((byte*)monitor + 4)), pointMonitorEventArgs);
+			Module1.DerefGcRootPointMonitorHandler((GcRootPointMonitorEventHandler*)ptr).Invoke(Module1.GetGcRootEditor((GcRootEditor*)((byte*)monitor + 4)), pointMonitorEventArgs);
 		}
 		return Oda.OdResult.eOk;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool cpt(GcMgPointMonitor* monitor)
+	internal unsafe static bool IsPointMonitorEmpty(GcMgPointMonitor* monitor)
 	{
-		return Module1.cqb((gi*)((byte*)monitor + 8)) == null;
+		return Module1.GetGcRootPointMonitorHandler((GcRootPointMonitorEventHandler*)((byte*)monitor + 8)) == null;
 	}
 
-	internal unsafe static void cpu(GcMgPointMonitor* monitor, PointMonitorEventHandler evt)
+	internal unsafe static void AddPointMonitorHandler(GcMgPointMonitor* monitor, PointMonitorEventHandler evt)
 	{
-		Module1.cqa((gi*)((byte*)monitor + 8), (PointMonitorEventHandler)System.Delegate.Combine(Module1.cqb((gi*)((byte*)monitor + 8)), evt));
+		Module1.SetGcRootPointMonitorHandler((GcRootPointMonitorEventHandler*)((byte*)monitor + 8), (PointMonitorEventHandler)System.Delegate.Combine(Module1.GetGcRootPointMonitorHandler((GcRootPointMonitorEventHandler*)((byte*)monitor + 8)), evt));
 	}
 
-	internal unsafe static void cpv(GcMgPointMonitor* monitor, PointMonitorEventHandler evt)
+	internal unsafe static void RemovePointMonitorHandler(GcMgPointMonitor* monitor, PointMonitorEventHandler evt)
 	{
-		Module1.cqa((gi*)((byte*)monitor + 8), (PointMonitorEventHandler)System.Delegate.Remove(Module1.cqb((gi*)((byte*)monitor + 8)), evt));
+		Module1.SetGcRootPointMonitorHandler((GcRootPointMonitorEventHandler*)((byte*)monitor + 8), (PointMonitorEventHandler)System.Delegate.Remove(Module1.GetGcRootPointMonitorHandler((GcRootPointMonitorEventHandler*)((byte*)monitor + 8)), evt));
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Editor cpw(gg* handle)
+	internal unsafe static Editor GetGcRootEditor(GcRootEditor* handle)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)handle);
 		GCHandle gchandle = (GCHandle)(*(&intPtr));
@@ -169,7 +169,7 @@ internal partial class Module1
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static gh* cpx(gh* handle, PointFilterEventHandler t)
+	internal unsafe static GcRootPointFilterEventHandler* SetGcRootPointFilterHandler(GcRootPointFilterEventHandler* handle, PointFilterEventHandler t)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)handle);
 		GCHandle gchandle = (GCHandle)(*(&intPtr));
@@ -178,7 +178,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static PointFilterEventHandler cpy(gh* handle)
+	internal unsafe static PointFilterEventHandler GetGcRootPointFilterHandler(GcRootPointFilterEventHandler* handle)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)handle);
 		GCHandle gchandle = (GCHandle)(*(&intPtr));
@@ -186,7 +186,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static PointFilterEventHandler cpz(gh* handle)
+	internal unsafe static PointFilterEventHandler DerefGcRootPointFilterHandler(GcRootPointFilterEventHandler* handle)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)handle);
 		GCHandle gchandle = (GCHandle)(*(&intPtr));
@@ -195,7 +195,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static gi* cqa(gi* handle, PointMonitorEventHandler t)
+	internal unsafe static GcRootPointMonitorEventHandler* SetGcRootPointMonitorHandler(GcRootPointMonitorEventHandler* handle, PointMonitorEventHandler t)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)handle);
 		GCHandle gchandle = (GCHandle)(*(&intPtr));
@@ -204,7 +204,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static PointMonitorEventHandler cqb(gi* handle)
+	internal unsafe static PointMonitorEventHandler GetGcRootPointMonitorHandler(GcRootPointMonitorEventHandler* handle)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)handle);
 		GCHandle gchandle = (GCHandle)(*(&intPtr));
@@ -212,20 +212,20 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static PointMonitorEventHandler cqc(gi* handle)
+	internal unsafe static PointMonitorEventHandler DerefGcRootPointMonitorHandler(GcRootPointMonitorEventHandler* handle)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)handle);
 		GCHandle gchandle = (GCHandle)(*(&intPtr));
 		return (PointMonitorEventHandler)gchandle.Target;
 	}
 
-	internal unsafe static OdGeCurve3d** cqh(gz* array, int arrayIndex)
+	internal unsafe static OdGeCurve3d** CurveArrayAt(OdGeCurve3dPtrArray* array, int arrayIndex)
 	{
 		// Each element is a 4-byte pointer. Example: index 3 is 12 bytes past the data start.
 		return (OdGeCurve3d**)(arrayIndex * 4 + *(int*)array);
 	}
 
-	internal unsafe static OdDbObjectId* cqo(au* array)
+	internal unsafe static OdDbObjectId* ObjectIdArrayData(OdObjectIdArray* array)
 	{
 		return (OdDbObjectId*)(*(int*)array);
 	}
@@ -239,52 +239,52 @@ internal partial class Module1
 		return (gx.Buffer*)((ulong)(*(int*)array) - 16UL);
 	}
 
-	internal unsafe static OdGeCurve3d** cqr(gz* array)
+	internal unsafe static OdGeCurve3d** CurveArrayData(OdGeCurve3dPtrArray* array)
 	{
 		return (OdGeCurve3d**)(*(int*)array);
 	}
 
-	internal unsafe static gz.Buffer* cqs(gz* array)
+	internal unsafe static OdGeCurve3dPtrArray.Buffer* CurveArrayBuffer(OdGeCurve3dPtrArray* array)
 	{
-		return (gz.Buffer*)((ulong)(*(int*)array) - 16UL);
+		return (OdGeCurve3dPtrArray.Buffer*)((ulong)(*(int*)array) - 16UL);
 	}
 
-	internal unsafe static au* cqu(gy* array)
+	internal unsafe static OdObjectIdArray* ObjectIdArraysData(OdDbObjectIdArrayArray* array)
 	{
-		return (au*)(*(int*)array);
+		return (OdObjectIdArray*)(*(int*)array);
 	}
 
-	internal unsafe static gy.Buffer* cqv(gy* array)
+	internal unsafe static OdDbObjectIdArrayArray.Buffer* ObjectIdArraysBuffer(OdDbObjectIdArrayArray* array)
 	{
-		return (gy.Buffer*)((ulong)(*(int*)array) - 16UL);
+		return (OdDbObjectIdArrayArray.Buffer*)((ulong)(*(int*)array) - 16UL);
 	}
 
 	/// <summary>
 	/// Adds one to the first int of the buffer header. The same pattern repeats for the other
 	/// Buffer types.
 	/// </summary>
-	internal unsafe static void cqx(gz.Buffer* buffer)
+	internal unsafe static void CurveArrayBufferAddRef(OdGeCurve3dPtrArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
 
-	internal unsafe static void cqz(gy.Buffer* buffer)
+	internal unsafe static void ObjectIdArraysBufferAddRef(OdDbObjectIdArrayArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
 
-	internal unsafe static void crd(OdGeCurve3d** objects, int numObjects)
+	internal unsafe static void DestroyCurvePointers(OdGeCurve3d** objects, int numObjects)
 	{
 	}
 
-	internal unsafe static OdGeCurve3d** cri(gz.Buffer* buffer)
+	internal unsafe static OdGeCurve3d** CurveArrayBufferData(OdGeCurve3dPtrArray.Buffer* buffer)
 	{
 		return (OdGeCurve3d**)((ulong)buffer + 16UL);
 	}
 
-	internal unsafe static au* crk(gy.Buffer* buffer)
+	internal unsafe static OdObjectIdArray* ObjectIdArraysBufferData(OdDbObjectIdArrayArray.Buffer* buffer)
 	{
-		return (au*)((ulong)buffer + 16UL);
+		return (OdObjectIdArray*)((ulong)buffer + 16UL);
 	}
 
 	/// <summary>
@@ -292,7 +292,7 @@ internal partial class Module1
 	/// is read at the destination address plus num. A null destination is skipped but still
 	/// advanced.
 	/// </summary>
-	internal unsafe static void crn(OdGeCurve3d** pDestination, OdGeCurve3d** pSource, int numObjects)
+	internal unsafe static void CopyCurvePointerRange(OdGeCurve3d** pDestination, OdGeCurve3d** pSource, int numObjects)
 	{
 		if (numObjects != 0)
 		{
@@ -310,7 +310,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void crd(OdGeCurve3d** pObject)
+	internal unsafe static void DestroyCurvePointers(OdGeCurve3d** pObject)
 	{
 	}
 
@@ -321,10 +321,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Here num is the destination minus the source, the reverse of crn. crw receives the
+	/// Here num is the destination minus the source, the reverse of CopyCurvePointerRange. CopyOdObjectIdArray receives the
 	/// destination first.
 	/// </summary>
-	internal unsafe static void crq(au* pDestination, au* pSource, int numObjects)
+	internal unsafe static void CopyObjectIdArrays(OdObjectIdArray* pDestination, OdObjectIdArray* pSource, int numObjects)
 	{
 		if (numObjects != 0)
 		{
@@ -332,8 +332,8 @@ internal partial class Module1
 			do
 			{
 				numObjects--;
-				Module1.crw((au*)((byte*)pSource + num), pSource);
-				pSource = (au*)((ulong)pSource + 4UL);
+				Module1.CopyOdObjectIdArray((OdObjectIdArray*)((byte*)pSource + num), pSource);
+				pSource = (OdObjectIdArray*)((ulong)pSource + 4UL);
 			}
 			while (numObjects != 0);
 		}
@@ -345,7 +345,7 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static void crv(OdGeCurve3d** pObject, OdGeCurve3d** value)
+	internal unsafe static void CopyCurvePointer(OdGeCurve3d** pObject, OdGeCurve3d** value)
 	{
 		if (pObject != null)
 		{
@@ -356,7 +356,7 @@ internal partial class Module1
 	/// <summary>
 	/// Copies x, y and z at byte offsets 0, 8 and 16.
 	/// </summary>
-	internal unsafe static OdGePoint3d* cjo(OdGePoint3d* point, OdGePoint3d* source)
+	internal unsafe static OdGePoint3d* CopyGePoint3d(OdGePoint3d* point, OdGePoint3d* source)
 	{
 		*(double*)point = *(double*)source;
 		*(double*)((ulong)point + 8UL) = *(double*)((ulong)source + 8UL);
@@ -369,43 +369,43 @@ internal partial class Module1
 		return (double*)pnt;
 	}
 
-	internal unsafe static iv* crx(iv* pointer, OdDbLayerTableRecord* pObject, OdRxObjMod modifier)
+	internal unsafe static OdDbLayerTableRecordPtr* AttachLayerTableRecordPtr(OdDbLayerTableRecordPtr* pointer, OdDbLayerTableRecord* pObject, OdRxObjMod modifier)
 	{
 		*(int*)pointer = (int)pObject;
 		return pointer;
 	}
 
-	internal unsafe static OdDbLayerTableRecord* csc(iv* pointer)
+	internal unsafe static OdDbLayerTableRecord* GetLayerTableRecordFromPtr(OdDbLayerTableRecordPtr* pointer)
 	{
 		return (OdDbLayerTableRecord*)(*(int*)pointer);
 	}
 
-	internal unsafe static OdDbObjectId* cse(au* array, int arrayIndex)
+	internal unsafe static OdDbObjectId* ObjectIdArrayAt(OdObjectIdArray* array, int arrayIndex)
 	{
 		return (OdDbObjectId*)(arrayIndex * 4 + *(int*)array);
 	}
 
-	internal unsafe static OdGePoint3d* csg(gw* array, int arrayIndex)
+	internal unsafe static OdGePoint3d* Point3dArrayAt(OdGePoint3dArray* array, int arrayIndex)
 	{
 		// Points are three doubles, 24 bytes. Example: index 2 is 48 bytes in.
 		return (OdGePoint3d*)(arrayIndex * 24 + *(int*)array);
 	}
 
-	internal unsafe static OdGePoint3d* csh(gw* array)
+	internal unsafe static OdGePoint3d* Point3dArrayData(OdGePoint3dArray* array)
 	{
 		return (OdGePoint3d*)(*(int*)array);
 	}
 
-	internal unsafe static gw.Buffer* csi(gw* array)
+	internal unsafe static OdGePoint3dArray.Buffer* Point3dArrayBuffer(OdGePoint3dArray* array)
 	{
-		return (gw.Buffer*)((ulong)(*(int*)array) - 16UL);
+		return (OdGePoint3dArray.Buffer*)((ulong)(*(int*)array) - 16UL);
 	}
 
 	/// <summary>
 	/// True when any bit of cb is set in nFlags.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool csj(int nFlags, int cb)
+	internal static bool IsAnyFlagSet(int nFlags, int cb)
 	{
 		bool result;
 		if ((nFlags & cb) != 0)
@@ -422,7 +422,7 @@ internal partial class Module1
 	/// <summary>
 	/// Sets the bits of cb when bAdd is true, and clears them otherwise.
 	/// </summary>
-	internal unsafe static void csk(ref int nFlags, int cb, [MarshalAs(UnmanagedType.U1)] bool bAdd)
+	internal unsafe static void SetOrClearFlags(ref int nFlags, int cb, [MarshalAs(UnmanagedType.U1)] bool bAdd)
 	{
 		if (bAdd)
 		{
@@ -434,22 +434,22 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static io.Buffer* csp(io* array)
+	internal unsafe static OdDbFullSubentPathArray.Buffer* FullSubentPathArrayBuffer(OdDbFullSubentPathArray* array)
 	{
-		return (io.Buffer*)((ulong)(*(int*)array) - 16UL);
+		return (OdDbFullSubentPathArray.Buffer*)((ulong)(*(int*)array) - 16UL);
 	}
 
-	internal unsafe static OdDbFullSubentPath* csq(io.Buffer* buffer)
+	internal unsafe static OdDbFullSubentPath* FullSubentPathArrayBufferData(OdDbFullSubentPathArray.Buffer* buffer)
 	{
 		return (OdDbFullSubentPath*)((ulong)buffer + 16UL);
 	}
 
-	internal unsafe static void cst(io.Buffer* buffer)
+	internal unsafe static void FullSubentPathArrayBufferAddRef(OdDbFullSubentPathArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
 
-	internal unsafe static void csw(je.Buffer* buffer)
+	internal unsafe static void StubArrayBufferAddRef(OdDbStubPtrArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
@@ -457,7 +457,7 @@ internal partial class Module1
 	/// <summary>
 	/// Zeroes the three 4-byte fields of the subentity id.
 	/// </summary>
-	internal unsafe static OdDbSubentId* csy(OdDbSubentId* subentId)
+	internal unsafe static OdDbSubentId* ZeroSubentId(OdDbSubentId* subentId)
 	{
 		*(int*)subentId = 0;
 		*(int*)((ulong)subentId + 4UL) = 0;
@@ -465,18 +465,18 @@ internal partial class Module1
 		return subentId;
 	}
 
-	internal unsafe static void ctb(OdDbStub** objects, int numObjects)
+	internal unsafe static void DestroyStubPointers(OdDbStub** objects, int numObjects)
 	{
 	}
 
-	internal unsafe static OdDbStub** ctc(je.Buffer* buffer)
+	internal unsafe static OdDbStub** StubArrayBufferData(OdDbStubPtrArray.Buffer* buffer)
 	{
 		return (OdDbStub**)((ulong)buffer + 16UL);
 	}
 
-	internal unsafe static je.Buffer* cte(je* array)
+	internal unsafe static OdDbStubPtrArray.Buffer* StubArrayBuffer(OdDbStubPtrArray* array)
 	{
-		return (je.Buffer*)((ulong)(*(int*)array) - 16UL);
+		return (OdDbStubPtrArray.Buffer*)((ulong)(*(int*)array) - 16UL);
 	}
 
 	internal unsafe static double* asDblArray(OdGeVector3d* vec)
@@ -494,7 +494,7 @@ internal partial class Module1
 		return (OdGeVector3d*)vec;
 	}
 
-	internal unsafe static OdGeVector3d* cti(OdGeVector3d* vector, OdGeVector3d* source)
+	internal unsafe static OdGeVector3d* CopyGeVector3d(OdGeVector3d* vector, OdGeVector3d* source)
 	{
 		*(double*)vector = *(double*)source;
 		*(double*)((ulong)vector + 8UL) = *(double*)((ulong)source + 8UL);
@@ -505,73 +505,73 @@ internal partial class Module1
 	/// <summary>
 	/// Matrix rows are four doubles, 32 bytes. Example: row 2 starts 64 bytes in.
 	/// </summary>
-	internal unsafe static double* ctj(OdGeMatrix3d* matrix, int row)
+	internal unsafe static double* GeMatrix3dRow(OdGeMatrix3d* matrix, int row)
 	{
 		return (double*)((byte*)matrix + row * 32);
 	}
 
-	internal unsafe static double* esg(OdGeMatrix3d* matrix, int row)
+	internal unsafe static double* GeMatrix3dRowAt(OdGeMatrix3d* matrix, int row)
 	{
 		return (double*)((byte*)matrix + row * 32);
 	}
 
 	/// <summary>
-	/// Passes the data pointers from ctr and cts to ctp and returns the same array.
+	/// Passes the data pointers from OdObjectIdArrayBegin and OdObjectIdArrayEnd to EraseOdObjectIdArrayRange and returns the same array.
 	/// </summary>
-	internal unsafe static au* ctm(au* array)
+	internal unsafe static OdObjectIdArray* ClearObjectIdArray(OdObjectIdArray* array)
 	{
-		OdDbObjectId* ptr = Module1.cts(array);
-		Module1.ctp(array, Module1.ctr(array), ptr);
+		OdDbObjectId* ptr = Module1.OdObjectIdArrayEnd(array);
+		Module1.EraseOdObjectIdArrayRange(array, Module1.OdObjectIdArrayBegin(array), ptr);
 		return array;
 	}
 
-	internal unsafe static OdDbObjectId* ctn(au* array)
+	internal unsafe static OdDbObjectId* GetObjectIdArrayBegin(OdObjectIdArray* array)
 	{
-		return Module1.ctr(array);
+		return Module1.OdObjectIdArrayBegin(array);
 	}
 
-	internal unsafe static OdDbObjectId* cto(au* array)
+	internal unsafe static OdDbObjectId* GetObjectIdArrayEnd(OdObjectIdArray* array)
 	{
-		return Module1.cts(array);
+		return Module1.OdObjectIdArrayEnd(array);
 	}
 
-	internal unsafe static OdDbObjectId* cks(OdDbObjectId* id, OdDbStub* objectId)
+	internal unsafe static OdDbObjectId* ObjectIdFromStub(OdDbObjectId* id, OdDbStub* objectId)
 	{
 		*(int*)id = (int)objectId;
 		return id;
 	}
 
-	internal unsafe static void cty(jg* array)
+	internal unsafe static void DestroyStringArray(OdStringArray* array)
 	{
-		Module1.cul((jg.Buffer*)((ulong)(*(int*)array) - 16UL));
+		Module1.ReleaseOdStringArrayBuffer((OdStringArray.Buffer*)((ulong)(*(int*)array) - 16UL));
 	}
 
-	internal unsafe static jg.Buffer* cuf(jg* array)
+	internal unsafe static OdStringArray.Buffer* StringArrayBuffer(OdStringArray* array)
 	{
-		return (jg.Buffer*)((ulong)(*(int*)array) - 16UL);
+		return (OdStringArray.Buffer*)((ulong)(*(int*)array) - 16UL);
 	}
 
-	internal unsafe static fv.Buffer* cui(fv* array)
+	internal unsafe static GcPlDSDEntryArray.Buffer* DsdEntryArrayBuffer(GcPlDSDEntryArray* array)
 	{
-		return (fv.Buffer*)((ulong)(*(int*)array) - 16UL);
+		return (GcPlDSDEntryArray.Buffer*)((ulong)(*(int*)array) - 16UL);
 	}
 
-	internal unsafe static OdString* cuj(jg.Buffer* buffer)
+	internal unsafe static OdString* StringArrayBufferData(OdStringArray.Buffer* buffer)
 	{
 		return (OdString*)((ulong)buffer + 16UL);
 	}
 
-	internal unsafe static void cum(jg.Buffer* buffer)
+	internal unsafe static void AddRefStringArrayBuffer(OdStringArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
 
-	internal unsafe static GcPlDSDEntry* cun(fv.Buffer* buffer)
+	internal unsafe static GcPlDSDEntry* DsdEntryArrayBufferData(GcPlDSDEntryArray.Buffer* buffer)
 	{
 		return (GcPlDSDEntry*)((ulong)buffer + 16UL);
 	}
 
-	internal unsafe static void cuq(fv.Buffer* buffer)
+	internal unsafe static void AddRefDsdEntryArrayBuffer(GcPlDSDEntryArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
@@ -582,9 +582,9 @@ internal partial class Module1
 	/// negative step grows by a percentage instead. force_size skips all growth rules and uses len
 	/// exactly.
 	/// </summary>
-	internal unsafe static void cus(jg* array, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
+	internal unsafe static void ReallocStringArrayBuffer(OdStringArray* array, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
 	{
-		jg.Buffer* ptr = (jg.Buffer*)((ulong)(*(int*)array) - 16UL);
+		OdStringArray.Buffer* ptr = (OdStringArray.Buffer*)((ulong)(*(int*)array) - 16UL);
 		int num = *(int*)((ulong)ptr + 4UL);
 		int num2 = len;
 		if (!force_size)
@@ -619,7 +619,7 @@ internal partial class Module1
 				}
 			}
 		}
-		jg.Buffer* ptr2 = Module1.cvs(num2, num);
+		OdStringArray.Buffer* ptr2 = Module1.AllocateOdStringArrayBuffer(num2, num);
 		int num3 = *(int*)((ulong)ptr + 12UL);
 		int num4;
 		// Only min(old length, len) elements are copied, so shrinking drops the tail.
@@ -641,14 +641,14 @@ internal partial class Module1
 			do
 			{
 				num5--;
-				Module1.cux((OdString*)((byte*)pSource + num6), pSource);
+				Module1.ConstructStringElement((OdString*)((byte*)pSource + num6), pSource);
 				pSource = (OdString*)((ulong)pSource + 4UL);
 			}
 			while (num5 != 0);
 		}
 		*(int*)((ulong)ptr2 + 12UL) = num4;
 		*(int*)array = (int)((ulong)ptr2 + 16UL);
-		Module1.cul(ptr);
+		Module1.ReleaseOdStringArrayBuffer(ptr);
 	}
 
 	/// <summary>
@@ -657,7 +657,7 @@ internal partial class Module1
 	/// element so no source element is overwritten before it is read. Example: 3 elements,
 	/// destination one slot after source, copies slot 2, then 1, then 0.
 	/// </summary>
-	internal unsafe static void cuw(OdString* pDestination, OdString* pSource, int numObjects)
+	internal unsafe static void MoveStringElements(OdString* pDestination, OdString* pSource, int numObjects)
 	{
 		byte* destination = (byte*)pDestination;
 		byte* source = (byte*)pSource;
@@ -667,7 +667,7 @@ internal partial class Module1
 			for (OdString* ptr = pSource; numObjects != 0; ptr = (OdString*)((ulong)ptr + 4UL))
 			{
 				numObjects--;
-				Module1.eef((OdString*)((byte*)ptr + num), ptr);
+				Module1.OdStringCopyConstruct((OdString*)((byte*)ptr + num), ptr);
 			}
 			return;
 		}
@@ -677,7 +677,7 @@ internal partial class Module1
 		{
 			numObjects--;
 			ptr2 -= 4;
-			Module1.eef((OdString*)ptr2, (OdString*)(ptr2 + num3));
+			Module1.OdStringCopyConstruct((OdString*)ptr2, (OdString*)(ptr2 + num3));
 		}
 	}
 
@@ -686,7 +686,7 @@ internal partial class Module1
 	/// finally block then releases the memory, matching placement-new cleanup. A null pObject is a
 	/// no-op.
 	/// </summary>
-	internal unsafe static void cux(OdString* pObject)
+	internal unsafe static void ConstructStringElement(OdString* pObject)
 	{
 		OdString* result = pObject;
 		bool flag = false;
@@ -698,7 +698,7 @@ internal partial class Module1
 			}
 			else
 			{
-				Module1.ekq(pObject);
+				Module1.OdStringConstruct(pObject);
 				flag = true;
 			}
 		}
@@ -714,7 +714,7 @@ internal partial class Module1
 	/// <summary>
 	/// Destroys the elements in reverse order, last to first.
 	/// </summary>
-	internal unsafe static void cuy(OdString* objects, int numObjects)
+	internal unsafe static void DestroyStringElements(OdString* objects, int numObjects)
 	{
 		if (numObjects != 0)
 		{
@@ -723,16 +723,16 @@ internal partial class Module1
 			{
 				numObjects--;
 				ptr = (OdString*)((ulong)ptr - 4UL);
-				Module1.eeq(ptr);
+				Module1.OdStringDestroy(ptr);
 			}
 			while (numObjects != 0);
 		}
 	}
 
 	/// <summary>
-	/// Same overlap rule as cuw, for 8-byte GcPlDSDEntry elements.
+	/// Same overlap rule as MoveStringElements, for 8-byte GcPlDSDEntry elements.
 	/// </summary>
-	internal unsafe static void cva(GcPlDSDEntry* pDestination, GcPlDSDEntry* pSource, int numObjects)
+	internal unsafe static void MoveDsdEntryElements(GcPlDSDEntry* pDestination, GcPlDSDEntry* pSource, int numObjects)
 	{
 		byte* destination = (byte*)pDestination;
 		byte* source = (byte*)pSource;
@@ -742,7 +742,7 @@ internal partial class Module1
 			for (GcPlDSDEntry* ptr = pSource; numObjects != 0; ptr = (GcPlDSDEntry*)((ulong)ptr + 8UL))
 			{
 				numObjects--;
-				Module1.ekr((GcPlDSDEntry*)((byte*)ptr + num), ptr);
+				Module1.GcPlDSDEntryAssign((GcPlDSDEntry*)((byte*)ptr + num), ptr);
 			}
 			return;
 		}
@@ -752,11 +752,11 @@ internal partial class Module1
 		{
 			numObjects--;
 			ptr2 -= 8;
-			Module1.ekr((GcPlDSDEntry*)ptr2, (GcPlDSDEntry*)(ptr2 + num3));
+			Module1.GcPlDSDEntryAssign((GcPlDSDEntry*)ptr2, (GcPlDSDEntry*)(ptr2 + num3));
 		}
 	}
 
-	internal unsafe static void cvb(GcPlDSDEntry* pObject)
+	internal unsafe static void ConstructDsdEntryElement(GcPlDSDEntry* pObject)
 	{
 		GcPlDSDEntry* result = pObject;
 		bool flag = false;
@@ -768,7 +768,7 @@ internal partial class Module1
 			}
 			else
 			{
-				Module1.ekp(pObject);
+				Module1.GcPlDSDEntryConstruct(pObject);
 				flag = true;
 			}
 		}
@@ -785,25 +785,24 @@ internal partial class Module1
 	/// The flag byte at +4 decides ownership. The buffer at +0 is released only when that byte is
 	/// zero.
 	/// </summary>
-	internal unsafe static void cvf(jg.reallocator* reallocator)
+	internal unsafe static void DestroyStringArrayReallocator(OdStringArray.reallocator* reallocator)
 	{
 		if (*(sbyte*)((ulong)reallocator + 4UL) == 0)
 		{
-			Module1.cul((jg.Buffer*)(*(int*)reallocator));
+			Module1.ReleaseOdStringArrayBuffer((OdStringArray.Buffer*)(*(int*)reallocator));
 		}
 	}
 
-	internal unsafe static void cvk(OdString* pDestination, OdString* pSource, int numObjects)
+	internal unsafe static void CopyStringElements(OdString* pDestination, OdString* pSource, int numObjects)
 	{
 		if (numObjects != 0)
 		{
 			int num = (int)((long)pDestination - (long)pSource);
 			do
 			{
-				int num2 = numObjects - 1;
-				numObjects = num2;
+				numObjects--;
 				OdString* ptr = (OdString*)((byte*)pSource + num);
-				Module1.eef(ptr, pSource);
+				Module1.OdStringCopyConstruct(ptr, pSource);
 				pSource = (OdString*)((ulong)pSource + 4UL);
 			}
 			while (numObjects != 0);
@@ -813,7 +812,7 @@ internal partial class Module1
 	/// <summary>
 	/// Fills the elements from the end toward the start, constructing each as a copy of value.
 	/// </summary>
-	internal unsafe static void cvl(OdString* pDestination, int numObjects, OdString* value)
+	internal unsafe static void ConstructStringElements(OdString* pDestination, int numObjects, OdString* value)
 	{
 		if (numObjects != 0)
 		{
@@ -822,32 +821,31 @@ internal partial class Module1
 			{
 				numObjects--;
 				ptr = (OdString*)((ulong)ptr - 4UL);
-				Module1.cux(ptr, value);
+				Module1.ConstructStringElement(ptr, value);
 			}
 			while (numObjects != 0);
 		}
 	}
 
-	internal unsafe static void cvl(OdString* pDestination, OdString* pSource, int numObjects)
+	internal unsafe static void ConstructStringElements(OdString* pDestination, OdString* pSource, int numObjects)
 	{
 		if (numObjects != 0)
 		{
 			int num = (int)((long)pDestination - (long)pSource);
 			do
 			{
-				int num2 = numObjects - 1;
-				numObjects = num2;
+				numObjects--;
 				OdString* ptr = (OdString*)((byte*)pSource + num);
-				Module1.cux(ptr, pSource);
+				Module1.ConstructStringElement(ptr, pSource);
 				pSource = (OdString*)((ulong)pSource + 4UL);
 			}
 			while (numObjects != 0);
 		}
 	}
 
-	internal unsafe static void cuy(OdString* pObject)
+	internal unsafe static void DestroyStringElements(OdString* pObject)
 	{
-		Module1.eeq(pObject);
+		Module1.OdStringDestroy(pObject);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -856,24 +854,23 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static void cvq(GcPlDSDEntry* pDestination, GcPlDSDEntry* pSource, int numObjects)
+	internal unsafe static void CopyDsdEntryElements(GcPlDSDEntry* pDestination, GcPlDSDEntry* pSource, int numObjects)
 	{
 		if (numObjects != 0)
 		{
 			int num = (int)((long)pDestination - (long)pSource);
 			do
 			{
-				int num2 = numObjects - 1;
-				numObjects = num2;
+				numObjects--;
 				GcPlDSDEntry* ptr = (GcPlDSDEntry*)((byte*)pSource + num);
-				Module1.ekr(ptr, pSource);
+				Module1.GcPlDSDEntryAssign(ptr, pSource);
 				pSource = (GcPlDSDEntry*)((ulong)pSource + 8UL);
 			}
 			while (numObjects != 0);
 		}
 	}
 
-	internal unsafe static void cvr(GcPlDSDEntry* pDestination, int numObjects, GcPlDSDEntry* value)
+	internal unsafe static void ConstructDsdEntryElements(GcPlDSDEntry* pDestination, int numObjects, GcPlDSDEntry* value)
 	{
 		if (numObjects != 0)
 		{
@@ -882,7 +879,7 @@ internal partial class Module1
 			{
 				numObjects--;
 				ptr = (GcPlDSDEntry*)((ulong)ptr - 8UL);
-				Module1.cvb(ptr, value);
+				Module1.ConstructDsdEntryElement(ptr, value);
 			}
 			while (numObjects != 0);
 		}
@@ -892,9 +889,9 @@ internal partial class Module1
 	/// Always runs the destructor. Bit 1 of flags also frees the memory, as a scalar deleting
 	/// destructor does. The returned pointer is dangling in that case.
 	/// </summary>
-	internal unsafe static void* cvt(OdString* str, uint flags)
+	internal unsafe static void* OdStringDeletingDestructor(OdString* str, uint flags)
 	{
-		Module1.eeq(str);
+		Module1.OdStringDestroy(str);
 		if ((flags & 1U) != 0U)
 		{
 			delete((void*)str);
@@ -902,7 +899,7 @@ internal partial class Module1
 		return (void*)str;
 	}
 
-	internal unsafe static void cux(OdString* pObject, OdString* value)
+	internal unsafe static void ConstructStringElement(OdString* pObject, OdString* value)
 	{
 		OdString* result = pObject;
 		bool flag = false;
@@ -914,7 +911,7 @@ internal partial class Module1
 			}
 			else
 			{
-				Module1.cvy(pObject, value);
+				Module1.InitOdString(pObject, value);
 				flag = true;
 			}
 		}
@@ -927,7 +924,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void cvb(GcPlDSDEntry* pObject, GcPlDSDEntry* value)
+	internal unsafe static void ConstructDsdEntryElement(GcPlDSDEntry* pObject, GcPlDSDEntry* value)
 	{
 		GcPlDSDEntry* result = pObject;
 		bool flag = false;
@@ -939,7 +936,7 @@ internal partial class Module1
 			}
 			else
 			{
-				Module1.ekp(pObject, value);
+				Module1.GcPlDSDEntryConstruct(pObject, value);
 				flag = true;
 			}
 		}
@@ -952,17 +949,16 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void cvr(GcPlDSDEntry* pDestination, GcPlDSDEntry* pSource, int numObjects)
+	internal unsafe static void ConstructDsdEntryElements(GcPlDSDEntry* pDestination, GcPlDSDEntry* pSource, int numObjects)
 	{
 		if (numObjects != 0)
 		{
 			int num = (int)((long)pDestination - (long)pSource);
 			do
 			{
-				int num2 = numObjects - 1;
-				numObjects = num2;
+				numObjects--;
 				GcPlDSDEntry* ptr = (GcPlDSDEntry*)((byte*)pSource + num);
-				Module1.cvb(ptr, pSource);
+				Module1.ConstructDsdEntryElement(ptr, pSource);
 				pSource = (GcPlDSDEntry*)((ulong)pSource + 8UL);
 			}
 			while (numObjects != 0);
@@ -975,29 +971,29 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static OdString* cvy(OdString* str)
+	internal unsafe static OdString* InitOdString(OdString* str)
 	{
-		Module1.ekq(str);
+		Module1.OdStringConstruct(str);
 		return str;
 	}
 
-	internal unsafe static void cwa(fv* array)
+	internal unsafe static void ClearDsdEntryArray(GcPlDSDEntryArray* array)
 	{
-		GcPlDSDEntry* ptr = Module1.cwl(array);
-		Module1.cwg(array, Module1.cwk(array), ptr);
+		GcPlDSDEntry* ptr = Module1.DSDEntryArrayEnd(array);
+		Module1.EraseDSDEntryArrayRange(array, Module1.DSDEntryArrayBegin(array), ptr);
 	}
 
-	internal unsafe static GcPlDSDEntry* cwd(fv* array)
+	internal unsafe static GcPlDSDEntry* GetDsdEntryArrayBegin(GcPlDSDEntryArray* array)
 	{
-		return Module1.cwk(array);
+		return Module1.DSDEntryArrayBegin(array);
 	}
 
-	internal unsafe static GcPlDSDEntry* cwe(fv* array)
+	internal unsafe static GcPlDSDEntry* GetDsdEntryArrayEnd(GcPlDSDEntryArray* array)
 	{
-		return Module1.cwl(array);
+		return Module1.DSDEntryArrayEnd(array);
 	}
 
-	internal unsafe static void cvr(GcPlDSDEntry* pDestination, int numObjects)
+	internal unsafe static void ConstructDsdEntryElements(GcPlDSDEntry* pDestination, int numObjects)
 	{
 		if (numObjects != 0)
 		{
@@ -1006,43 +1002,43 @@ internal partial class Module1
 			{
 				numObjects--;
 				ptr = (GcPlDSDEntry*)((ulong)ptr - 8UL);
-				Module1.cvb(ptr);
+				Module1.ConstructDsdEntryElement(ptr);
 			}
 			while (numObjects != 0);
 		}
 	}
 
-	internal unsafe static GcPlDSDEntry* esi(fv* array)
+	internal unsafe static GcPlDSDEntry* DsdEntryArrayDataPtr(GcPlDSDEntryArray* array)
 	{
 		return (GcPlDSDEntry*)(*(int*)array);
 	}
 
-	internal unsafe static void cwn(OdGeBoundBlock2d* block)
+	internal unsafe static void DestroyBoundBlock2d(OdGeBoundBlock2d* block)
 	{
 		OdGeEntity2d* val = (OdGeEntity2d*)block;
-		Module1.elc(val);
+		Module1.OdGeEntity2dDestroy(val);
 	}
 
-	internal unsafe static jj.Buffer* cwt(jj* array)
+	internal unsafe static CharPtrArray.Buffer* CharPtrArrayBuffer(CharPtrArray* array)
 	{
-		return (jj.Buffer*)((ulong)(*(int*)array) - 16UL);
+		return (CharPtrArray.Buffer*)((ulong)(*(int*)array) - 16UL);
 	}
 
-	internal unsafe static char** cwu(jj.Buffer* buffer)
+	internal unsafe static char** CharPtrArrayBufferData(CharPtrArray.Buffer* buffer)
 	{
 		return (char**)((ulong)buffer + 16UL);
 	}
 
-	internal unsafe static void cwx(jj.Buffer* buffer)
+	internal unsafe static void AddRefCharPtrArrayBuffer(CharPtrArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
 
-	internal unsafe static void cxb(char** objects, int numObjects)
+	internal unsafe static void DestroyCharPtrElements(char** objects, int numObjects)
 	{
 	}
 
-	internal unsafe static void cxd(char** pDestination, char** pSource, int numObjects)
+	internal unsafe static void ConstructCharPtrElements(char** pDestination, char** pSource, int numObjects)
 	{
 		if (numObjects != 0)
 		{
@@ -1060,7 +1056,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void cxb(char** pObject)
+	internal unsafe static void DestroyCharPtrElements(char** pObject)
 	{
 	}
 
@@ -1070,7 +1066,7 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static void cxh(char** pObject, char** value)
+	internal unsafe static void ConstructCharPtrElement(char** pObject, char** value)
 	{
 		if (pObject != null)
 		{
@@ -1078,39 +1074,38 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static OdGePoint2d* cxi(OdGePoint2d* point)
+	internal unsafe static OdGePoint2d* ZeroPoint2d(OdGePoint2d* point)
 	{
 		*(double*)point = 0.0;
 		*(double*)((ulong)point + 8UL) = 0.0;
 		return point;
 	}
 
-	internal unsafe static jl.Buffer* cxp(jl* array)
+	internal unsafe static GcPlPlotConfigInfoArray.Buffer* PlotConfigInfoArrayBuffer(GcPlPlotConfigInfoArray* array)
 	{
-		return (jl.Buffer*)((ulong)(*(int*)array) - 16UL);
+		return (GcPlPlotConfigInfoArray.Buffer*)((ulong)(*(int*)array) - 16UL);
 	}
 
-	internal unsafe static GcPlPlotConfigInfo* cxq(jl.Buffer* buffer)
+	internal unsafe static GcPlPlotConfigInfo* PlotConfigInfoArrayBufferData(GcPlPlotConfigInfoArray.Buffer* buffer)
 	{
 		return (GcPlPlotConfigInfo*)((ulong)buffer + 16UL);
 	}
 
-	internal unsafe static void cxt(jl.Buffer* buffer)
+	internal unsafe static void AddRefPlotConfigInfoArrayBuffer(GcPlPlotConfigInfoArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
 
-	internal unsafe static void cxz(GcPlPlotConfigInfo* pDestination, GcPlPlotConfigInfo* pSource, int numObjects)
+	internal unsafe static void ConstructPlotConfigInfoElements(GcPlPlotConfigInfo* pDestination, GcPlPlotConfigInfo* pSource, int numObjects)
 	{
 		if (numObjects != 0)
 		{
 			int num = (int)((long)pDestination - (long)pSource);
 			do
 			{
-				int num2 = numObjects - 1;
-				numObjects = num2;
+				numObjects--;
 				GcPlPlotConfigInfo* ptr = (GcPlPlotConfigInfo*)((byte*)pSource + num);
-				Module1.cyc(ptr, pSource);
+				Module1.ConstructPlotConfigInfoElement(ptr, pSource);
 				pSource = (GcPlPlotConfigInfo*)((ulong)pSource + 8UL);
 			}
 			while (numObjects != 0);
@@ -1123,7 +1118,7 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static void cyc(GcPlPlotConfigInfo* pObject, GcPlPlotConfigInfo* value)
+	internal unsafe static void ConstructPlotConfigInfoElement(GcPlPlotConfigInfo* pObject, GcPlPlotConfigInfo* value)
 	{
 		GcPlPlotConfigInfo* result = pObject;
 		bool flag = false;
@@ -1135,7 +1130,7 @@ internal partial class Module1
 			}
 			else
 			{
-				Module1.elf(pObject, value);
+				Module1.GcPlPlotConfigInfoCopyConstruct(pObject, value);
 				flag = true;
 			}
 		}
@@ -1149,11 +1144,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same destructor-then-optional-free contract as cvt, for the plot factory.
+	/// Same destructor-then-optional-free contract as OdStringDeletingDestructor, for the plot factory.
 	/// </summary>
-	internal unsafe static void* cyd(GcPlPlotFactory* factory, uint flags)
+	internal unsafe static void* PlotFactoryDeletingDestructor(GcPlPlotFactory* factory, uint flags)
 	{
-		Module1.elo(factory);
+		Module1.GcPlPlotFactoryDestroy(factory);
 		if ((flags & 1U) != 0U)
 		{
 			delete((void*)factory);
@@ -1164,48 +1159,48 @@ internal partial class Module1
 	/// <summary>
 	/// The reference counter lives 8 bytes into the object.
 	/// </summary>
-	internal unsafe static void cye(jn* self)
+	internal unsafe static void AddRefPlotPageInfoImpl(RefCountedPlotPageInfo* self)
 	{
 		OdRefCounter* ptr = (OdRefCounter*)((ulong)self + 8UL);
-		Module1.eeb(ptr);
+		Module1.OdRefCounterIncrement(ptr);
 	}
 
-	internal unsafe static int cyg(jn* self)
+	internal unsafe static int PlotPageInfoImplRefCount(RefCountedPlotPageInfo* self)
 	{
-		return Module1.edz((OdRefCounter*)((ulong)self + 8UL));
+		return Module1.OdRefCounterValue((OdRefCounter*)((ulong)self + 8UL));
 	}
 
-	internal unsafe static GcPlPlotPageInfo* cyj(jo* pointer)
+	internal unsafe static GcPlPlotPageInfo* PlotPageInfoPtrGet(GcPlPlotPageInfoPtr* pointer)
 	{
 		return (GcPlPlotPageInfo*)(*(int*)pointer);
 	}
 
-	internal unsafe static void* cyk(uint s)
+	internal unsafe static void* AllocPlotPageInfoImpl(uint s)
 	{
 		return odrxAlloc(s);
 	}
 
-	internal unsafe static void cyl(void* p)
+	internal unsafe static void FreePlotPageInfoImpl(void* p)
 	{
 		odrxFree(p);
 	}
 
-	internal unsafe static jo* cyn(jo* pointer, GcPlPlotPageInfo* pObject, OdRxObjMod modifier)
+	internal unsafe static GcPlPlotPageInfoPtr* AttachPlotPageInfoPtr(GcPlPlotPageInfoPtr* pointer, GcPlPlotPageInfo* pObject, OdRxObjMod modifier)
 	{
 		*(int*)pointer = (int)pObject;
 		return pointer;
 	}
 
-	internal unsafe static void cyq(jn* self)
+	internal unsafe static void ReleasePlotPageInfoImpl(RefCountedPlotPageInfo* self)
 	{
-		Module1.emj((GcPlPlotPageInfo*)self);
+		Module1.GcPlPlotPageInfoRelease((GcPlPlotPageInfo*)self);
 	}
 
 	/// <summary>
 	/// Wraps the native progress pointer without taking ownership (the false argument). The event
 	/// is raised through a new PlotReactorManager, which is also passed as the sender.
 	/// </summary>
-	internal unsafe static void cyu(CPlotReactor* reactor, GcPlPlotProgress* pPlotProgress, GcPlPlotReactor.PlotType type)
+	internal unsafe static void OnBeginPlot(CPlotReactor* reactor, GcPlPlotProgress* pPlotProgress, GcPlPlotReactor.PlotType type)
 	{
 		IntPtr intPtr = new IntPtr((void*)pPlotProgress);
 		BeginPlotEventArgs e = new BeginPlotEventArgs(new PlotProgress(intPtr, false), (PlotType)type);

@@ -7,7 +7,7 @@ namespace NordaRiaHost
 {
     /// <summary>
     /// Hands a plug-in a configuration section over the host's XML store, and raises the popup of a
-    /// context-menu extension through the host's popup callback (Module1.cds).
+    /// context-menu extension through the host's popup callback (Module1.OnContextMenuPopup).
     /// </summary>
     static class Config
     {
@@ -39,9 +39,9 @@ namespace NordaRiaHost
             Console.WriteLine("Config: host store = " + store.OuterXml);
 
             ContextMenuExtImpl* impl = (ContextMenuExtImpl*)Module1.odrxAlloc((uint)sizeof(ContextMenuExtImpl));
-            Module1.bve(&impl->extension, plugin.Menu());
-            Module1.cds(impl);
-            Module1.ced(&impl->extension);
+            Module1.CreateContextMenuExtensionHandle(&impl->extension, plugin.Menu());
+            Module1.OnContextMenuPopup(impl);
+            Module1.DestroyContextMenuExtensionHandle(&impl->extension);
             Module1.odrxFree(impl);
         }
     }

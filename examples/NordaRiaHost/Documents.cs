@@ -58,17 +58,17 @@ namespace NordaRiaHost
             Console.WriteLine("Host reports document events (Drawing2's are dropped, it is not active):");
             fixed (char* line = "LINE", pline = "PLINE", foo = "FOO", lisp = "(command \"LINE\")")
             {
-                Module1.ccu(first->reactor, line);
-                Module1.ccv(first->reactor, line);
-                Module1.ccu(second->reactor, pline);
-                Module1.cct(first->reactor, foo, null);
-                Module1.ccy(first->reactor, lisp);
-                Module1.cdf(first->reactor);
-                Module1.cdb(first->reactor, null);
+                Module1.OnCommandWillStart(first->reactor, line);
+                Module1.OnCommandEnded(first->reactor, line);
+                Module1.OnCommandWillStart(second->reactor, pline);
+                Module1.OnUnknownCommand(first->reactor, foo, null);
+                Module1.OnLispWillStart(first->reactor, lisp);
+                Module1.OnViewChanged(first->reactor);
+                Module1.OnBeginDocumentClose(first->reactor, null);
                 Console.WriteLine("  host's editor heard the close veto: " + (((OdEditorImpl*)Module1.odedEditor())->closeVetoed == 1));
 
                 Application.DocumentManager.DocumentLockModeChanged += watcher.OnLockModeChanged;
-                Module1.ccq(CadHost.DocManagerReactor, first, GcAp.DocLockMode.kNotLocked, GcAp.DocLockMode.kWrite, GcAp.DocLockMode.kAutoWrite, line);
+                Module1.OnDocumentLockModeChanged(CadHost.DocManagerReactor, first, GcAp.DocLockMode.kNotLocked, GcAp.DocLockMode.kWrite, GcAp.DocLockMode.kAutoWrite, line);
                 Console.WriteLine("  host heard the lock-mode veto: " + (CadHost.DocManagerReactor->vetoed == 1));
             }
 

@@ -36,10 +36,10 @@ namespace NordaRiaHost
             Console.WriteLine("  the user sees '" + options.FormatPrompt() + "'");
 
             GcMgPointMonitor* monitor = CadHostEditor.NewPointMonitor(new NordaRia.EditorInput.Editor());
-            Module1.cpu(monitor, plugIn.OnPointMonitor);
+            Module1.AddPointMonitorHandler(monitor, plugIn.OnPointMonitor);
             GcEdInputPoint input = new GcEdInputPoint { x = 1.5, y = 2, z = 0 };
-            Console.WriteLine("  host input point -> " + Module1.cps(monitor, &input, null));
-            Module1.cpv(monitor, plugIn.OnPointMonitor);
+            Console.WriteLine("  host input point -> " + Module1.OnPointMonitorInputPoint(monitor, &input, null));
+            Module1.RemovePointMonitorHandler(monitor, plugIn.OnPointMonitor);
             CadHostEditor.DeletePointMonitor(monitor);
         }
     }

@@ -27,7 +27,7 @@ namespace NordaRiaHost
             GcPlPlotInfo* info = (GcPlPlotInfo*)CadHost.@new((uint)sizeof(GcPlPlotInfo));
             GcPlPlotPageInfo* page = (GcPlPlotPageInfo*)CadHost.@new((uint)sizeof(GcPlPlotPageInfo));
             info->refs.count = page->refs.count = 1;
-            Module1.cyu(null, progress, GcPlPlotReactor.PlotType.Plot);
+            Module1.OnBeginPlot(null, progress, GcPlPlotReactor.PlotType.Plot);
             fixed (char* doc = "Floor plan.dwg", file = "C:\\plots\\floor.pdf")
                 Module1.OnBeginDocument(null, info, doc, 2, true, file);
             Module1.OnBeginPage(null, page, info, true);

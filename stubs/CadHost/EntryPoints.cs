@@ -57,76 +57,76 @@ internal partial class Module1
 	internal static unsafe void* odedEditor() => CadHost.Editor();
 
 	/// <summary>Passes a BeginDocumentClose veto to the editor.</summary>
-	internal static unsafe void egs(OdEditorImpl* editor, bool vetoed) => editor->closeVetoed = vetoed ? 1 : 0;
+	internal static unsafe void SetEditorCloseVeto(OdEditorImpl* editor, bool vetoed) => editor->closeVetoed = vetoed ? 1 : 0;
 
 	/// <summary>Vetoes the lock-mode change on the reactor that reported it.</summary>
-	internal static unsafe void egq(GcApDocManagerReactor* reactor) => ((DocumentCollectionReactor*)reactor)->vetoed = 1;
+	internal static unsafe void VetoDocumentLockModeChange(GcApDocManagerReactor* reactor) => ((DocumentCollectionReactor*)reactor)->vetoed = 1;
 
 	/// <summary>OdRxObject::release: drops one reference and frees the object with the last one.</summary>
-	internal static unsafe void egk(OdRxObject* obj)
+	internal static unsafe void OdRxObjectRelease(OdRxObject* obj)
 	{
 		if (--obj->refs.count == 0) odrxFree(obj);
 	}
 
-	internal static unsafe void eeb(OdRefCounter* counter) => counter->count++;
-	internal static unsafe int edz(OdRefCounter* counter) => counter->count;
+	internal static unsafe void OdRefCounterIncrement(OdRefCounter* counter) => counter->count++;
+	internal static unsafe int OdRefCounterValue(OdRefCounter* counter) => counter->count;
 
 	/// <summary>GcPlPlotPageInfo release: one reference less, freed with the last.</summary>
-	internal static unsafe void emj(GcPlPlotPageInfo* info)
+	internal static unsafe void GcPlPlotPageInfoRelease(GcPlPlotPageInfo* info)
 	{
 		if (--info->refs.count == 0) odrxFree(info);
 	}
 
 	/// <summary>OdString default ctor: an empty string.</summary>
-	internal static unsafe void ekq(OdString* str) => str->handle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(string.Empty));
+	internal static unsafe void OdStringConstruct(OdString* str) => str->handle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(string.Empty));
 
 	/// <summary>OdString copy ctor: the copy gets its own handle to the same (immutable) text.</summary>
-	internal static unsafe void eef(OdString* dst, OdString* src) =>
+	internal static unsafe void OdStringCopyConstruct(OdString* dst, OdString* src) =>
 		dst->handle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(src->handle)).Target));
 
 	/// <summary>OdString dtor: frees the handle.</summary>
-	internal static unsafe void eeq(OdString* str)
+	internal static unsafe void OdStringDestroy(OdString* str)
 	{
 		if (str->handle != 0) GCHandle.FromIntPtr(new IntPtr(str->handle)).Free();
 		str->handle = 0;
 	}
 
-	internal static unsafe void ekp(GcPlDSDEntry* entry)
+	internal static unsafe void GcPlDSDEntryConstruct(GcPlDSDEntry* entry)
 	{
-		ekq(&entry->dwgName);
-		ekq(&entry->layout);
+		OdStringConstruct(&entry->dwgName);
+		OdStringConstruct(&entry->layout);
 	}
 
-	internal static unsafe void ekp(GcPlDSDEntry* dst, GcPlDSDEntry* src)
+	internal static unsafe void GcPlDSDEntryConstruct(GcPlDSDEntry* dst, GcPlDSDEntry* src)
 	{
-		eef(&dst->dwgName, &src->dwgName);
-		eef(&dst->layout, &src->layout);
+		OdStringCopyConstruct(&dst->dwgName, &src->dwgName);
+		OdStringCopyConstruct(&dst->layout, &src->layout);
 	}
 
 	/// <summary>GcPlDSDEntry assignment: drops the old strings, copies the source's.</summary>
-	internal static unsafe void ekr(GcPlDSDEntry* dst, GcPlDSDEntry* src)
+	internal static unsafe void GcPlDSDEntryAssign(GcPlDSDEntry* dst, GcPlDSDEntry* src)
 	{
 		if (dst == src) return;
-		eeq(&dst->dwgName);
-		eeq(&dst->layout);
-		ekp(dst, src);
+		OdStringDestroy(&dst->dwgName);
+		OdStringDestroy(&dst->layout);
+		GcPlDSDEntryConstruct(dst, src);
 	}
 
-	internal static unsafe void elf(GcPlPlotConfigInfo* dst, GcPlPlotConfigInfo* src)
+	internal static unsafe void GcPlPlotConfigInfoCopyConstruct(GcPlPlotConfigInfo* dst, GcPlPlotConfigInfo* src)
 	{
-		eef(&dst->deviceName, &src->deviceName);
-		eef(&dst->fullPath, &src->fullPath);
+		OdStringCopyConstruct(&dst->deviceName, &src->deviceName);
+		OdStringCopyConstruct(&dst->fullPath, &src->fullPath);
 	}
 
 	/// <summary>OdGeEntity2d dtor: frees its implementation block, if any.</summary>
-	internal static unsafe void elc(OdGeEntity2d* entity)
+	internal static unsafe void OdGeEntity2dDestroy(OdGeEntity2d* entity)
 	{
 		odrxFree((void*)entity->impl);
 		entity->impl = 0;
 	}
 
 	/// <summary>GcPlPlotFactory dtor: frees the device list block it holds.</summary>
-	internal static unsafe void elo(GcPlPlotFactory* factory)
+	internal static unsafe void GcPlPlotFactoryDestroy(GcPlPlotFactory* factory)
 	{
 		odrxFree((void*)factory->devices);
 		factory->devices = 0;

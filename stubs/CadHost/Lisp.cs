@@ -1,5 +1,5 @@
 // Stands in for the CAD host's native side of plug-in Lisp functions and commands: its Lisp function
-// table (gcedDefun, gcedUndef, gcedRegFunc), its command stack reached through Module1.cec, the
+// table (gcedDefun, gcedUndef, gcedRegFunc), its command stack reached through Module1.GetCommandStack, the
 // arguments a Lisp call hands over (gcedGetArgs), the value it gets back (gcedRetVal) or the error it
 // is told of (gcdbFail), document activation, and result buffers kept below 4 GB as in the x86 host.
 using System;
@@ -16,7 +16,7 @@ internal static unsafe partial class CadHost
 	internal static readonly Dictionary<string, IntPtr> Commands = new Dictionary<string, IntPtr>(StringComparer.OrdinalIgnoreCase);
 	/// <summary>The handler the host calls for each function code.</summary>
 	static readonly Dictionary<short, IntPtr> s_lispHandlers = new Dictionary<short, IntPtr>();
-	static hs* s_cmdStack;
+	static OdEdCommandStackPtr* s_cmdStack;
 	static resbuf* s_args;
 	static string s_result, s_error;
 	static byte* s_low;
@@ -77,11 +77,11 @@ internal static unsafe partial class CadHost
 	internal static void gcdbFail(string message) => s_error = message;
 
 	/// <summary>The command stack smart pointer: its slot holds a GCHandle to the command table (fits 32 bits).</summary>
-	internal static hs* odedRegCmds()
+	internal static OdEdCommandStackPtr* odedRegCmds()
 	{
 		if (s_cmdStack == null)
 		{
-			s_cmdStack = (hs*)@new((uint)sizeof(hs));
+			s_cmdStack = (OdEdCommandStackPtr*)@new((uint)sizeof(OdEdCommandStackPtr));
 			s_cmdStack->ptr = (int)GCHandle.ToIntPtr(GCHandle.Alloc(Commands));
 		}
 		return s_cmdStack;

@@ -26,7 +26,7 @@ namespace Unmanaged
 
 		internal static void SetText(OdString* s, string text)
 		{
-			global::Module1.eeq(s);
+			global::Module1.OdStringDestroy(s);
 			if (text != null) s->handle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(text));
 		}
 
@@ -47,15 +47,15 @@ namespace Unmanaged
 	{
 		public int nodeCount, currentNode, nextGraphicId, flushes;
 		public bool cancelled;
-		public au* currentNodeObjects;
-		public au* blockRefPath;
+		public OdObjectIdArray* currentNodeObjects;
+		public OdObjectIdArray* blockRefPath;
 
 		internal void flush() => flushes++;
 		internal void cancel() => cancelled = true;
 		internal bool hasNode(int nodeId) => nodeId >= 0 && nodeId < nodeCount;
 
 		/// <summary>Makes the node current for the given objects; false for an unknown node.</summary>
-		internal bool setCurrentNode(int nodeId, au* objects)
+		internal bool setCurrentNode(int nodeId, OdObjectIdArray* objects)
 		{
 			if (!hasNode(nodeId)) return false;
 			currentNode = nodeId;

@@ -5,10 +5,10 @@ using System.Runtime.InteropServices;
 
 /// <summary>Document reactor: gcroot&lt;Document&gt; slot at +8.</summary>
 [StructLayout(LayoutKind.Explicit, Size = 12)]
-internal struct CDocumentReactor { [FieldOffset(8)] public gf document; }
-/// <summary>Document-collection reactor: gcroot&lt;DocumentCollection&gt; at +16, lock-mode veto flag at +20 (set by egq).</summary>
+internal struct CDocumentReactor { [FieldOffset(8)] public GcRootDocument document; }
+/// <summary>Document-collection reactor: gcroot&lt;DocumentCollection&gt; at +16, lock-mode veto flag at +20 (set by VetoDocumentLockModeChange).</summary>
 [StructLayout(LayoutKind.Explicit, Size = 24)]
-internal struct DocumentCollectionReactor { [FieldOffset(16)] public ha collection; [FieldOffset(20)] public int vetoed; }
+internal struct DocumentCollectionReactor { [FieldOffset(16)] public GcRootDocumentCollection collection; [FieldOffset(20)] public int vetoed; }
 internal struct GcApDocManagerReactor { }
 /// <summary>Application reactor: bit set of the events managed code listens to.</summary>
 internal struct CApplicationReactorImpl { public int events; }
@@ -37,7 +37,7 @@ internal struct GcEdInputPointMonitor { }
 internal struct GcEdInputPointMonitorResult { }
 /// <summary>Input context reactor: gcroot&lt;Editor&gt; at +16.</summary>
 [StructLayout(LayoutKind.Explicit, Size = 20)]
-internal struct GcMgInputContextReactor { [FieldOffset(16)] public gg editor; }
+internal struct GcMgInputContextReactor { [FieldOffset(16)] public GcRootEditor editor; }
 internal struct GcMgPointFilter { }
 internal struct GcMgPointMonitor { }
 /// <summary>One sheet of a sheet set: drawing and layout name (8 bytes, as the OdArray code steps).</summary>
@@ -46,7 +46,7 @@ internal struct GcPlDSDEntry { public OdString dwgName; public OdString layout; 
 internal struct GcPlPlotConfigInfo { public OdString deviceName; public OdString fullPath; }
 internal struct GcPlPlotFactory { public int devices; }
 internal struct GcPlPlotInfo { public int vtbl; public int reserved; public OdRefCounter refs; }
-/// <summary>Page info: vtable slot, one reserved int, reference count at +8 (see jn).</summary>
+/// <summary>Page info: vtable slot, one reserved int, reference count at +8 (see RefCountedPlotPageInfo).</summary>
 internal struct GcPlPlotPageInfo { public int vtbl; public int reserved; public OdRefCounter refs; }
 internal struct GcPlPlotProgress
 {
@@ -63,12 +63,12 @@ internal struct IUnknown { }
 internal struct OdDbDatabase { }
 internal struct OdDbFullSubentPath { }
 internal struct OdDbLayerTableRecord { }
-/// <summary>An object id is the OdDbStub pointer (4 bytes, see cks).</summary>
+/// <summary>An object id is the OdDbStub pointer (4 bytes, see ObjectIdFromStub).</summary>
 internal struct OdDbObjectId { public int stub; }
 internal struct OdDbStub { }
 internal struct OdDbSubentId { }
 internal struct OdEdCommandStack { }
-/// <summary>The editor: closeVetoed is set by egs when a BeginDocumentClose handler vetoes.</summary>
+/// <summary>The editor: closeVetoed is set by SetEditorCloseVeto when a BeginDocumentClose handler vetoes.</summary>
 internal struct OdEditorImpl { public int closeVetoed; }
 internal struct OdEdUIContext { }
 internal struct OdGeBoundBlock2d { }
@@ -83,13 +83,13 @@ internal struct OdGiDrawable
 {
 	internal enum DrawableType { kGeometry = 0, kDistantLight, kPointLight, kSpotLight }
 }
-/// <summary>A reference count (see eeb/edz).</summary>
+/// <summary>A reference count (see OdRefCounterIncrement/OdRefCounterValue).</summary>
 internal struct OdRefCounter { public int count; }
 internal struct OdRxEventReactor { }
-/// <summary>Ref-counted host object: vtable slot, one reserved int, reference count at +8 as in jn (released by egk).</summary>
+/// <summary>Ref-counted host object: vtable slot, one reserved int, reference count at +8 as in RefCountedPlotPageInfo (released by OdRxObjectRelease).</summary>
 internal struct OdRxObject { public int vtbl; public int reserved; public OdRefCounter refs; }
 internal enum OdRxObjMod { kOdRxObjAttach = 0 }
-/// <summary>A host string: one 32-bit slot holding a GCHandle to the managed text (ekq/eef/eeq).</summary>
+/// <summary>A host string: one 32-bit slot holding a GCHandle to the managed text (OdStringConstruct/OdStringCopyConstruct/OdStringDestroy).</summary>
 internal struct OdString { public int handle; }
 internal struct OdTransactionManager { }
 /// <summary>Result buffer, x86 layout: next at +0, restype at +4, value (up to 3 doubles) at +8.</summary>
@@ -115,20 +115,20 @@ internal unsafe struct tagMSG
 }
 
 // std::map<uint, gcroot<MenuItem>> and OdArray plumbing of Module1 (x86 layout: 32-bit pointers and handles).
-internal struct ao { public int node; }
-internal struct aq { }
-internal struct au { public int data; }
-internal struct av { public int alloc; public int head; public int size; }
-internal struct aw { public uint key; public bf value; }
-internal struct ax { public uint key; public bf value; }
-internal struct bb { public int handle; }
-internal struct bc { public int alloc; public int head; public int size; }
-internal struct bd { public int node; }
-internal struct be { public uint key; public bf value; }
-internal struct bf { public int handle; }
-internal struct bm { }
-internal struct bp { public int alloc; public int head; public int size; }
-internal struct bq
+internal struct MenuItemMapIterator { public int node; }
+internal struct MenuItemKeyLess { }
+internal struct OdObjectIdArray { public int data; }
+internal struct MenuItemMap { public int alloc; public int head; public int size; }
+internal struct MenuItemInsertPair { public uint key; public GcRootMenuItem value; }
+internal struct MenuItemConstKeyPair { public uint key; public GcRootMenuItem value; }
+internal struct GcRootContextMenuExtension { public int handle; }
+internal struct MenuItemTree { public int alloc; public int head; public int size; }
+internal struct MenuItemTreeIterator { public int node; }
+internal struct MenuItemTreeValue { public uint key; public GcRootMenuItem value; }
+internal struct GcRootMenuItem { public int handle; }
+internal struct MenuItemValueAllocator { }
+internal struct MenuItemTreeStorage { public int alloc; public int head; public int size; }
+internal struct MenuItemTreeNodeBase
 {
 	[StructLayout(LayoutKind.Explicit, Size = 24)]
 	internal struct _Node
@@ -136,49 +136,49 @@ internal struct bq
 		[FieldOffset(0)] public int left;
 		[FieldOffset(4)] public int parent;
 		[FieldOffset(8)] public int right;
-		[FieldOffset(12)] public be value;
+		[FieldOffset(12)] public MenuItemTreeValue value;
 		[FieldOffset(20)] public sbyte color;
 		[FieldOffset(21)] public sbyte isnil;
 	}
 }
-internal struct br { public int node; }
-internal struct bs { }
+internal struct MenuItemTreeConstIterator { public int node; }
+internal struct MenuItemTreeNodeAllocator { }
 internal struct bt { }
-internal struct bu { public int node; public byte inserted; }
-internal struct ck { public uint key; public bf value; }
+internal struct MenuItemInsertResult { public int node; public byte inserted; }
+internal struct MenuItemKeyHandlePair { public uint key; public GcRootMenuItem value; }
 internal struct fx { }
-internal struct fy { public int handle; }
-internal unsafe struct gc { public fixed double v[16]; }
-internal struct gf { public int handle; }
-internal struct gg { public int handle; }
-internal struct gh { public int handle; }
-internal struct gi { public int handle; }
-internal struct ha { public int handle; }
-internal struct hh { public int ptr; }
-internal struct hs { public int ptr; }
-internal struct ic { public int handle; }
-internal struct ie { public int handle; }
-internal struct ig { public int handle; }
-internal struct iv { public int ptr; }
-internal struct jn { public int vtbl; public int reserved; public OdRefCounter refs; }
-internal struct jo { public int ptr; }
+internal struct GcRootUserConfigurationManager { public int handle; }
+internal unsafe struct GdsMatrix { public fixed double v[16]; }
+internal struct GcRootDocument { public int handle; }
+internal struct GcRootEditor { public int handle; }
+internal struct GcRootPointFilterEventHandler { public int handle; }
+internal struct GcRootPointMonitorEventHandler { public int handle; }
+internal struct GcRootDocumentCollection { public int handle; }
+internal struct OdRxEventReactorPtr { public int ptr; }
+internal struct OdEdCommandStackPtr { public int ptr; }
+internal struct GcRootJig { public int handle; }
+internal struct GcRootEntity { public int handle; }
+internal struct GcRootDrawJig { public int handle; }
+internal struct OdDbLayerTableRecordPtr { public int ptr; }
+internal struct RefCountedPlotPageInfo { public int vtbl; public int reserved; public OdRefCounter refs; }
+internal struct GcPlPlotPageInfoPtr { public int ptr; }
 /// <summary>OdArray buffer header: refcount +0, grow step +4, capacity +8, length +12, data at +16.</summary>
 internal struct OdArrayBuffer { public int refs; public int growBy; public int physicalLength; public int length; }
-internal struct fv { public int data; internal struct Buffer { public OdArrayBuffer header; } }
-internal struct gw { public int data; internal struct Buffer { public OdArrayBuffer header; } }
+internal struct GcPlDSDEntryArray { public int data; internal struct Buffer { public OdArrayBuffer header; } }
+internal struct OdGePoint3dArray { public int data; internal struct Buffer { public OdArrayBuffer header; } }
 internal struct gx { public int data; internal struct Buffer { public OdArrayBuffer header; } }
-internal struct gy { public int data; internal struct Buffer { public OdArrayBuffer header; } }
-internal struct gz { public int data; internal struct Buffer { public OdArrayBuffer header; } }
-internal struct hj { public int data; internal struct Buffer { public OdArrayBuffer header; } }
-internal struct io { public int data; internal struct Buffer { public OdArrayBuffer header; } }
-internal struct je { public int data; internal struct Buffer { public OdArrayBuffer header; } }
-internal struct jj { public int data; internal struct Buffer { public OdArrayBuffer header; } }
-internal struct jl { public int data; internal struct Buffer { public OdArrayBuffer header; } }
-internal struct jg
+internal struct OdDbObjectIdArrayArray { public int data; internal struct Buffer { public OdArrayBuffer header; } }
+internal struct OdGeCurve3dPtrArray { public int data; internal struct Buffer { public OdArrayBuffer header; } }
+internal struct OdRxEventReactorPtrArray { public int data; internal struct Buffer { public OdArrayBuffer header; } }
+internal struct OdDbFullSubentPathArray { public int data; internal struct Buffer { public OdArrayBuffer header; } }
+internal struct OdDbStubPtrArray { public int data; internal struct Buffer { public OdArrayBuffer header; } }
+internal struct CharPtrArray { public int data; internal struct Buffer { public OdArrayBuffer header; } }
+internal struct GcPlPlotConfigInfoArray { public int data; internal struct Buffer { public OdArrayBuffer header; } }
+internal struct OdStringArray
 {
 	public int data;
 	internal struct Buffer { public OdArrayBuffer header; }
-	/// <summary>Old buffer at +0, "kept" flag at +4 (see cvf).</summary>
+	/// <summary>Old buffer at +0, "kept" flag at +4 (see DestroyStringArrayReallocator).</summary>
 	internal struct reallocator { public int buffer; public sbyte kept; }
 }
 
@@ -190,4 +190,4 @@ namespace Oda
 }
 namespace GcAp { internal enum DocLockMode { kNone = 0, kAutoWrite = 1, kNotLocked = 2, kWrite = 4, kProtectedAutoWrite = 20, kRead = 32, kXWrite = 64 } }
 namespace NordaRia.GdUiInterop { internal struct CGdUiTabExtensionManager { } }
-namespace NordaRia.Windows { internal struct ContextMenuExtImpl { public int vtbl; public bb extension; } }
+namespace NordaRia.Windows { internal struct ContextMenuExtImpl { public int vtbl; public GcRootContextMenuExtension extension; } }

@@ -18,7 +18,7 @@ namespace NordaRia.ApplicationServices
 
         /// <summary>
         /// Registers the host's document-manager reactor, which finds this collection through the
-        /// handle 16 bytes in (see Module1.ccq).
+        /// handle 16 bytes in (see Module1.OnDocumentLockModeChanged).
         /// </summary>
         internal unsafe DocumentCollection()
         {

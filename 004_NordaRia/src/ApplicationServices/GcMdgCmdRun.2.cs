@@ -33,7 +33,7 @@ namespace NordaRia.ApplicationServices
             {
                 return false;
             }
-            addCommand(global::Module1.cec(odedRegCmds()), m_groupName, m_globalName, m_localName, m_flag, HandlerPointer(new GcCmdWapper(CmdWrapper)));
+            addCommand(global::Module1.GetCommandStack(odedRegCmds()), m_groupName, m_globalName, m_localName, m_flag, HandlerPointer(new GcCmdWapper(CmdWrapper)));
             return true;
         }
 
@@ -52,7 +52,7 @@ namespace NordaRia.ApplicationServices
         {
             if (!m_bLisp)
             {
-                removeCmd(global::Module1.cec(odedRegCmds()), m_groupName, m_globalName);
+                removeCmd(global::Module1.GetCommandStack(odedRegCmds()), m_groupName, m_globalName);
                 ReleaseHandler();
             }
         }

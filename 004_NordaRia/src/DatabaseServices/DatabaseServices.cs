@@ -59,8 +59,8 @@ namespace NordaRia.DatabaseServices
 
         protected override unsafe void DeleteUnmanagedObject()
         {
-            au* array = (au*)UnmanagedObject.ToPointer();
-            global::Module1.ctm(array);
+            OdObjectIdArray* array = (OdObjectIdArray*)UnmanagedObject.ToPointer();
+            global::Module1.ClearObjectIdArray(array);
             global::Module1.delete(array);
         }
     }
@@ -102,7 +102,7 @@ namespace NordaRia.DatabaseServices
 
         protected override unsafe void DeleteUnmanagedObject()
         {
-            global::Module1.egk((OdRxObject*)UnmanagedObject.ToPointer());
+            global::Module1.OdRxObjectRelease((OdRxObject*)UnmanagedObject.ToPointer());
         }
     }
 

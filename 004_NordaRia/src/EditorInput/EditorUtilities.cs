@@ -88,7 +88,7 @@ namespace NordaRia.EditorInput
     /// Copies all 16 matrix entries row by row, so the native buffer must hold 4x4 doubles in
     /// row-major order, the same order ToArray returns.
     /// </summary>
-    public static unsafe void Matrix3dToGdsMatrix(Matrix3d mat, gc* matOut)
+    public static unsafe void Matrix3dToGdsMatrix(Matrix3d mat, GdsMatrix* matOut)
     {
       double[] numArray = mat.ToArray();
       double* target = (double*) matOut;
@@ -125,7 +125,7 @@ namespace NordaRia.EditorInput
     /// <summary>
     /// Same copy as GeMatrixToMgd, reading from the other native matrix type.
     /// </summary>
-    public static unsafe Matrix3d GdsMatrixToMgd(gc* mat)
+    public static unsafe Matrix3d GdsMatrixToMgd(GdsMatrix* mat)
     {
       double[] data = new double[0x10];
       double* source = (double*) mat;

@@ -21,15 +21,15 @@ namespace NordaRia.PlottingServices {
     /// half-built wrapper before ArgumentNullException leaves.
     /// </summary>
     internal unsafe PlotInfo(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete): base(unmanagedPointer, autoDelete) {
-      bool flag0 = false;
+      bool constructed = false;
       try {
         if(unmanagedPointer.ToPointer() == null) {
           throw new System.ArgumentNullException();
         }
-        flag0 = true;
+        constructed = true;
       }
       finally {
-        if(!flag0) {
+        if(!constructed) {
           base.Dispose(true);
         }
       }
@@ -123,15 +123,15 @@ namespace NordaRia.PlottingServices {
     /// This uses the same zero-pointer check and release as PlotInfo.
     /// </summary>
     internal unsafe PlotPageInfo(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete): base(unmanagedPointer, autoDelete) {
-      bool flag0 = false;
+      bool constructed = false;
       try {
         if(unmanagedPointer.ToPointer() == null) {
           throw new System.ArgumentNullException();
         }
-        flag0 = true;
+        constructed = true;
       }
       finally {
-        if(!flag0) {
+        if(!constructed) {
           base.Dispose(true);
         }
       }
@@ -208,15 +208,15 @@ namespace NordaRia.PlottingServices {
     /// This uses the same zero-pointer check and release as PlotInfo.
     /// </summary>
     internal unsafe PlotProgress(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete): base(unmanagedPointer, autoDelete) {
-      bool flag0 = false;
+      bool constructed = false;
       try {
         if(unmanagedPointer.ToPointer() == null) {
           throw new System.ArgumentNullException();
         }
-        flag0 = true;
+        constructed = true;
       }
       finally {
-        if(!flag0) {
+        if(!constructed) {
           base.Dispose(true);
         }
       }

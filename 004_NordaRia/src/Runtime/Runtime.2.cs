@@ -61,7 +61,7 @@ namespace NordaRia.Runtime
 
         protected override unsafe void DeleteUnmanagedObject()
         {
-            global::Module1.egk((OdRxObject*)UnmanagedObject.ToPointer());
+            global::Module1.OdRxObjectRelease((OdRxObject*)UnmanagedObject.ToPointer());
         }
     }
 

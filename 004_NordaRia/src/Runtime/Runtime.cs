@@ -43,7 +43,7 @@ namespace NordaRia.Runtime
         ActionMacro = 134217728,
         /**
          * A mask that is associated with the command definition.
-         * The flag indicates that the command cannot be recorded into an action recording.
+         * The flag indicates that the command cannot MenuItemTreeValue recorded into an action recording.
          */
         NoActionRecording = 67108864,
         /**

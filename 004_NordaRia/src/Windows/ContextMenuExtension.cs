@@ -5,7 +5,7 @@ namespace NordaRia.Windows
     public class ContextMenuExtension
     {
         /// <summary>
-        /// Raised when the host is about to show the menu (Module1.cds).
+        /// Raised when the host is about to show the menu (Module1.OnContextMenuPopup).
         /// </summary>
         public event EventHandler Popup;
 
