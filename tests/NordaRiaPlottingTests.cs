@@ -150,7 +150,7 @@ namespace Tests
             CadHost.delete(sheetInfo);
 
             Unmanaged.GcDMMEntityReactorInfo* entityInfo = (Unmanaged.GcDMMEntityReactorInfo*)CadHost.@new((uint)sizeof(Unmanaged.GcDMMEntityReactorInfo));
-            OdObjectIdArray* path = (OdObjectIdArray*)CadHost.@new((uint)sizeof(OdObjectIdArray));
+            OdDbObjectIdArray* path = (OdDbObjectIdArray*)CadHost.@new((uint)sizeof(OdDbObjectIdArray));
             entityInfo->nodeCount = 2;
             PublishEntityEventArgs entity = new PublishEntityEventArgs(new IntPtr(entityInfo), null, null, false, "E1", default(ObjectId));
             Assert.Null(entity.getEntityBlockRefPath());

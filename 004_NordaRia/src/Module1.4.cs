@@ -275,18 +275,18 @@ internal partial class Module1
 	/// <summary>
 	/// OdArray copy: the copy shares the source's buffer, which gains a reference.
 	/// </summary>
-	internal static unsafe void CopyOdObjectIdArray(OdObjectIdArray* dst, OdObjectIdArray* src)
+	internal static unsafe void CopyOdDbObjectIdArray(OdDbObjectIdArray* dst, OdDbObjectIdArray* src)
 	{
 		*(int*)dst = *(int*)src;
 		*(int*)(*(int*)src - 16) += 1;
 	}
 
-	internal static unsafe OdDbObjectId* OdObjectIdArrayBegin(OdObjectIdArray* array)
+	internal static unsafe OdDbObjectId* OdDbObjectIdArrayBegin(OdDbObjectIdArray* array)
 	{
 		return (OdDbObjectId*)(*(int*)array);
 	}
 
-	internal static unsafe OdDbObjectId* OdObjectIdArrayEnd(OdObjectIdArray* array)
+	internal static unsafe OdDbObjectId* OdDbObjectIdArrayEnd(OdDbObjectIdArray* array)
 	{
 		return (OdDbObjectId*)(*(int*)array + *(int*)(*(int*)array - 4) * 4);
 	}
@@ -294,14 +294,14 @@ internal partial class Module1
 	/// <summary>
 	/// Erases [first, last): the tail moves down and the length shrinks by the erased count.
 	/// </summary>
-	internal static unsafe void EraseOdObjectIdArrayRange(OdObjectIdArray* array, OdDbObjectId* first, OdDbObjectId* last)
+	internal static unsafe void EraseOdDbObjectIdArrayRange(OdDbObjectIdArray* array, OdDbObjectId* first, OdDbObjectId* last)
 	{
-		OdDbObjectId* end = OdObjectIdArrayEnd(array);
+		OdDbObjectId* end = OdDbObjectIdArrayEnd(array);
 		while (last < end)
 		{
 			*first++ = *last++;
 		}
-		*(int*)(*(int*)array - 4) = (int)(first - OdObjectIdArrayBegin(array));
+		*(int*)(*(int*)array - 4) = (int)(first - OdDbObjectIdArrayBegin(array));
 	}
 
 	/// <summary>
@@ -336,12 +336,12 @@ internal partial class Module1
 		return str;
 	}
 
-	internal static unsafe GcPlDSDEntry* DSDEntryArrayBegin(GcPlDSDEntryArray* array)
+	internal static unsafe GcPlDSDEntry* DsdEntryArrayBegin(GcPlDSDEntryArray* array)
 	{
 		return (GcPlDSDEntry*)(*(int*)array);
 	}
 
-	internal static unsafe GcPlDSDEntry* DSDEntryArrayEnd(GcPlDSDEntryArray* array)
+	internal static unsafe GcPlDSDEntry* DsdEntryArrayEnd(GcPlDSDEntryArray* array)
 	{
 		return (GcPlDSDEntry*)(*(int*)array + *(int*)(*(int*)array - 4) * 8);
 	}
@@ -350,9 +350,9 @@ internal partial class Module1
 	/// Erases [first, last) of sheet entries: the tail is assigned down, the freed slots at the end
 	/// are destroyed and the length shrinks.
 	/// </summary>
-	internal static unsafe void EraseDSDEntryArrayRange(GcPlDSDEntryArray* array, GcPlDSDEntry* first, GcPlDSDEntry* last)
+	internal static unsafe void EraseDsdEntryArrayRange(GcPlDSDEntryArray* array, GcPlDSDEntry* first, GcPlDSDEntry* last)
 	{
-		GcPlDSDEntry* end = DSDEntryArrayEnd(array);
+		GcPlDSDEntry* end = DsdEntryArrayEnd(array);
 		GcPlDSDEntry* to = first;
 		for (GcPlDSDEntry* from = last; from < end; from++, to++)
 		{
@@ -363,6 +363,6 @@ internal partial class Module1
 			OdStringDestroy(&dead->dwgName);
 			OdStringDestroy(&dead->layout);
 		}
-		*(int*)(*(int*)array - 4) = (int)(to - DSDEntryArrayBegin(array));
+		*(int*)(*(int*)array - 4) = (int)(to - DsdEntryArrayBegin(array));
 	}
 }

@@ -973,7 +973,7 @@ internal partial class Module1
 	/// mark.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool cjk(GcEdInputPointMonitor* monitor, OdObjectIdArray* nestedEntity, int gsSelectionMark)
+	internal static unsafe bool cjk(GcEdInputPointMonitor* monitor, OdDbObjectIdArray* nestedEntity, int gsSelectionMark)
 	{
 		return false;
 	}

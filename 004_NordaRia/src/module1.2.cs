@@ -225,7 +225,7 @@ internal partial class Module1
 		return (OdGeCurve3d**)(arrayIndex * 4 + *(int*)array);
 	}
 
-	internal unsafe static OdDbObjectId* ObjectIdArrayData(OdObjectIdArray* array)
+	internal unsafe static OdDbObjectId* ObjectIdArrayData(OdDbObjectIdArray* array)
 	{
 		return (OdDbObjectId*)(*(int*)array);
 	}
@@ -249,9 +249,9 @@ internal partial class Module1
 		return (OdGeCurve3dPtrArray.Buffer*)((ulong)(*(int*)array) - 16UL);
 	}
 
-	internal unsafe static OdObjectIdArray* ObjectIdArraysData(OdDbObjectIdArrayArray* array)
+	internal unsafe static OdDbObjectIdArray* ObjectIdArraysData(OdDbObjectIdArrayArray* array)
 	{
-		return (OdObjectIdArray*)(*(int*)array);
+		return (OdDbObjectIdArray*)(*(int*)array);
 	}
 
 	internal unsafe static OdDbObjectIdArrayArray.Buffer* ObjectIdArraysBuffer(OdDbObjectIdArrayArray* array)
@@ -282,9 +282,9 @@ internal partial class Module1
 		return (OdGeCurve3d**)((ulong)buffer + 16UL);
 	}
 
-	internal unsafe static OdObjectIdArray* ObjectIdArraysBufferData(OdDbObjectIdArrayArray.Buffer* buffer)
+	internal unsafe static OdDbObjectIdArray* ObjectIdArraysBufferData(OdDbObjectIdArrayArray.Buffer* buffer)
 	{
-		return (OdObjectIdArray*)((ulong)buffer + 16UL);
+		return (OdDbObjectIdArray*)((ulong)buffer + 16UL);
 	}
 
 	/// <summary>
@@ -321,10 +321,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Here num is the destination minus the source, the reverse of CopyCurvePointerRange. CopyOdObjectIdArray receives the
+	/// Here num is the destination minus the source, the reverse of CopyCurvePointerRange. CopyOdDbObjectIdArray receives the
 	/// destination first.
 	/// </summary>
-	internal unsafe static void CopyObjectIdArrays(OdObjectIdArray* pDestination, OdObjectIdArray* pSource, int numObjects)
+	internal unsafe static void CopyObjectIdArrays(OdDbObjectIdArray* pDestination, OdDbObjectIdArray* pSource, int numObjects)
 	{
 		if (numObjects != 0)
 		{
@@ -332,8 +332,8 @@ internal partial class Module1
 			do
 			{
 				numObjects--;
-				Module1.CopyOdObjectIdArray((OdObjectIdArray*)((byte*)pSource + num), pSource);
-				pSource = (OdObjectIdArray*)((ulong)pSource + 4UL);
+				Module1.CopyOdDbObjectIdArray((OdDbObjectIdArray*)((byte*)pSource + num), pSource);
+				pSource = (OdDbObjectIdArray*)((ulong)pSource + 4UL);
 			}
 			while (numObjects != 0);
 		}
@@ -380,7 +380,7 @@ internal partial class Module1
 		return (OdDbLayerTableRecord*)(*(int*)pointer);
 	}
 
-	internal unsafe static OdDbObjectId* ObjectIdArrayAt(OdObjectIdArray* array, int arrayIndex)
+	internal unsafe static OdDbObjectId* ObjectIdArrayAt(OdDbObjectIdArray* array, int arrayIndex)
 	{
 		return (OdDbObjectId*)(arrayIndex * 4 + *(int*)array);
 	}
@@ -516,23 +516,23 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Passes the data pointers from OdObjectIdArrayBegin and OdObjectIdArrayEnd to EraseOdObjectIdArrayRange and returns the same array.
+	/// Passes the data pointers from OdDbObjectIdArrayBegin and OdDbObjectIdArrayEnd to EraseOdDbObjectIdArrayRange and returns the same array.
 	/// </summary>
-	internal unsafe static OdObjectIdArray* ClearObjectIdArray(OdObjectIdArray* array)
+	internal unsafe static OdDbObjectIdArray* ClearObjectIdArray(OdDbObjectIdArray* array)
 	{
-		OdDbObjectId* ptr = Module1.OdObjectIdArrayEnd(array);
-		Module1.EraseOdObjectIdArrayRange(array, Module1.OdObjectIdArrayBegin(array), ptr);
+		OdDbObjectId* ptr = Module1.OdDbObjectIdArrayEnd(array);
+		Module1.EraseOdDbObjectIdArrayRange(array, Module1.OdDbObjectIdArrayBegin(array), ptr);
 		return array;
 	}
 
-	internal unsafe static OdDbObjectId* GetObjectIdArrayBegin(OdObjectIdArray* array)
+	internal unsafe static OdDbObjectId* GetObjectIdArrayBegin(OdDbObjectIdArray* array)
 	{
-		return Module1.OdObjectIdArrayBegin(array);
+		return Module1.OdDbObjectIdArrayBegin(array);
 	}
 
-	internal unsafe static OdDbObjectId* GetObjectIdArrayEnd(OdObjectIdArray* array)
+	internal unsafe static OdDbObjectId* GetObjectIdArrayEnd(OdDbObjectIdArray* array)
 	{
-		return Module1.OdObjectIdArrayEnd(array);
+		return Module1.OdDbObjectIdArrayEnd(array);
 	}
 
 	internal unsafe static OdDbObjectId* ObjectIdFromStub(OdDbObjectId* id, OdDbStub* objectId)
@@ -979,18 +979,18 @@ internal partial class Module1
 
 	internal unsafe static void ClearDsdEntryArray(GcPlDSDEntryArray* array)
 	{
-		GcPlDSDEntry* ptr = Module1.DSDEntryArrayEnd(array);
-		Module1.EraseDSDEntryArrayRange(array, Module1.DSDEntryArrayBegin(array), ptr);
+		GcPlDSDEntry* ptr = Module1.DsdEntryArrayEnd(array);
+		Module1.EraseDsdEntryArrayRange(array, Module1.DsdEntryArrayBegin(array), ptr);
 	}
 
 	internal unsafe static GcPlDSDEntry* GetDsdEntryArrayBegin(GcPlDSDEntryArray* array)
 	{
-		return Module1.DSDEntryArrayBegin(array);
+		return Module1.DsdEntryArrayBegin(array);
 	}
 
 	internal unsafe static GcPlDSDEntry* GetDsdEntryArrayEnd(GcPlDSDEntryArray* array)
 	{
-		return Module1.DSDEntryArrayEnd(array);
+		return Module1.DsdEntryArrayEnd(array);
 	}
 
 	internal unsafe static void ConstructDsdEntryElements(GcPlDSDEntry* pDestination, int numObjects)

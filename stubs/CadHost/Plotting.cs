@@ -47,15 +47,15 @@ namespace Unmanaged
 	{
 		public int nodeCount, currentNode, nextGraphicId, flushes;
 		public bool cancelled;
-		public OdObjectIdArray* currentNodeObjects;
-		public OdObjectIdArray* blockRefPath;
+		public OdDbObjectIdArray* currentNodeObjects;
+		public OdDbObjectIdArray* blockRefPath;
 
 		internal void flush() => flushes++;
 		internal void cancel() => cancelled = true;
 		internal bool hasNode(int nodeId) => nodeId >= 0 && nodeId < nodeCount;
 
 		/// <summary>Makes the node current for the given objects; false for an unknown node.</summary>
-		internal bool setCurrentNode(int nodeId, OdObjectIdArray* objects)
+		internal bool setCurrentNode(int nodeId, OdDbObjectIdArray* objects)
 		{
 			if (!hasNode(nodeId)) return false;
 			currentNode = nodeId;

@@ -117,7 +117,7 @@ internal unsafe struct tagMSG
 // std::map<uint, gcroot<MenuItem>> and OdArray plumbing of Module1 (x86 layout: 32-bit pointers and handles).
 internal struct MenuItemMapIterator { public int node; }
 internal struct MenuItemKeyLess { }
-internal struct OdObjectIdArray { public int data; }
+internal struct OdDbObjectIdArray { public int data; }
 internal struct MenuItemMap { public int alloc; public int head; public int size; }
 internal struct MenuItemInsertPair { public uint key; public GcRootMenuItem value; }
 internal struct MenuItemConstKeyPair { public uint key; public GcRootMenuItem value; }

@@ -59,7 +59,7 @@ namespace NordaRia.DatabaseServices
 
         protected override unsafe void DeleteUnmanagedObject()
         {
-            OdObjectIdArray* array = (OdObjectIdArray*)UnmanagedObject.ToPointer();
+            OdDbObjectIdArray* array = (OdDbObjectIdArray*)UnmanagedObject.ToPointer();
             global::Module1.ClearObjectIdArray(array);
             global::Module1.delete(array);
         }

@@ -61,7 +61,7 @@ namespace NordaRia.Publishing
          // throws NullReferenceException on this line.
          IntPtr unmanagedObjIds = ((Runtime.DisposableWrapper)objIds).UnmanagedObject;
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
-         bool result = thisImp->setCurrentNode(nodeId, (OdObjectIdArray*)unmanagedObjIds.ToPointer());
+         bool result = thisImp->setCurrentNode(nodeId, (OdDbObjectIdArray*)unmanagedObjIds.ToPointer());
          return result;
       }
 
