@@ -17,7 +17,7 @@ namespace Tests
     /// segment of the path, and keeps each request's target as sent: a plain request through the proxy names the whole http address.</summary>
     public class UpdaterTests : IDisposable
     {
-        static readonly string Output = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_Updater/bin/Release/net48"));
+        static readonly string Output = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../Updater/bin/Release/net48"));
         readonly string folder = Path.Combine(Path.GetTempPath(), "updater-" + Guid.NewGuid().ToString("N"));
         readonly HttpListener listener = new HttpListener();
         readonly TcpListener front;

@@ -6,8 +6,8 @@ set -u
 cd "$(dirname "$0")/../.."
 port=${1:-18086}
 server=${SERVER_EXE:-stubs/Server/bin/Release/net48/Server.exe}
-out=002_Updater/bin/Release/net48
-[ -f "$out/Updater.exe" ] || dotnet build 002_Updater/Updater.csproj -c Release -nologo -v q || exit 1
+out=Updater/bin/Release/net48
+[ -f "$out/Updater.exe" ] || dotnet build Updater/Updater.csproj -c Release -nologo -v q || exit 1
 [ -n "${SERVER_EXE:-}" ] || [ -f "$server" ] || dotnet build stubs/Server -c Release -nologo -v q || exit 1
 # The https addresses reach the Server through http_proxy; processes with this XDG_CONFIG_HOME trust its certificate.
 export XDG_CONFIG_HOME=$PWD/stubs/Server/bin/loopback-tls
