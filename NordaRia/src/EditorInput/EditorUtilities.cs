@@ -67,8 +67,7 @@ namespace NordaRia.EditorInput
     /// </summary>
     public static unsafe Point3d GdsPointToPoint3d(double* pt)
     {
-      Point3d d = new Point3d(*pt, *(pt + 1), *(pt + 2));
-      return d;
+      return new Point3d(*pt, *(pt + 1), *(pt + 2));
     }
 
     public static unsafe void Vector3dToGdsPoint(Vector3d pt, double* ptOut)
@@ -80,8 +79,7 @@ namespace NordaRia.EditorInput
 
     public static unsafe Vector3d GdsPointToVector3d(double* pt)
     {
-      Vector3d d = new Vector3d(*pt, *(pt + 1), *(pt + 2));
-      return d;
+      return new Vector3d(*pt, *(pt + 1), *(pt + 2));
     }
 
     /// <summary>
@@ -118,8 +116,7 @@ namespace NordaRia.EditorInput
           source++;
         }
       }
-      Matrix3d d = new Matrix3d(data);
-      return d;
+      return new Matrix3d(data);
     }
 
     /// <summary>
@@ -137,8 +134,7 @@ namespace NordaRia.EditorInput
           source++;
         }
       }
-      Matrix3d d = new Matrix3d(data);
-      return d;
+      return new Matrix3d(data);
     }
 
     /// <summary>

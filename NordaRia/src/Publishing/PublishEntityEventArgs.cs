@@ -51,8 +51,7 @@ namespace NordaRia.Publishing
       unsafe public DwfNode GetNode(int nodeId)
       {
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
-         DwfNode node = thisImp->hasNode(nodeId) ? new DwfNode() : null;
-         return node;
+         return thisImp->hasNode(nodeId) ? new DwfNode() : null;
       }
 
       unsafe public bool SetCurrentNode(int nodeId, DatabaseServices.ObjectIdCollection objIds)
@@ -61,22 +60,19 @@ namespace NordaRia.Publishing
          // throws NullReferenceException on this line.
          IntPtr unmanagedObjIds = ((Runtime.DisposableWrapper)objIds).UnmanagedObject;
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
-         bool result = thisImp->setCurrentNode(nodeId, (OdDbObjectIdArray*)unmanagedObjIds.ToPointer());
-         return result;
+         return thisImp->setCurrentNode(nodeId, (OdDbObjectIdArray*)unmanagedObjIds.ToPointer());
       }
 
       unsafe public int GetGraphicIDs()
       {
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
-         int result = thisImp->getGraphicIDs();
-         return result;
+         return thisImp->getGraphicIDs();
       }
 
       unsafe public DatabaseServices.ObjectIdCollection getEntityBlockRefPath()
       {
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
-         DatabaseServices.ObjectIdCollection result = thisImp->blockRefPath == null ? null : new DatabaseServices.ObjectIdCollection(new IntPtr(thisImp->blockRefPath), false);
-         return result;
+         return thisImp->blockRefPath == null ? null : new DatabaseServices.ObjectIdCollection(new IntPtr(thisImp->blockRefPath), false);
       }
 
       public DatabaseServices.ObjectId EffectiveBlockLayerId

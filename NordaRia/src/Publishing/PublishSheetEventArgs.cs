@@ -48,8 +48,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            Dwf3dNavigationTreeNode dwf3dnav = thisImp->NavigationTree();
-            return dwf3dnav;
+            return thisImp->NavigationTree();
          }
          set
          {
@@ -63,8 +62,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = thisImp->publishingTo3DDwf;
-            return result;
+            return thisImp->publishingTo3DDwf;
          }
       }
 
@@ -76,8 +74,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            int result = thisImp->effectivePlotOffsetYDevice;
-            return result;
+            return thisImp->effectivePlotOffsetYDevice;
          }
       }
 
@@ -86,8 +83,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            int result = thisImp->effectivePlotOffsetXDevice;
-            return result;
+            return thisImp->effectivePlotOffsetXDevice;
          }
       }
 
@@ -96,8 +92,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->effectivePlotOffsetY;
-            return result;
+            return thisImp->effectivePlotOffsetY;
          }
       }
 
@@ -106,8 +101,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->effectivePlotOffsetX;
-            return result;
+            return thisImp->effectivePlotOffsetX;
          }
       }
 
@@ -121,8 +115,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->layoutBoundsMaxY;
-            return result;
+            return thisImp->layoutBoundsMaxY;
          }
       }
 
@@ -131,8 +124,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->layoutBoundsMaxX;
-            return result;
+            return thisImp->layoutBoundsMaxX;
          }
       }
 
@@ -141,8 +133,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->layoutBoundsMinY;
-            return result;
+            return thisImp->layoutBoundsMinY;
          }
       }
 
@@ -151,8 +142,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->layoutBoundsMinX;
-            return result;
+            return thisImp->layoutBoundsMinX;
          }
       }
 
@@ -161,8 +151,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->plotBoundsMaxY;
-            return result;
+            return thisImp->plotBoundsMaxY;
          }
       }
 
@@ -171,8 +160,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->plotBoundsMaxX;
-            return result;
+            return thisImp->plotBoundsMaxX;
          }
       }
 
@@ -181,8 +169,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->plotBoundsMinY;
-            return result;
+            return thisImp->plotBoundsMinY;
          }
       }
 
@@ -191,8 +178,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->plotBoundsMinX;
-            return result;
+            return thisImp->plotBoundsMinX;
          }
       }
 
@@ -204,8 +190,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->canonicalMediaName);
-            return result;
+            return Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->canonicalMediaName);
          }
       }
 
@@ -214,8 +199,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->plotToFileName);
-            return result;
+            return Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->plotToFileName);
          }
       }
 
@@ -224,8 +208,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->plotToFilePath);
-            return result;
+            return Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->plotToFilePath);
          }
       }
 
@@ -234,8 +217,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->configuration);
-            return result;
+            return Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->configuration);
          }
       }
 
@@ -248,8 +230,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->stepsPerInch;
-            return result;
+            return thisImp->stepsPerInch;
          }
       }
 
@@ -258,8 +239,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->maxBoundsY;
-            return result;
+            return thisImp->maxBoundsY;
          }
       }
 
@@ -268,8 +248,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->maxBoundsX;
-            return result;
+            return thisImp->maxBoundsX;
          }
       }
 
@@ -278,8 +257,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->printableBoundsY;
-            return result;
+            return thisImp->printableBoundsY;
          }
       }
 
@@ -288,8 +266,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->printableBoundsX;
-            return result;
+            return thisImp->printableBoundsX;
          }
       }
 
@@ -298,8 +275,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->layoutMarginMaxY;
-            return result;
+            return thisImp->layoutMarginMaxY;
          }
       }
 
@@ -308,8 +284,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->layoutMarginMaxX;
-            return result;
+            return thisImp->layoutMarginMaxX;
          }
       }
 
@@ -318,8 +293,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->layoutMarginMinY;
-            return result;
+            return thisImp->layoutMarginMinY;
          }
       }
 
@@ -328,8 +302,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->layoutMarginMinX;
-            return result;
+            return thisImp->layoutMarginMinX;
          }
       }
 
@@ -338,8 +311,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->displayMaxY;
-            return result;
+            return thisImp->displayMaxY;
          }
       }
 
@@ -348,8 +320,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->displayMaxX;
-            return result;
+            return thisImp->displayMaxX;
          }
       }
 
@@ -358,8 +329,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->displayMinY;
-            return result;
+            return thisImp->displayMinY;
          }
       }
 
@@ -368,8 +338,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->displayMinX;
-            return result;
+            return thisImp->displayMinX;
          }
       }
 
@@ -381,8 +350,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = thisImp->areScalingLineWeights;
-            return result;
+            return thisImp->areScalingLineWeights;
          }
       }
 
@@ -391,8 +359,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = thisImp->arePlottingLineWeights;
-            return result;
+            return thisImp->arePlottingLineWeights;
          }
       }
 
@@ -401,8 +368,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = thisImp->areLinesHidden;
-            return result;
+            return thisImp->areLinesHidden;
          }
       }
 
@@ -411,8 +377,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = thisImp->isScaleSpecified;
-            return result;
+            return thisImp->isScaleSpecified;
          }
       }
 
@@ -421,8 +386,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->viewPlotted);
-            return result;
+            return Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->viewPlotted);
          }
       }
 
@@ -431,8 +395,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->plotWindowMaxY;
-            return result;
+            return thisImp->plotWindowMaxY;
          }
       }
 
@@ -441,8 +404,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->plotWindowMaxX;
-            return result;
+            return thisImp->plotWindowMaxX;
          }
       }
 
@@ -451,8 +413,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->plotWindowMinY;
-            return result;
+            return thisImp->plotWindowMinY;
          }
       }
 
@@ -461,8 +422,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->plotWindowMinX;
-            return result;
+            return thisImp->plotWindowMinX;
          }
       }
 
@@ -471,8 +431,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->originY;
-            return result;
+            return thisImp->originY;
          }
       }
 
@@ -481,8 +440,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->originX;
-            return result;
+            return thisImp->originX;
          }
       }
 
@@ -495,8 +453,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->drawingScale;
-            return result;
+            return thisImp->drawingScale;
          }
       }
 
@@ -505,8 +462,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            double result = thisImp->paperScale;
-            return result;
+            return thisImp->paperScale;
          }
       }
 
@@ -543,8 +499,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = thisImp->isModelLayout;
-            return result;
+            return thisImp->isModelLayout;
          }
       }
 
@@ -561,8 +516,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            string result = Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->uniqueLayoutId);
-            return result;
+            return Unmanaged.GcDMMSheetReactorInfo.Text(thisImp->uniqueLayoutId);
          }
       }
 
@@ -574,8 +528,7 @@ namespace NordaRia.Publishing
          get
          {
             Unmanaged.GcDMMSheetReactorInfo* thisImp = GetImpObj();
-            bool result = thisImp->isPlotJobCancelled;
-            return result;
+            return thisImp->isPlotJobCancelled;
          }
       }
 
