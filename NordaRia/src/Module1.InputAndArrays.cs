@@ -706,7 +706,7 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)result, (void*)pObject);
+				delete(result, pObject);
 			}
 		}
 	}
@@ -776,7 +776,7 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)result, (void*)pObject);
+				delete(result, pObject);
 			}
 		}
 	}
@@ -894,9 +894,9 @@ internal partial class Module1
 		Module1.OdStringDestroy(str);
 		if ((flags & 1U) != 0U)
 		{
-			delete((void*)str);
+			delete(str);
 		}
-		return (void*)str;
+		return str;
 	}
 
 	internal unsafe static void ConstructStringElement(OdString* pObject, OdString* value)
@@ -919,7 +919,7 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)result, (void*)pObject);
+				delete(result, pObject);
 			}
 		}
 	}
@@ -944,7 +944,7 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)result, (void*)pObject);
+				delete(result, pObject);
 			}
 		}
 	}
@@ -1138,7 +1138,7 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)result, (void*)pObject);
+				delete(result, pObject);
 			}
 		}
 	}
@@ -1151,9 +1151,9 @@ internal partial class Module1
 		Module1.GcPlPlotFactoryDestroy(factory);
 		if ((flags & 1U) != 0U)
 		{
-			delete((void*)factory);
+			delete(factory);
 		}
-		return (void*)factory;
+		return factory;
 	}
 
 	/// <summary>
@@ -1202,7 +1202,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void OnBeginPlot(CPlotReactor* reactor, GcPlPlotProgress* pPlotProgress, GcPlPlotReactor.PlotType type)
 	{
-		IntPtr intPtr = new IntPtr((void*)pPlotProgress);
+		IntPtr intPtr = new IntPtr(pPlotProgress);
 		BeginPlotEventArgs e = new BeginPlotEventArgs(new PlotProgress(intPtr, false), (PlotType)type);
 		PlotReactorManager plotReactorManager = new PlotReactorManager();
 		plotReactorManager.raise_BeginPlot(plotReactorManager, e);

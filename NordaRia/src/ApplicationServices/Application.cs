@@ -489,13 +489,13 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pLeaveModalEvent = (EventHandler)Delegate.Combine((Delegate)m_pLeaveModalEvent, (Delegate)value);
+                m_pLeaveModalEvent = (EventHandler)Delegate.Combine(m_pLeaveModalEvent, value);
                 // 16384 is LeaveModal's bit. It must differ from every other event's bit.
                 reactorAddRef(16384);
             }
             remove
             {
-                m_pLeaveModalEvent = (EventHandler)Delegate.Remove((Delegate)m_pLeaveModalEvent, (Delegate)value);
+                m_pLeaveModalEvent = (EventHandler)Delegate.Remove(m_pLeaveModalEvent, value);
                 // Delegate.Remove returns null only when no handlers are left. Removing a handler
                 // that was never added leaves the delegate as it was and releases nothing.
                 if (null == m_pLeaveModalEvent)
@@ -519,12 +519,12 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pEnterModalEvent = (EventHandler)Delegate.Combine((Delegate)m_pEnterModalEvent, (Delegate)value);
+                m_pEnterModalEvent = (EventHandler)Delegate.Combine(m_pEnterModalEvent, value);
                 reactorAddRef(8192);
             }
             remove
             {
-                m_pEnterModalEvent = (EventHandler)Delegate.Remove((Delegate)m_pEnterModalEvent, (Delegate)value);
+                m_pEnterModalEvent = (EventHandler)Delegate.Remove(m_pEnterModalEvent, value);
                 if (null == m_pEnterModalEvent)
                     reactorRelease(8192);
             }
@@ -545,12 +545,12 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pPreTranslateMessageEvent = (PreTranslateMessageEventHandler)Delegate.Combine((Delegate)m_pPreTranslateMessageEvent, (Delegate)value);
+                m_pPreTranslateMessageEvent = (PreTranslateMessageEventHandler)Delegate.Combine(m_pPreTranslateMessageEvent, value);
                 reactorAddRef(32768);
             }
             remove
             {
-                m_pPreTranslateMessageEvent = (PreTranslateMessageEventHandler)Delegate.Remove((Delegate)m_pPreTranslateMessageEvent, (Delegate)value);
+                m_pPreTranslateMessageEvent = (PreTranslateMessageEventHandler)Delegate.Remove(m_pPreTranslateMessageEvent, value);
                 if (null == m_pPreTranslateMessageEvent)
                     reactorRelease(32768);
             }
@@ -561,12 +561,12 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pIdleEvent = (EventHandler)Delegate.Combine((Delegate)m_pIdleEvent, (Delegate)value);
+                m_pIdleEvent = (EventHandler)Delegate.Combine(m_pIdleEvent, value);
                 reactorAddRef(4096);
             }
             remove
             {
-                m_pIdleEvent = (EventHandler)Delegate.Remove((Delegate)m_pIdleEvent, (Delegate)value);
+                m_pIdleEvent = (EventHandler)Delegate.Remove(m_pIdleEvent, value);
                 if (null == m_pIdleEvent)
                     reactorRelease(4096);
             }
@@ -666,12 +666,12 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pEndCustomizationModeEvent = (EventHandler)Delegate.Combine((Delegate)m_pEndCustomizationModeEvent, (Delegate)value);
+                m_pEndCustomizationModeEvent = (EventHandler)Delegate.Combine(m_pEndCustomizationModeEvent, value);
                 reactorAddRef(256);
             }
             remove
             {
-                m_pEndCustomizationModeEvent = (EventHandler)Delegate.Remove((Delegate)m_pEndCustomizationModeEvent, (Delegate)value);
+                m_pEndCustomizationModeEvent = (EventHandler)Delegate.Remove(m_pEndCustomizationModeEvent, value);
                 if (null == m_pEndCustomizationModeEvent)
                     reactorRelease(256);
             }
@@ -692,12 +692,12 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pBeginCustomizationModeEvent = (EventHandler)Delegate.Combine((Delegate)m_pBeginCustomizationModeEvent, (Delegate)value);
+                m_pBeginCustomizationModeEvent = (EventHandler)Delegate.Combine(m_pBeginCustomizationModeEvent, value);
                 reactorAddRef(128);
             }
             remove
             {
-                m_pBeginCustomizationModeEvent = (EventHandler)Delegate.Remove((Delegate)m_pBeginCustomizationModeEvent, (Delegate)value);
+                m_pBeginCustomizationModeEvent = (EventHandler)Delegate.Remove(m_pBeginCustomizationModeEvent, value);
                 if (null == m_pBeginCustomizationModeEvent)
                     reactorRelease(128);
 
@@ -716,12 +716,12 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pBeginDoubleClickEvent = (BeginDoubleClickEventHandler)Delegate.Combine((Delegate)m_pBeginDoubleClickEvent, (Delegate)value);
+                m_pBeginDoubleClickEvent = (BeginDoubleClickEventHandler)Delegate.Combine(m_pBeginDoubleClickEvent, value);
                 reactorAddRef(64);
             }
             remove
             {
-                m_pBeginDoubleClickEvent = (BeginDoubleClickEventHandler)Delegate.Remove((Delegate)m_pBeginDoubleClickEvent, (Delegate)value);
+                m_pBeginDoubleClickEvent = (BeginDoubleClickEventHandler)Delegate.Remove(m_pBeginDoubleClickEvent, value);
                 if (null == m_pBeginDoubleClickEvent)
                     reactorRelease(64);
             }
@@ -743,12 +743,12 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pSystemVariableChangedEvent = (SystemVariableChangedEventHandler)Delegate.Combine((Delegate)m_pSystemVariableChangedEvent, (Delegate)value);
+                m_pSystemVariableChangedEvent = (SystemVariableChangedEventHandler)Delegate.Combine(m_pSystemVariableChangedEvent, value);
                 reactorAddRef(32);
             }
             remove
             {
-                m_pSystemVariableChangedEvent = (SystemVariableChangedEventHandler)Delegate.Remove((Delegate)m_pSystemVariableChangedEvent, (Delegate)value);
+                m_pSystemVariableChangedEvent = (SystemVariableChangedEventHandler)Delegate.Remove(m_pSystemVariableChangedEvent, value);
                 if (null == m_pSystemVariableChangedEvent)
                     reactorRelease(32);
             }
@@ -766,12 +766,12 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pSystemVariableChangingEvent = (SystemVariableChangingEventHandler)Delegate.Combine((Delegate)m_pSystemVariableChangingEvent, (Delegate)value);
+                m_pSystemVariableChangingEvent = (SystemVariableChangingEventHandler)Delegate.Combine(m_pSystemVariableChangingEvent, value);
                 reactorAddRef(16);
             }
             remove
             {
-                m_pSystemVariableChangingEvent = (SystemVariableChangingEventHandler)Delegate.Remove((Delegate)m_pSystemVariableChangingEvent, (Delegate)value);
+                m_pSystemVariableChangingEvent = (SystemVariableChangingEventHandler)Delegate.Remove(m_pSystemVariableChangingEvent, value);
                 if (null == m_pSystemVariableChangingEvent)
                     reactorRelease(16);
             }
@@ -789,12 +789,12 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pQuitWillStartEvent = (EventHandler)Delegate.Combine((Delegate)m_pQuitWillStartEvent, (Delegate)value);
+                m_pQuitWillStartEvent = (EventHandler)Delegate.Combine(m_pQuitWillStartEvent, value);
                 reactorAddRef(8);
             }
             remove
             {
-                m_pQuitWillStartEvent = (EventHandler)Delegate.Remove((Delegate)m_pQuitWillStartEvent, (Delegate)value);
+                m_pQuitWillStartEvent = (EventHandler)Delegate.Remove(m_pQuitWillStartEvent, value);
                 if (null == m_pQuitWillStartEvent)
                     reactorRelease(8);
             }
@@ -812,12 +812,12 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pQuitAbortedEvent = (EventHandler)Delegate.Combine((Delegate)m_pQuitAbortedEvent, (Delegate)value);
+                m_pQuitAbortedEvent = (EventHandler)Delegate.Combine(m_pQuitAbortedEvent, value);
                 reactorAddRef(4);
             }
             remove
             {
-                m_pQuitAbortedEvent = (EventHandler)Delegate.Remove((Delegate)m_pQuitAbortedEvent, (Delegate)value);
+                m_pQuitAbortedEvent = (EventHandler)Delegate.Remove(m_pQuitAbortedEvent, value);
                 if (null == m_pQuitAbortedEvent)
                     reactorRelease(4);
             }
@@ -838,12 +838,12 @@ namespace NordaRia.ApplicationServices
         {
             add
             {
-                m_pBeginQuitEvent = (EventHandler)Delegate.Combine((Delegate)m_pBeginQuitEvent, (Delegate)value);
+                m_pBeginQuitEvent = (EventHandler)Delegate.Combine(m_pBeginQuitEvent, value);
                 reactorAddRef(2);
             }
             remove
             {
-                m_pBeginQuitEvent = (EventHandler)Delegate.Remove((Delegate)m_pBeginQuitEvent, (Delegate)value);
+                m_pBeginQuitEvent = (EventHandler)Delegate.Remove(m_pBeginQuitEvent, value);
                 if (null == m_pBeginQuitEvent)
                     reactorRelease(2);
             }

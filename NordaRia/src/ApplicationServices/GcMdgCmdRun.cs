@@ -45,7 +45,7 @@ namespace NordaRia.ApplicationServices {
 			// function. Past 32767 the short wraps to -32768.
 			m_funcode = msFunCode;
 			if(num != 0) {
-				msFunCode = (short)((short)msFunCode + 1);
+				msFunCode = (short)(msFunCode + 1);
 			}
 			m_contextMenuExtensionType = contextMenuExtensionType;
 			m_pCmImp = null;

@@ -226,7 +226,7 @@ namespace NordaRia.PlottingServices {
     /// Frees the native progress object by calling delete on its pointer.
     /// </summary>
     protected override unsafe void DeleteUnmanagedObject() {
-      delete((void*)GetImpObj());
+      delete(GetImpObj());
     }
   } 
 

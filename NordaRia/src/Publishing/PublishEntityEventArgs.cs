@@ -58,7 +58,7 @@ namespace NordaRia.Publishing
       {
          // The collection is cast to DisposableWrapper to reach its native handle; a null objIds
          // throws NullReferenceException on this line.
-         IntPtr unmanagedObjIds = ((Runtime.DisposableWrapper)objIds).UnmanagedObject;
+         IntPtr unmanagedObjIds = objIds.UnmanagedObject;
          Unmanaged.GcDMMEntityReactorInfo* thisImp = GetImpObj();
          return thisImp->setCurrentNode(nodeId, (OdDbObjectIdArray*)unmanagedObjIds.ToPointer());
       }
