@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using NordaRia.DatabaseServices;
 using NordaRia.EditorInput;
+using NordaRia.Runtime;
 
 namespace NordaRia.ApplicationServices
 {
@@ -28,7 +29,7 @@ namespace NordaRia.ApplicationServices
                 }
                 object[] args = mi.GetParameters().Length == 0 ? null : new object[] { ResultBuffer.FromResbuf(gcedGetArgs()) };
                 object result = mi.Invoke(target, args);
-                resbuf* rb = ResultBuffer.ToResbuf(mi.ReturnType == typeof(void) ? new[] { new TypedValue(5014, null) } : ToTypedValues(result));
+                resbuf* rb = ResultBuffer.ToResbuf(mi.ReturnType == typeof(void) ? new[] { new TypedValue((int)LispDataType.Void, null) } : ToTypedValues(result));
                 gcedRetVal(rb);
                 NativeMethods.odutRelRb(rb);
             }
@@ -47,15 +48,15 @@ namespace NordaRia.ApplicationServices
         {
             switch (result)
             {
-                case null: return new[] { new TypedValue(5019, null) };
+                case null: return new[] { new TypedValue((int)LispDataType.Nil, null) };
                 case ResultBuffer buffer: return buffer.AsArray().Length == 0 ? ToTypedValues(null) : buffer.AsArray();
                 case TypedValue value: return new[] { value };
-                case bool flag: return new[] { new TypedValue(flag ? 5021 : 5019, null) };
-                case short value: return new[] { new TypedValue(5003, value) };
-                case int value: return new[] { new TypedValue(5010, value) };
-                case double value: return new[] { new TypedValue(5001, value) };
-                case string value: return new[] { new TypedValue(5005, value) };
-                case Geometry.Point3d value: return new[] { new TypedValue(5009, value) };
+                case bool flag: return new[] { new TypedValue((int)(flag ? LispDataType.T_atom : LispDataType.Nil), null) };
+                case short value: return new[] { new TypedValue((int)LispDataType.Int16, value) };
+                case int value: return new[] { new TypedValue((int)LispDataType.Int32, value) };
+                case double value: return new[] { new TypedValue((int)LispDataType.Double, value) };
+                case string value: return new[] { new TypedValue((int)LispDataType.Text, value) };
+                case Geometry.Point3d value: return new[] { new TypedValue((int)LispDataType.Point3d, value) };
                 default: throw new NordaRia.Runtime.Exception(NordaRia.Runtime.ErrorStatus.NotApplicable);
             }
         }

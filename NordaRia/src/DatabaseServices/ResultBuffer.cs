@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using NordaRia.EditorInput;
+using NordaRia.Runtime;
 using NordaRia.Geometry;
 
 namespace NordaRia.DatabaseServices
@@ -37,11 +38,11 @@ namespace NordaRia.DatabaseServices
                 object value;
                 switch (rb->restype)
                 {
-                    case 5001: case 5004: case 5008: value = rb->x; break;
-                    case 5003: value = *(short*)&rb->x; break;
-                    case 5010: value = *(int*)&rb->x; break;
-                    case 5005: value = Marshal.PtrToStringUni(*(IntPtr*)&rb->x); break;
-                    case 5009: value = new Point3d(rb->x, rb->y, rb->z); break;
+                    case (int)LispDataType.Double: case (int)LispDataType.Angle: case (int)LispDataType.Orientation: value = rb->x; break;
+                    case (int)LispDataType.Int16: value = *(short*)&rb->x; break;
+                    case (int)LispDataType.Int32: value = *(int*)&rb->x; break;
+                    case (int)LispDataType.Text: value = Marshal.PtrToStringUni(*(IntPtr*)&rb->x); break;
+                    case (int)LispDataType.Point3d: value = new Point3d(rb->x, rb->y, rb->z); break;
                     default: value = null; break;
                 }
                 buffer.m_values.Add(new TypedValue(rb->restype, value));

@@ -19,21 +19,21 @@ namespace NordaRia.EditorInput
     /// </summary>
     public static PromptStatus translateGrxPromptStatus(Oda.PromptStatus @in)
     {
-      switch ((int) @in)
+      switch (@in)
       {
-        case -5001:
+        case Oda.PromptStatus.Error:
           return PromptStatus.Error;
 
-        case -5005:
+        case Oda.PromptStatus.Keyword:
           return PromptStatus.Keyword;
 
-        case -5002:
+        case Oda.PromptStatus.Cancel:
           return PromptStatus.Cancel;
 
-        case 5000:
+        case Oda.PromptStatus.None:
           return PromptStatus.None;
 
-        case 5100:
+        case Oda.PromptStatus.OK:
           return PromptStatus.OK;
 
         default:

@@ -37,17 +37,16 @@ namespace NordaRia.EditorInput
     /// </summary>
     protected unsafe object ApplyDefaults(int* retcode, string stringResult, object value)
     {
-      if (*retcode == 5000)
+      if (*retcode == (int)PromptStatus.None)
       {
         if (base.UseDefaultValue)
         {
-          *retcode = 5100;
+          *retcode = (int)PromptStatus.OK;
           return base.DefaultValueWorker;
         }
         if (base.HasDefaultKeyword)
         {
-          string mCollKwords = base.Keywords.Default;
-          *retcode = -5005;
+          *retcode = (int)PromptStatus.Keyword;
         }
       }
       return value;
@@ -58,16 +57,15 @@ namespace NordaRia.EditorInput
     /// </summary>
     protected unsafe void ApplyDefaults(int* retcode, string stringResult)
     {
-      if (*retcode == 5000)
+      if (*retcode == (int)PromptStatus.None)
       {
         if (base.UseDefaultValue)
         {
-          *retcode = 5100;
+          *retcode = (int)PromptStatus.OK;
         }
         else if (base.HasDefaultKeyword)
         {
-          string mCollKwords = base.Keywords.Default;
-          *retcode = -5005;
+          *retcode = (int)PromptStatus.Keyword;
         }
       }
     }
