@@ -584,71 +584,71 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ReallocStringArrayBuffer(OdStringArray* array, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
 	{
-		OdStringArray.Buffer* ptr = (OdStringArray.Buffer*)((ulong)(*(int*)array) - 16UL);
-		int num = *(int*)((ulong)ptr + 4UL);
-		int num2 = len;
+		OdStringArray.Buffer* oldBuffer = (OdStringArray.Buffer*)((ulong)(*(int*)array) - 16UL);
+		int growLength = *(int*)((ulong)oldBuffer + 4UL);
+		int newCapacity = len;
 		if (!force_size)
 		{
-			if (num > 0)
+			if (growLength > 0)
 			{
 				// With a positive step the capacity starts at twice len or at old step plus len,
 				// then is rounded by the step. Example: step 8, len 10 above both the value at +8
 				// and the step gives 20, and (20 - 1) / 8 * 8 = 16.
-				if (len > *(int*)((ulong)ptr + 8UL) && len > num)
+				if (len > *(int*)((ulong)oldBuffer + 8UL) && len > growLength)
 				{
-					num2 = len << 1;
+					newCapacity = len << 1;
 				}
 				else
 				{
-					num2 = num + len;
+					newCapacity = growLength + len;
 				}
 				// A step of zero would divide by zero here. That is why this branch runs only when
-				// num > 0.
-				num2 = unchecked((num2 - 1) / num) * num;
+				// growLength > 0.
+				newCapacity = unchecked((newCapacity - 1) / growLength) * growLength;
 			}
 			else
 			{
 				// With a negative step the growth is a percentage of the length at header +12.
 				// Example: length 10, step -50 gives 10 * -50 / -100 + 10 = 15. The result is
 				// never below len.
-				num2 = *(int*)((ulong)ptr + 12UL);
-				num2 = num2 * num / -100 + num2;
-				if (num2 < len)
+				newCapacity = *(int*)((ulong)oldBuffer + 12UL);
+				newCapacity = newCapacity * growLength / -100 + newCapacity;
+				if (newCapacity < len)
 				{
-					num2 = len;
+					newCapacity = len;
 				}
 			}
 		}
-		OdStringArray.Buffer* ptr2 = Module1.AllocateOdStringArrayBuffer(num2, num);
-		int num3 = *(int*)((ulong)ptr + 12UL);
-		int num4;
+		OdStringArray.Buffer* newBuffer = Module1.AllocateOdStringArrayBuffer(newCapacity, growLength);
+		int oldLength = *(int*)((ulong)oldBuffer + 12UL);
+		int copyLength;
 		// Only min(old length, len) elements are copied, so shrinking drops the tail.
-		if (num3 < len)
+		if (oldLength < len)
 		{
-			num4 = num3;
+			copyLength = oldLength;
 		}
 		else
 		{
-			num4 = len;
+			copyLength = len;
 		}
-		int num5 = num4;
-		OdString* pSource = (OdString*)((ulong)ptr + 16UL);
-		if (num4 != 0)
+		int remaining = copyLength;
+		OdString* pSource = (OdString*)((ulong)oldBuffer + 16UL);
+		if (copyLength != 0)
 		{
 			// This is the byte distance between the old and new data areas, so one moving pointer
 			// reaches both. Each element is 4 bytes.
-			int num6 = (int)((long)ptr2 + 16L - ((long)ptr + 16L));
+			int offset = (int)((long)newBuffer + 16L - ((long)oldBuffer + 16L));
 			do
 			{
-				num5--;
-				Module1.ConstructStringElement((OdString*)((byte*)pSource + num6), pSource);
+				remaining--;
+				Module1.ConstructStringElement((OdString*)((byte*)pSource + offset), pSource);
 				pSource = (OdString*)((ulong)pSource + 4UL);
 			}
-			while (num5 != 0);
+			while (remaining != 0);
 		}
-		*(int*)((ulong)ptr2 + 12UL) = num4;
-		*(int*)array = (int)((ulong)ptr2 + 16UL);
-		Module1.ReleaseOdStringArrayBuffer(ptr);
+		*(int*)((ulong)newBuffer + 12UL) = copyLength;
+		*(int*)array = (int)((ulong)newBuffer + 16UL);
+		Module1.ReleaseOdStringArrayBuffer(oldBuffer);
 	}
 
 	/// <summary>

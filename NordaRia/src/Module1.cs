@@ -16,14 +16,14 @@ internal partial class Module1
 	/// Raises the managed lock-mode event with the document wrapped from the native pointer. If any
 	/// handler vetoes, the change goes back to native code through VetoDocumentLockModeChange on the same reactor.
 	/// </summary>
-	internal static unsafe void OnDocumentLockModeChanged(DocumentCollectionReactor* a, GcApDocument* pDoc, GcAp.DocLockMode myPreviousMode, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName)
+	internal static unsafe void OnDocumentLockModeChanged(DocumentCollectionReactor* reactor, GcApDocument* pDoc, GcAp.DocLockMode myPreviousMode, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName)
 	{
 		DocumentLockModeChangedEventArgs documentLockModeChangedEventArgs = new DocumentLockModeChangedEventArgs((NordaRia.ApplicationServices.DocumentLockMode)myCurrentMode, (NordaRia.ApplicationServices.DocumentLockMode)myPreviousMode, (NordaRia.ApplicationServices.DocumentLockMode)currentMode, NordaRia.ApplicationServices.Document.Create(pDoc), new string(pGlobalCmdName));
 		// The DocumentCollection GCHandle lives 16 bytes into the reactor.
-		ResolveDocumentCollectionHandle((GcRootDocumentCollection*)((nint)a + 16)).FireDocumentLockModeChanged(documentLockModeChangedEventArgs);
+		ResolveDocumentCollectionHandle((GcRootDocumentCollection*)((nint)reactor + 16)).FireDocumentLockModeChanged(documentLockModeChangedEventArgs);
 		if (documentLockModeChangedEventArgs.IsVetoed)
 		{
-			VetoDocumentLockModeChange((GcApDocManagerReactor*)a);
+			VetoDocumentLockModeChange((GcApDocManagerReactor*)reactor);
 		}
 	}
 
@@ -42,9 +42,9 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsReactorDocumentActive(CDocumentReactor* a)
+	internal static unsafe bool IsReactorDocumentActive(CDocumentReactor* reactor)
 	{
-		return GetDocument((GcRootDocument*)((nint)a + 8)) == Application.DocumentManager.MdiActiveDocument;
+		return GetDocument((GcRootDocument*)((nint)reactor + 8)) == Application.DocumentManager.MdiActiveDocument;
 	}
 
 	/// <summary>
@@ -52,72 +52,72 @@ internal partial class Module1
 	/// into the reactor and fires only when that document is the MDI active one, so events from
 	/// background drawings are dropped.
 	/// </summary>
-	internal static unsafe void OnUnknownCommand(CDocumentReactor* a, char* cmdStr, fx* al)
+	internal static unsafe void OnUnknownCommand(CDocumentReactor* reactor, char* cmdStr, fx* al)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireUnknownCommand(new UnknownCommandEventArgs(new string(cmdStr)));
 		}
 	}
 
-	internal static unsafe void OnCommandWillStart(CDocumentReactor* a, char* cmdStr)
+	internal static unsafe void OnCommandWillStart(CDocumentReactor* reactor, char* cmdStr)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireCommandWillStart(new CommandEventArgs(new string(cmdStr)));
 		}
 	}
 
-	internal static unsafe void OnCommandEnded(CDocumentReactor* a, char* cmdStr)
+	internal static unsafe void OnCommandEnded(CDocumentReactor* reactor, char* cmdStr)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireCommandEnded(new CommandEventArgs(new string(cmdStr)));
 		}
 	}
 
-	internal static unsafe void OnCommandCancelled(CDocumentReactor* a, char* cmdStr)
+	internal static unsafe void OnCommandCancelled(CDocumentReactor* reactor, char* cmdStr)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireCommandCancelled(new CommandEventArgs(new string(cmdStr)));
 		}
 	}
 
-	internal static unsafe void OnCommandFailed(CDocumentReactor* a, char* cmdStr)
+	internal static unsafe void OnCommandFailed(CDocumentReactor* reactor, char* cmdStr)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireCommandFailed(new CommandEventArgs(new string(cmdStr)));
 		}
 	}
 
-	internal static unsafe void OnLispWillStart(CDocumentReactor* a, char* firstLine)
+	internal static unsafe void OnLispWillStart(CDocumentReactor* reactor, char* firstLine)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireLispWillStart(new LispWillStartEventArgs(new string(firstLine)));
 		}
 	}
 
-	internal static unsafe void OnLispEnded(CDocumentReactor* a)
+	internal static unsafe void OnLispEnded(CDocumentReactor* reactor)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireLispEnded(new EventArgs());
 		}
 	}
 
-	internal static unsafe void OnLispCancelled(CDocumentReactor* a)
+	internal static unsafe void OnLispCancelled(CDocumentReactor* reactor)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireLispCancelled(new EventArgs());
@@ -128,9 +128,9 @@ internal partial class Module1
 	/// A veto from a BeginDocumentClose handler is passed to the native editor through SetEditorCloseVeto with
 	/// true. Handlers that do not veto let the close go on.
 	/// </summary>
-	internal static unsafe void OnBeginDocumentClose(CDocumentReactor* a, OdDbDatabase* pDwg)
+	internal static unsafe void OnBeginDocumentClose(CDocumentReactor* reactor, OdDbDatabase* pDwg)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			DocumentBeginCloseEventArgs documentBeginCloseEventArgs = new DocumentBeginCloseEventArgs();
@@ -142,36 +142,36 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void OnCloseAborted(CDocumentReactor* a, OdDbDatabase* pDwg)
+	internal static unsafe void OnCloseAborted(CDocumentReactor* reactor, OdDbDatabase* pDwg)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireCloseAborted(new EventArgs());
 		}
 	}
 
-	internal static unsafe void OnCloseWillStart(CDocumentReactor* a, OdDbDatabase* pDwg)
+	internal static unsafe void OnCloseWillStart(CDocumentReactor* reactor, OdDbDatabase* pDwg)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireCloseWillStart(new EventArgs());
 		}
 	}
 
-	internal static unsafe void OnImpliedSelectionChanged(CDocumentReactor* a)
+	internal static unsafe void OnImpliedSelectionChanged(CDocumentReactor* reactor)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireImpliedSelectionChanged(new EventArgs());
 		}
 	}
 
-	internal static unsafe void OnViewChanged(CDocumentReactor* a)
+	internal static unsafe void OnViewChanged(CDocumentReactor* reactor)
 	{
-		CDocumentReactor* ptr = (CDocumentReactor*)((nint)a + 8);
+		CDocumentReactor* ptr = (CDocumentReactor*)((nint)reactor + 8);
 		if (GetDocument((GcRootDocument*)ptr) == Application.DocumentManager.MdiActiveDocument)
 		{
 			ResolveDocumentHandle((GcRootDocument*)ptr).FireViewChanged(new EventArgs());
@@ -209,9 +209,9 @@ internal partial class Module1
 	/// <summary>
 	/// The popup event is raised only when the extension handle at +4 still resolves to an object.
 	/// </summary>
-	internal static unsafe void OnContextMenuPopup(ContextMenuExtImpl* a)
+	internal static unsafe void OnContextMenuPopup(ContextMenuExtImpl* impl)
 	{
-		ContextMenuExtImpl* ptr = (ContextMenuExtImpl*)((nint)a + 4);
+		ContextMenuExtImpl* ptr = (ContextMenuExtImpl*)((nint)impl + 4);
 		if (GetContextMenuExtension((GcRootContextMenuExtension*)ptr) != null)
 		{
 			ResolveContextMenuExtensionHandle((GcRootContextMenuExtension*)ptr).FirePopup(new EventArgs());
@@ -261,11 +261,11 @@ internal partial class Module1
 	/// <summary>
 	/// Allocates a normal (strong) GCHandle, which keeps the extension alive until DestroyContextMenuExtensionHandle frees it.
 	/// </summary>
-	internal static unsafe GcRootContextMenuExtension* CreateContextMenuExtensionHandle(GcRootContextMenuExtension* a, ContextMenuExtension t)
+	internal static unsafe GcRootContextMenuExtension* CreateContextMenuExtensionHandle(GcRootContextMenuExtension* slot, ContextMenuExtension extension)
 	{
-		IntPtr value2 = (nint)GCHandle.Alloc(t);
-		*(int*)a = (int)value2.ToPointer();
-		return a;
+		IntPtr value2 = (nint)GCHandle.Alloc(extension);
+		*(int*)slot = (int)value2.ToPointer();
+		return slot;
 	}
 
 	/// <summary>
@@ -274,12 +274,12 @@ internal partial class Module1
 	/// </summary>
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void DestroyContextMenuExtensionHandle(GcRootContextMenuExtension* a)
+	internal static unsafe void DestroyContextMenuExtensionHandle(GcRootContextMenuExtension* slot)
 	{
-		IntPtr target = new IntPtr(*(int*)a);
+		IntPtr target = new IntPtr(*(int*)slot);
 		GCHandle gCHandle = (GCHandle)target;
 		gCHandle.Free();
-		*(int*)a = 0;
+		*(int*)slot = 0;
 	}
 
 	[SecuritySafeCritical]
@@ -314,21 +314,21 @@ internal partial class Module1
 		return *(int*)iterator != *(int*)pOther;
 	}
 
-	internal static unsafe GcRootMenuItem* CreateMenuItemHandle(GcRootMenuItem* a, MenuItem t)
+	internal static unsafe GcRootMenuItem* CreateMenuItemHandle(GcRootMenuItem* slot, MenuItem item)
 	{
-		IntPtr value2 = (nint)GCHandle.Alloc(t);
-		*(int*)a = (int)value2.ToPointer();
-		return a;
+		IntPtr value2 = (nint)GCHandle.Alloc(item);
+		*(int*)slot = (int)value2.ToPointer();
+		return slot;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void DestroyMenuItemHandle(GcRootMenuItem* a)
+	internal static unsafe void DestroyMenuItemHandle(GcRootMenuItem* slot)
 	{
-		IntPtr target = new IntPtr(*(int*)a);
+		IntPtr target = new IntPtr(*(int*)slot);
 		GCHandle gCHandle = (GCHandle)target;
 		gCHandle.Free();
-		*(int*)a = 0;
+		*(int*)slot = 0;
 	}
 
 	[SecuritySafeCritical]
@@ -444,9 +444,9 @@ internal partial class Module1
 		return (MenuItemTreeNodeBase._Node**)((nint)node + 8);
 	}
 
-	internal static unsafe MenuItemTreeNodeBase* InitMenuItemTreeNodeBase(MenuItemTreeNodeBase* a, MenuItemKeyLess* _Parg, MenuItemValueAllocator* _Al)
+	internal static unsafe MenuItemTreeNodeBase* InitMenuItemTreeNodeBase(MenuItemTreeNodeBase* self, MenuItemKeyLess* _Parg, MenuItemValueAllocator* _Al)
 	{
-		return a;
+		return self;
 	}
 
 	internal static unsafe MenuItemTreeNodeBase._Node* AllocateMenuItemTreeNodes(MenuItemTreeNodeAllocator* allocator, uint _Count)
@@ -492,9 +492,9 @@ internal partial class Module1
 		return (MenuItemTreeNodeBase._Node**)(*(int*)((nint)tree + 4) + 8);
 	}
 
-	internal static unsafe bt* cfv(bt* a, MenuItemKeyLess pLeft)
+	internal static unsafe bt* cfv(bt* self, MenuItemKeyLess pLeft)
 	{
-		return a;
+		return self;
 	}
 
 	internal static unsafe MenuItemMapIterator* IncrementMenuItemMapIterator(MenuItemMapIterator* iterator)
@@ -531,9 +531,9 @@ internal partial class Module1
 		DestroyMenuItemHandle((GcRootMenuItem*)((nint)value + 4));
 	}
 
-	internal static unsafe MenuItemTreeNodeAllocator* InitMenuItemTreeNodeAllocator(MenuItemTreeNodeAllocator* a, MenuItemValueAllocator* other)
+	internal static unsafe MenuItemTreeNodeAllocator* InitMenuItemTreeNodeAllocator(MenuItemTreeNodeAllocator* self, MenuItemValueAllocator* other)
 	{
-		return a;
+		return self;
 	}
 
 	internal static unsafe void FreeMenuItemTreeValueHandle(MenuItemValueAllocator* allocator, MenuItemTreeValue* value)
@@ -621,14 +621,14 @@ internal partial class Module1
 	/// whether the value's own memory is released as well. A flags value of 0 only destructs in
 	/// place.
 	/// </summary>
-	internal static unsafe void* DeleteMenuItemTreeValue(MenuItemTreeValue* a, uint flags)
+	internal static unsafe void* DeleteMenuItemTreeValue(MenuItemTreeValue* self, uint flags)
 	{
-		DestroyMenuItemHandle((GcRootMenuItem*)((nint)a + 4));
+		DestroyMenuItemHandle((GcRootMenuItem*)((nint)self + 4));
 		if ((flags & 1) != 0)
 		{
-			delete(a);
+			delete(self);
 		}
-		return a;
+		return self;
 	}
 
 	internal static unsafe void FreeMenuItemTreeValue(MenuItemTreeValue* value)
@@ -721,15 +721,15 @@ internal partial class Module1
 	/// Builds a tree value from a pair: key copied as is, handle duplicated into a fresh GCHandle.
 	/// Every value built here needs its own DestroyMenuItemHandle call later, as DeleteMenuItemTreeValue, DestroyMenuItemTreeValue and DestructMenuItemTreeValue do.
 	/// </summary>
-	internal static unsafe MenuItemTreeValue* BuildMenuItemTreeValue(MenuItemTreeValue* a, MenuItemInsertPair* pOther)
+	internal static unsafe MenuItemTreeValue* BuildMenuItemTreeValue(MenuItemTreeValue* self, MenuItemInsertPair* pOther)
 	{
-		*(int*)a = *(int*)pOther;
-		nint num = (nint)a + 4;
+		*(int*)self = *(int*)pOther;
+		nint num = (nint)self + 4;
 		IntPtr target = new IntPtr(*(int*)((nint)pOther + 4));
 		GCHandle gCHandle = (GCHandle)target;
 		IntPtr value2 = (nint)GCHandle.Alloc(gCHandle.Target);
 		*(int*)num = (int)value2.ToPointer();
-		return a;
+		return self;
 	}
 
 	internal static unsafe uint* chk(uint* arg)
@@ -771,11 +771,11 @@ internal partial class Module1
 		odrxFree(p);
 	}
 
-	internal static unsafe GcRootUserConfigurationManager* InitUserConfigurationManagerSlot(GcRootUserConfigurationManager* a, UserConfigurationManager t)
+	internal static unsafe GcRootUserConfigurationManager* InitUserConfigurationManagerSlot(GcRootUserConfigurationManager* slot, UserConfigurationManager t)
 	{
 		IntPtr value = (nint)GCHandle.Alloc(t);
-		*(int*)a = (int)value.ToPointer();
-		return a;
+		*(int*)slot = (int)value.ToPointer();
+		return slot;
 	}
 
 	/// <summary>
@@ -882,14 +882,14 @@ internal partial class Module1
 	/// Same pattern for the input context reactor: the editor handle at +16 is always freed, and
 	/// the reactor memory is deleted only when bit 0 of flags is set.
 	/// </summary>
-	internal static unsafe void* DeleteInputContextReactor(GcMgInputContextReactor* a, uint flags)
+	internal static unsafe void* DeleteInputContextReactor(GcMgInputContextReactor* self, uint flags)
 	{
-		FreeEditorSlot((GcRootEditor*)((nint)a + 16));
+		FreeEditorSlot((GcRootEditor*)((nint)self + 16));
 		if ((flags & 1) != 0)
 		{
-			delete(a);
+			delete(self);
 		}
-		return a;
+		return self;
 	}
 
 	internal static unsafe void DestroyInputContextReactor(GcMgInputContextReactor* reactor)
@@ -903,11 +903,11 @@ internal partial class Module1
 	/// </summary>
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe GcRootEditor* InitEditorSlot(GcRootEditor* a)
+	internal static unsafe GcRootEditor* InitEditorSlot(GcRootEditor* slot)
 	{
 		IntPtr value2 = (nint)GCHandle.Alloc(null);
-		*(int*)a = (int)value2.ToPointer();
-		return a;
+		*(int*)slot = (int)value2.ToPointer();
+		return slot;
 	}
 
 	[DebuggerStepThrough]
@@ -932,11 +932,11 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe GcRootPointFilterEventHandler* InitPointFilterHandlerSlot(GcRootPointFilterEventHandler* a)
+	internal static unsafe GcRootPointFilterEventHandler* InitPointFilterHandlerSlot(GcRootPointFilterEventHandler* slot)
 	{
 		IntPtr value2 = (nint)GCHandle.Alloc(null);
-		*(int*)a = (int)value2.ToPointer();
-		return a;
+		*(int*)slot = (int)value2.ToPointer();
+		return slot;
 	}
 
 	[DebuggerStepThrough]
