@@ -492,7 +492,7 @@ internal partial class Module1
 		return (MenuItemTreeNodeBase._Node**)(*(int*)((nint)tree + 4) + 8);
 	}
 
-	internal static unsafe bt* cfv(bt* self, MenuItemKeyLess pLeft)
+	internal static unsafe MenuItemValueCompare* InitMenuItemValueCompare(MenuItemValueCompare* self, MenuItemKeyLess pLeft)
 	{
 		return self;
 	}

@@ -143,7 +143,7 @@ internal struct MenuItemTreeNodeBase
 }
 internal struct MenuItemTreeConstIterator { public int node; }
 internal struct MenuItemTreeNodeAllocator { }
-internal struct bt { }
+internal struct MenuItemValueCompare { }
 internal struct MenuItemInsertResult { public int node; public byte inserted; }
 internal struct MenuItemKeyHandlePair { public uint key; public GcRootMenuItem value; }
 internal struct fx { }
