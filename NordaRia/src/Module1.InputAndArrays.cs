@@ -288,21 +288,21 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Copies 4-byte pointer slots. num is the source minus the destination, so the source element
-	/// is read at the destination address plus num. A null destination is skipped but still
+	/// Copies 4-byte pointer slots. offset is the source minus the destination, so the source element
+	/// is read at the destination address plus offset. A null destination is skipped but still
 	/// advanced.
 	/// </summary>
 	internal unsafe static void CopyCurvePointerRange(OdGeCurve3d** pDestination, OdGeCurve3d** pSource, int numObjects)
 	{
 		if (numObjects != 0)
 		{
-			int num = (int)((long)pSource - (long)pDestination);
+			int offset = (int)((long)pSource - (long)pDestination);
 			do
 			{
 				numObjects--;
 				if (pDestination != null)
 				{
-					*(int*)pDestination = *(int*)((byte*)pDestination + num);
+					*(int*)pDestination = *(int*)((byte*)pDestination + offset);
 				}
 				pDestination = (OdGeCurve3d**)((ulong)pDestination + 4UL);
 			}
@@ -321,18 +321,18 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Here num is the destination minus the source, the reverse of CopyCurvePointerRange. CopyOdDbObjectIdArray receives the
+	/// Here offset is the destination minus the source, the reverse of CopyCurvePointerRange. CopyOdDbObjectIdArray receives the
 	/// destination first.
 	/// </summary>
 	internal unsafe static void CopyObjectIdArrays(OdDbObjectIdArray* pDestination, OdDbObjectIdArray* pSource, int numObjects)
 	{
 		if (numObjects != 0)
 		{
-			int num = (int)((long)pDestination - (long)pSource);
+			int offset = (int)((long)pDestination - (long)pSource);
 			do
 			{
 				numObjects--;
-				Module1.CopyOdDbObjectIdArray((OdDbObjectIdArray*)((byte*)pSource + num), pSource);
+				Module1.CopyOdDbObjectIdArray((OdDbObjectIdArray*)((byte*)pSource + offset), pSource);
 				pSource = (OdDbObjectIdArray*)((ulong)pSource + 4UL);
 			}
 			while (numObjects != 0);
@@ -663,11 +663,11 @@ internal partial class Module1
 		byte* source = (byte*)pSource;
 		if (destination <= source || destination >= source + numObjects * 4)
 		{
-			int num = (int)(destination - source);
+			int offset = (int)(destination - source);
 			for (OdString* ptr = pSource; numObjects != 0; ptr = (OdString*)((ulong)ptr + 4UL))
 			{
 				numObjects--;
-				Module1.OdStringCopyConstruct((OdString*)((byte*)ptr + num), ptr);
+				Module1.OdStringCopyConstruct((OdString*)((byte*)ptr + offset), ptr);
 			}
 			return;
 		}
@@ -738,11 +738,11 @@ internal partial class Module1
 		byte* source = (byte*)pSource;
 		if (destination <= source || destination >= source + numObjects * 8)
 		{
-			int num = (int)(destination - source);
+			int offset = (int)(destination - source);
 			for (GcPlDSDEntry* ptr = pSource; numObjects != 0; ptr = (GcPlDSDEntry*)((ulong)ptr + 8UL))
 			{
 				numObjects--;
-				Module1.GcPlDSDEntryAssign((GcPlDSDEntry*)((byte*)ptr + num), ptr);
+				Module1.GcPlDSDEntryAssign((GcPlDSDEntry*)((byte*)ptr + offset), ptr);
 			}
 			return;
 		}
@@ -797,11 +797,11 @@ internal partial class Module1
 	{
 		if (numObjects != 0)
 		{
-			int num = (int)((long)pDestination - (long)pSource);
+			int offset = (int)((long)pDestination - (long)pSource);
 			do
 			{
 				numObjects--;
-				OdString* ptr = (OdString*)((byte*)pSource + num);
+				OdString* ptr = (OdString*)((byte*)pSource + offset);
 				Module1.OdStringCopyConstruct(ptr, pSource);
 				pSource = (OdString*)((ulong)pSource + 4UL);
 			}
@@ -831,11 +831,11 @@ internal partial class Module1
 	{
 		if (numObjects != 0)
 		{
-			int num = (int)((long)pDestination - (long)pSource);
+			int offset = (int)((long)pDestination - (long)pSource);
 			do
 			{
 				numObjects--;
-				OdString* ptr = (OdString*)((byte*)pSource + num);
+				OdString* ptr = (OdString*)((byte*)pSource + offset);
 				Module1.ConstructStringElement(ptr, pSource);
 				pSource = (OdString*)((ulong)pSource + 4UL);
 			}
@@ -858,11 +858,11 @@ internal partial class Module1
 	{
 		if (numObjects != 0)
 		{
-			int num = (int)((long)pDestination - (long)pSource);
+			int offset = (int)((long)pDestination - (long)pSource);
 			do
 			{
 				numObjects--;
-				GcPlDSDEntry* ptr = (GcPlDSDEntry*)((byte*)pSource + num);
+				GcPlDSDEntry* ptr = (GcPlDSDEntry*)((byte*)pSource + offset);
 				Module1.GcPlDSDEntryAssign(ptr, pSource);
 				pSource = (GcPlDSDEntry*)((ulong)pSource + 8UL);
 			}
@@ -953,11 +953,11 @@ internal partial class Module1
 	{
 		if (numObjects != 0)
 		{
-			int num = (int)((long)pDestination - (long)pSource);
+			int offset = (int)((long)pDestination - (long)pSource);
 			do
 			{
 				numObjects--;
-				GcPlDSDEntry* ptr = (GcPlDSDEntry*)((byte*)pSource + num);
+				GcPlDSDEntry* ptr = (GcPlDSDEntry*)((byte*)pSource + offset);
 				Module1.ConstructDsdEntryElement(ptr, pSource);
 				pSource = (GcPlDSDEntry*)((ulong)pSource + 8UL);
 			}
@@ -1042,13 +1042,13 @@ internal partial class Module1
 	{
 		if (numObjects != 0)
 		{
-			int num = (int)((long)pSource - (long)pDestination);
+			int offset = (int)((long)pSource - (long)pDestination);
 			do
 			{
 				numObjects--;
 				if (pDestination != null)
 				{
-					*(int*)pDestination = *(int*)((byte*)pDestination + num);
+					*(int*)pDestination = *(int*)((byte*)pDestination + offset);
 				}
 				pDestination = (char**)((ulong)pDestination + 4UL);
 			}
@@ -1100,11 +1100,11 @@ internal partial class Module1
 	{
 		if (numObjects != 0)
 		{
-			int num = (int)((long)pDestination - (long)pSource);
+			int offset = (int)((long)pDestination - (long)pSource);
 			do
 			{
 				numObjects--;
-				GcPlPlotConfigInfo* ptr = (GcPlPlotConfigInfo*)((byte*)pSource + num);
+				GcPlPlotConfigInfo* ptr = (GcPlPlotConfigInfo*)((byte*)pSource + offset);
 				Module1.ConstructPlotConfigInfoElement(ptr, pSource);
 				pSource = (GcPlPlotConfigInfo*)((ulong)pSource + 8UL);
 			}

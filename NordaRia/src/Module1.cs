@@ -263,8 +263,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe GcRootContextMenuExtension* CreateContextMenuExtensionHandle(GcRootContextMenuExtension* slot, ContextMenuExtension extension)
 	{
-		IntPtr value2 = (nint)GCHandle.Alloc(extension);
-		*(int*)slot = (int)value2.ToPointer();
+		IntPtr newHandle = (nint)GCHandle.Alloc(extension);
+		*(int*)slot = (int)newHandle.ToPointer();
 		return slot;
 	}
 
@@ -316,8 +316,8 @@ internal partial class Module1
 
 	internal static unsafe GcRootMenuItem* CreateMenuItemHandle(GcRootMenuItem* slot, MenuItem item)
 	{
-		IntPtr value2 = (nint)GCHandle.Alloc(item);
-		*(int*)slot = (int)value2.ToPointer();
+		IntPtr newHandle = (nint)GCHandle.Alloc(item);
+		*(int*)slot = (int)newHandle.ToPointer();
 		return slot;
 	}
 
@@ -583,11 +583,11 @@ internal partial class Module1
 	internal static unsafe MenuItemInsertPair* InitMenuItemInsertPair(MenuItemInsertPair* pair, uint* key, GcRootMenuItem* handle)
 	{
 		*(int*)pair = *(int*)key;
-		nint num = (nint)pair + 4;
+		nint valueSlot = (nint)pair + 4;
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
-		IntPtr value2 = (nint)GCHandle.Alloc(gCHandle.Target);
-		*(int*)num = (int)value2.ToPointer();
+		IntPtr newHandle = (nint)GCHandle.Alloc(gCHandle.Target);
+		*(int*)valueSlot = (int)newHandle.ToPointer();
 		return pair;
 	}
 
@@ -644,11 +644,11 @@ internal partial class Module1
 	internal static unsafe MenuItemConstKeyPair* BuildMenuItemConstKeyPair(MenuItemConstKeyPair* pair, uint* key, GcRootMenuItem* handle)
 	{
 		*(int*)pair = *(int*)key;
-		nint num = (nint)pair + 4;
+		nint valueSlot = (nint)pair + 4;
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
-		IntPtr value2 = (nint)GCHandle.Alloc(gCHandle.Target);
-		*(int*)num = (int)value2.ToPointer();
+		IntPtr newHandle = (nint)GCHandle.Alloc(gCHandle.Target);
+		*(int*)valueSlot = (int)newHandle.ToPointer();
 		return pair;
 	}
 
@@ -724,11 +724,11 @@ internal partial class Module1
 	internal static unsafe MenuItemTreeValue* BuildMenuItemTreeValue(MenuItemTreeValue* self, MenuItemInsertPair* pOther)
 	{
 		*(int*)self = *(int*)pOther;
-		nint num = (nint)self + 4;
+		nint valueSlot = (nint)self + 4;
 		IntPtr target = new IntPtr(*(int*)((nint)pOther + 4));
 		GCHandle gCHandle = (GCHandle)target;
-		IntPtr value2 = (nint)GCHandle.Alloc(gCHandle.Target);
-		*(int*)num = (int)value2.ToPointer();
+		IntPtr newHandle = (nint)GCHandle.Alloc(gCHandle.Target);
+		*(int*)valueSlot = (int)newHandle.ToPointer();
 		return self;
 	}
 
@@ -745,11 +745,11 @@ internal partial class Module1
 	internal static unsafe MenuItemKeyHandlePair* BuildMenuItemKeyHandlePair(MenuItemKeyHandlePair* pair, uint* key, GcRootMenuItem* handle)
 	{
 		*(int*)pair = *(int*)key;
-		nint num = (nint)pair + 4;
+		nint valueSlot = (nint)pair + 4;
 		IntPtr target = new IntPtr(*(int*)handle);
 		GCHandle gCHandle = (GCHandle)target;
-		IntPtr value2 = (nint)GCHandle.Alloc(gCHandle.Target);
-		*(int*)num = (int)value2.ToPointer();
+		IntPtr newHandle = (nint)GCHandle.Alloc(gCHandle.Target);
+		*(int*)valueSlot = (int)newHandle.ToPointer();
 		return pair;
 	}
 
@@ -787,8 +787,8 @@ internal partial class Module1
 	{
 		IntPtr target = new IntPtr(*(int*)pOther);
 		GCHandle gCHandle = (GCHandle)target;
-		IntPtr value2 = (nint)GCHandle.Alloc(gCHandle.Target);
-		*(int*)handle = (int)value2.ToPointer();
+		IntPtr newHandle = (nint)GCHandle.Alloc(gCHandle.Target);
+		*(int*)handle = (int)newHandle.ToPointer();
 		return handle;
 	}
 
@@ -905,8 +905,8 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe GcRootEditor* InitEditorSlot(GcRootEditor* slot)
 	{
-		IntPtr value2 = (nint)GCHandle.Alloc(null);
-		*(int*)slot = (int)value2.ToPointer();
+		IntPtr newHandle = (nint)GCHandle.Alloc(null);
+		*(int*)slot = (int)newHandle.ToPointer();
 		return slot;
 	}
 
@@ -934,8 +934,8 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe GcRootPointFilterEventHandler* InitPointFilterHandlerSlot(GcRootPointFilterEventHandler* slot)
 	{
-		IntPtr value2 = (nint)GCHandle.Alloc(null);
-		*(int*)slot = (int)value2.ToPointer();
+		IntPtr newHandle = (nint)GCHandle.Alloc(null);
+		*(int*)slot = (int)newHandle.ToPointer();
 		return slot;
 	}
 
@@ -953,8 +953,8 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe GcRootPointMonitorEventHandler* InitPointMonitorHandlerSlot(GcRootPointMonitorEventHandler* handle)
 	{
-		IntPtr value2 = (nint)GCHandle.Alloc(null);
-		*(int*)handle = (int)value2.ToPointer();
+		IntPtr newHandle = (nint)GCHandle.Alloc(null);
+		*(int*)handle = (int)newHandle.ToPointer();
 		return handle;
 	}
 

@@ -37,14 +37,13 @@ namespace NordaRia.ApplicationServices {
 			m_groupName = groupName;
 			m_mi = mi;
 			m_flag = flag;
-			// Bit 11 of the flag marks a Lisp function; for example, a flag of 0x800 gives num 1.
-			byte num = (byte)((flag >> 11) & 1);
-			m_bLisp = (num != 0);
+			// Bit 11 of the flag marks a Lisp function; for example, a flag of 0x800 marks one.
+			m_bLisp = ((flag >> 11) & 1) != 0;
 			// Every entry takes the shared counter, but only Lisp functions advance it, so Lisp
 			// functions get 0, 1, 2 and so on. A plain command shares the code of the next Lisp
 			// function. Past 32767 the short wraps to -32768.
 			m_funcode = msFunCode;
-			if(num != 0) {
+			if(m_bLisp) {
 				msFunCode = (short)(msFunCode + 1);
 			}
 			m_contextMenuExtensionType = contextMenuExtensionType;

@@ -169,7 +169,7 @@ namespace NordaRia.EditorInput
       resbuf* head = null;
       resbuf* tail = null;
       int count = pts.Count;
-      for (int num = 0; num < count; num++)
+      for (int i = 0; i < count; i++)
       {
         resbuf* current = NativeMethods.odutNewRb(5009);
         if (current == null)
@@ -179,7 +179,7 @@ namespace NordaRia.EditorInput
           NativeMethods.odutRelRb(head);
           return null;
         }
-        Point3d d = pts[num];
+        Point3d d = pts[i];
         // Coordinates are written 8 bytes past the start of the buffer, which assumes that layout
         // for a 3D point entry.
         double* coords = (double*) (((byte*) current) + 8);

@@ -20,9 +20,8 @@ namespace NordaRia.EditorInput {
 		public bool MoveNext() {
 			// m_i starts at -1, so the first call lands on 0. Count is read on every call, so the
 			// set's current size sets the bound.
-			int num = m_i;
-			m_i = num + 1;
-			return (byte)((m_i < m_col.Count) ? 1 : 0) != 0;
+			m_i++;
+			return m_i < m_col.Count;
 		}
 
 		public void Reset() {
