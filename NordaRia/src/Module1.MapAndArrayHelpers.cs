@@ -164,20 +164,20 @@ internal partial class Module1
 		{
 			if (where == *MenuItemTreeLeftmost(tree))
 			{
-				return cgfResult(result, cgfInsertAt(tree, true, where, node), true);
+				return MenuItemTreeInsertNodeResult(result, MenuItemTreeInsertNodeAt(tree, true, where, node), true);
 			}
 			DecrementMenuItemTreeConstIterator(&it);
 		}
 		if (MenuItemKeyIsLess(&comparer, MenuItemTreeNodeKey(MenuItemTreeConstIteratorNode(&it)), MenuItemTreeNodeKey(node)))
 		{
-			return cgfResult(result, cgfInsertAt(tree, addLeft, where, node), true);
+			return MenuItemTreeInsertNodeResult(result, MenuItemTreeInsertNodeAt(tree, addLeft, where, node), true);
 		}
 		DestructMenuItemTreeValue(MenuItemTreeNodeValue(node));
 		delete(node);
-		return cgfResult(result, MenuItemTreeConstIteratorNode(&it), false);
+		return MenuItemTreeInsertNodeResult(result, MenuItemTreeConstIteratorNode(&it), false);
 	}
 
-	private static unsafe MenuItemInsertResult* cgfResult(MenuItemInsertResult* result, MenuItemTreeNodeBase._Node* node, bool inserted)
+	private static unsafe MenuItemInsertResult* MenuItemTreeInsertNodeResult(MenuItemInsertResult* result, MenuItemTreeNodeBase._Node* node, bool inserted)
 	{
 		*(int*)result = (int)node;
 		*(sbyte*)((nint)result + 4) = (sbyte)(inserted ? 1 : 0);
@@ -187,7 +187,7 @@ internal partial class Module1
 	/// <summary>
 	/// Links the node under where, keeps the head's leftmost/rightmost links, and rebalances.
 	/// </summary>
-	private static unsafe MenuItemTreeNodeBase._Node* cgfInsertAt(MenuItemTree* tree, bool addLeft, MenuItemTreeNodeBase._Node* where, MenuItemTreeNodeBase._Node* node)
+	private static unsafe MenuItemTreeNodeBase._Node* MenuItemTreeInsertNodeAt(MenuItemTree* tree, bool addLeft, MenuItemTreeNodeBase._Node* where, MenuItemTreeNodeBase._Node* node)
 	{
 		MenuItemTreeNodeBase._Node* head = (MenuItemTreeNodeBase._Node*)(*(int*)((nint)tree + 4));
 		*(int*)((nint)tree + 8) += 1;
@@ -232,11 +232,11 @@ internal partial class Module1
 			if (p == (parentIsLeft ? *MenuItemTreeNodeRight(parent) : *MenuItemTreeNodeLeft(parent)))
 			{
 				p = parent;
-				cgfRotate(tree, p, parentIsLeft);
+				MenuItemTreeRotate(tree, p, parentIsLeft);
 			}
 			*MenuItemTreeNodeColor(*MenuItemTreeNodeParent(p)) = 1;
 			*MenuItemTreeNodeColor(*MenuItemTreeNodeParent(*MenuItemTreeNodeParent(p))) = 0;
-			cgfRotate(tree, *MenuItemTreeNodeParent(*MenuItemTreeNodeParent(p)), !parentIsLeft);
+			MenuItemTreeRotate(tree, *MenuItemTreeNodeParent(*MenuItemTreeNodeParent(p)), !parentIsLeft);
 		}
 		*MenuItemTreeNodeColor(*MenuItemTreeRoot(tree)) = 1;
 		return node;
@@ -245,7 +245,7 @@ internal partial class Module1
 	/// <summary>
 	/// Rotates left (the right child rises) or right (the left child rises) around where.
 	/// </summary>
-	private static unsafe void cgfRotate(MenuItemTree* tree, MenuItemTreeNodeBase._Node* where, bool left)
+	private static unsafe void MenuItemTreeRotate(MenuItemTree* tree, MenuItemTreeNodeBase._Node* where, bool left)
 	{
 		MenuItemTreeNodeBase._Node** down = left ? MenuItemTreeNodeRight(where) : MenuItemTreeNodeLeft(where);
 		MenuItemTreeNodeBase._Node* p = *down;
